@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows one of a set of textures chosen by index.
+/// </summary>
+public class MatchPhase : MonoBehaviour
+{
+	public Texture[] textures;
+	
+	public void SetTexture(int num){
+			// num must be within textures.
+			guiTexture.texture = textures[num];
+	}
+}

@@ -1,0 +1,471 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityScript.Lang;
+using Object = UnityEngine.Object;
+
+[System.Serializable]
+public class ReadTestDebug : MonoBehaviour
+{
+    public string puzName;
+    public string fillerName;
+    public string caveName;
+    public string extenstion;
+    public GameObject[] ground;
+    public GameObject[] objs;
+    public int chunksNumber;
+    public int zoneNumber;
+    public GameObject menu;
+    public GameObject play;
+    public GameObject shop;
+    public GameObject credits;
+    public GameObject achieve;
+    public int dist;
+    public int playchunk;
+    public GameObject[] asteroids;
+    public GameObject asteroidObject;
+    public GameObject power;
+    public GameObject powerup;
+    public int nextAsteroid;
+    public float powerChance;
+    public int groundNum;
+
+    public List<List<GameObject>> grounds;
+    public List<List<List<List<List<int>>>>> optZoneChunks;
+    public List<List<GameObject>> objsClones;
+    public int[] objsCounts;
+    public int[] objsMaxes;
+    public bool superMan;
+    public int lastZone;
+    public int lastChunk;
+
+    public List<List<List<List<List<List<List<int>>>>>>> ObjLocs;
+    public ReadTestDebug()
+    {
+        extenstion = ".txt";
+        grounds = new List<List<GameObject>>();
+        optZoneChunks = new List<List<List<List<List<int>>>>>();
+        objsClones = new List<List<GameObject>>();
+        ObjLocs = new List<List<List<List<List<List<List<int>>>>>>>();
+    }
+
+    public virtual void Start()
+    {
+        transform.parent = GameObject.FindGameObjectWithTag("pause").transform;
+        Vector3 temp = new Vector3(0, 0, -6000);
+
+        // Every prefab gets objsMaxes[i] clones parked at z = -6000 and below, one unit apart.
+        // objsMaxes must have at least objs.Length entries.
+        for (int i = 0; i < (objs).Length; i++)
+        {
+            objsClones.Add(new List<GameObject>());
+            for (int j = 0; j < objsMaxes[i]; j++)
+            {
+                GameObject temp6;
+
+                temp6 = (GameObject)(Instantiate(objs[i], temp, Quaternion.identity));
+                temp.z--;
+                temp6.transform.parent = transform;
+                objsClones[i].Add(temp6);
+            }
+        }
+        // dist marks the far edge of the last placed chunk. The first chunk placed adds 2000, so
+        // it lands at z = 0.
+        dist = -2000;
+
+        menu = (GameObject)(Instantiate(ground[0]));
+        menu.transform.parent = transform;
+        DontDestroyOnLoad(menu);
+
+        GameObject temp2 = (GameObject)(Instantiate(play));
+
+        temp2.transform.parent = menu.transform;
+        int temp3 = 0;
+        Vector3 temp4 = temp2.transform.position;
+        temp3 = 0;
+
+        temp4.z = temp3;
+        temp2.transform.position = temp4;
+        DontDestroyOnLoad(temp2);
+        GameObject temp5 = (GameObject)(Instantiate(shop));
+        temp5.transform.parent = menu.transform;
+
+        GameObject temp8 = (GameObject)(Instantiate(achieve));
+        temp8.transform.parent = menu.transform;
+        DontDestroyOnLoad(temp5);
+        GameObject temp7 = (GameObject)(Instantiate(credits));
+        temp7.transform.parent = menu.transform;
+
+        temp3 = 40;
+        Vector3 temp9 = temp7.transform.position;
+
+        temp9.x = temp3;
+        temp7.transform.position = temp9;
+        DontDestroyOnLoad(temp7);
+
+        // Each zone keeps four ground tiles used round-robin. ground[i] must exist for every zone,
+        // and ground[0] also serves as the menu prefab.
+        for (int i = 0; i < zoneNumber; i++)
+        {
+            grounds.Add(new List<GameObject>());
+            for (int j = 0; j < 4; j++)
+            {
+                GameObject temp6;
+
+                temp6 = (GameObject)(Instantiate(ground[i], temp, Quaternion.identity));
+                temp.z--;
+                temp6.transform.parent = transform;
+                grounds[i].Add(temp6);
+            }
+        }
+
+        int z = 0;
+        z = 0;
+
+        for (; z < zoneNumber; z++)
+        {
+            optZoneChunks.Add(new List<List<List<List<int>>>>());
+            int y = 0;
+            y = 0;
+            for (; y < chunksNumber; y++)
+            {
+                optZoneChunks[z].Add(new List<List<List<int>>>());
+
+                try
+                {
+                    // Each resource is named fill_<zone>_<chunk>_0, so every zone must have
+                    // chunksNumber chunk files numbered from 0.
+                    TextAsset textAsset = (TextAsset)(Resources.Load("fill_" + z + "_" + y + "_" + 0));
+                    string theText = textAsset.text;
+                    string[] objLoc = null;
+                    int objName;
+                    int objtotal;
+                    string[] splitLine;
+                    int t = 0;
+                    // Records are split on '_'. Each record is "<marker><prefab index>\n<count>\n"
+                    // followed by count lines of "x,y,z". The first character of the first line is
+                    // dropped.
+                    string[] splitLines = theText.Split(new []{"_".ToCharArray()[0]});
+                    foreach (var splitMe in splitLines)
+                    {
+                        objLoc = splitMe.Split(new[] {"\n".ToCharArray()[0]});
+                        // Fragments with fewer than three lines, such as the empty text before the
+                        // first '_', add no entry, so t counts only kept records.
+                        if (objLoc.Length < 3)
+                            continue;
+                        objName = UnityBuiltins.parseInt(objLoc[0].Substring(1));
+                        // The layout is [zone][chunk][record]. Row 0 holds the prefab index, and
+                        // rows 1..count hold x, y, z, so a record with count 2 has three rows.
+                        optZoneChunks[z][y].Add(new List<List<int>>());
+                        optZoneChunks[z][y][t].Add(new List<int>());
+                        optZoneChunks[z][y][t][0].Add(objName);
+                        objtotal = UnityBuiltins.parseInt(objLoc[1]);
+                        for (int i = 2; i < objtotal + 2; i++)
+                        {
+                            splitLine = objLoc[i].Split(new[] {",".ToCharArray()[0]});
+                            optZoneChunks[z][y][t].Add(new List<int>());
+                            optZoneChunks[z][y][t][i - 1].Add(UnityBuiltins.parseInt(splitLine[0]));
+                            optZoneChunks[z][y][t][i - 1].Add(UnityBuiltins.parseInt(splitLine[1]));
+                            optZoneChunks[z][y][t][i - 1].Add(UnityBuiltins.parseInt(splitLine[2]));
+                        }
+                        t++;
+                    }
+                }
+                catch (Exception e)
+                {
+                    print("broken" + z + "," + y);
+                    print(e.StackTrace);
+                    print(e.Message);
+                    // After a failed load the next chunk index is skipped. Its list is never
+                    // created, so any later optZoneChunks[z][chunk] index past the failure is off
+                    // by one or out of range.
+                    y++;
+                }
+
+                print(z + " " + y);
+            }
+        }
+        int j2 = 0;
+        // The entries of asteroids are only slots. Each is replaced with a fresh asteroidObject
+        // clone, so the inspector values are discarded.
+        foreach (var temp6 in asteroids)
+        {
+            asteroids[j2] = (GameObject) (Instantiate(asteroidObject, new Vector3(0, 0, 0), Quaternion.identity));
+            asteroids[j2].transform.parent = transform;
+            j2++;
+        }
+        powerup = (GameObject) (Instantiate(power, new Vector3(0, 0, -6000), Quaternion.identity));
+        print("ChunkLoaderEnd");
+    }
+
+    public virtual void ChooseChunkLoad(int num)
+    {
+        // Picks a random side, with 50% odds, that every object in this chunk is flipped to.
+        bool right = !(UnityEngine.Random.Range(0, 1.0f) < 0.5f);
+        int z2 = num;
+        float guy = 0;
+
+        dist += 2000;
+        Vector3 temp = grounds[0][groundNum].transform.position;
+
+        temp.z = dist;
+        grounds[0][groundNum].transform.position = temp;
+        groundNum++;
+        if (groundNum > 3) groundNum = 0;
+        // guy is always 0, so this always reads zone 0. The ground tile comes from grounds[0], not
+        // the current zone.
+        for (int i = 0; i < optZoneChunks[(int) guy][z2].Count; i++)
+        {
+            int objName = optZoneChunks[(int) guy][z2][i][0][0];
+                //gets he name given to the file during level creation (refers to a prefab)
+
+            for (int j = 1; j < optZoneChunks[(int) guy][z2][i].Count; j++)
+            {
+                int locx, locy, locz;
+
+                locx = optZoneChunks[(int) guy][z2][i][j][0];
+                locy = optZoneChunks[(int) guy][z2][i][j][1];
+                locz = optZoneChunks[(int) guy][z2][i][j][2];
+                // Instances are taken in ring order. Once objsMaxes clones of a prefab are in use,
+                // the oldest one is reused, even if it is still on screen.
+                objsClones[objName][objsCounts[objName]].BroadcastMessage("Right");
+                Vector3 temp2 = objsClones[objName][objsCounts[objName]].transform.position;
+
+                temp2.x = locx;
+                objsClones[objName][objsCounts[objName]].transform.position = temp2;
+                if (right)
+                    objsClones[objName][objsCounts[objName]].BroadcastMessage("Right");
+                else
+                    objsClones[objName][objsCounts[objName]].BroadcastMessage("Left");
+                Vector3 temp3 = objsClones[objName][objsCounts[objName]].transform.position;
+
+                temp3.y = locy;
+                objsClones[objName][objsCounts[objName]].transform.position = temp3;
+                int temp4 = (locz + dist);
+                Vector3 temp5 = objsClones[objName][objsCounts[objName]].transform.position;
+
+                temp5.z = temp4;
+                objsClones[objName][objsCounts[objName]].transform.position = temp5;
+                objsClones[objName][objsCounts[objName]].        BroadcastMessage("Revive");
+                if (superMan)
+                    objsClones[objName][objsCounts[objName]].BroadcastMessage("SuperHeight");
+                objsCounts[objName]++;
+                if (objsCounts[objName] >= objsMaxes[objName])
+                    objsCounts[objName] = 0;
+            }
+        }
+    }
+
+    public virtual void ChunkLoad()
+    {
+        // An asteroid wave launches on 99.9% of calls.
+        if (!(UnityEngine.Random.Range(0, 1.0f) <= 0.001f))
+            AsteroidLaunch();
+
+        // A new chunk is placed only while the player is within 4000 of the far edge, so about two
+        // chunks stay ahead.
+        if (!(GameObject.FindGameObjectWithTag("Player").transform.position.z + 4000 > dist))
+            return;
+
+        GameObject.FindGameObjectWithTag("Player").SendMessage("SpeedUp");
+        bool right = !(UnityEngine.Random.Range(0, 1.0f) < 0.5f);
+        int chunkNum = 0;
+      
+
+        while (true)
+        {
+            // Draws from [0, 2*chunksNumber) and rerolls until the chunk within its zone differs
+            // from the last one. With chunksNumber 1 this never ends.
+            chunkNum = Mathf.FloorToInt(UnityEngine.Random.Range(0, chunksNumber*2f));
+            if (chunkNum%chunksNumber != lastChunk%chunksNumber)
+                break;
+        }
+        lastChunk = chunkNum;
+
+        // Draws below chunksNumber give z < 1 and fall through to zone 0. Only draws above
+        // chunksNumber give z > 1; with chunksNumber 4, draw 6 gives 1.5.
+        float z = UnityBuiltins.parseFloat(chunkNum) / chunksNumber;
+        print(chunkNum);
+        chunkNum %= chunksNumber;
+        // Zone 0 is never chosen twice in a row. The chosen chunk index still assumes the zone-0
+        // file layout.
+        if (z > 1 || lastZone == 0)
+            {
+                z = playchunk;
+            }
+            else
+            {
+                z = 0;
+                // Zone-0 chunks are split by play zone. Zone 1 uses offsets 0 up, zone 2 from 3,
+                // and zone 3 from 5, so zone 0 needs enough chunk files for these offsets.
+                chunkNum = Mathf.FloorToInt(chunkNum/2);
+                if (playchunk == 2)
+                {
+                    chunkNum += 3;
+                }
+                if (playchunk == 3)
+                {
+                    chunkNum += 5;
+                }
+            }
+
+        print(chunkNum);
+        lastZone = Mathf.FloorToInt(z);
+        dist += 2000;
+        // The tile is taken from the current play zone's set, and the same groundNum cursor is
+        // shared by all zones.
+        Vector3 temp = grounds[playchunk][groundNum].transform.position;
+
+        temp.z = dist;
+
+        grounds[playchunk][groundNum].transform.position = temp;
+
+        groundNum++;
+        if (groundNum > 3) groundNum = 0;
+
+        for (int i = 0; i < optZoneChunks[(int)z][chunkNum].Count; i++)
+        {
+            int objName = optZoneChunks[(int) z][chunkNum][i][0][0]; //gets he name given to the file during level creation (refers to a prefab)
+
+            for (int j = 1; j < optZoneChunks[(int)z][chunkNum][i].Count; j++)
+            {
+                int locx, locy, locz;
+
+                locx = optZoneChunks[(int) z][chunkNum][i][j][0];
+                locy = optZoneChunks[(int) z][chunkNum][i][j][1];
+                locz = optZoneChunks[(int) z][chunkNum][i][j][2];
+                objsClones[objName][objsCounts[objName]].BroadcastMessage("Right");
+                Vector3 temp2 = objsClones[objName][objsCounts[objName]].transform.position;
+
+                temp2.x = locx;
+                objsClones[objName][objsCounts[objName]].transform.position = temp2;
+                if (right)
+                    objsClones[objName][objsCounts[objName]].BroadcastMessage("Right");
+                else
+                    objsClones[objName][objsCounts[objName]].BroadcastMessage("Left");
+                Vector3 temp3 = objsClones[objName][objsCounts[objName]].transform.position;
+
+                temp3.y = locy;
+                objsClones[objName][objsCounts[objName]].transform.position = temp3;
+                int temp4 = (locz + dist);
+                Vector3 temp5 = objsClones[objName][objsCounts[objName]].transform.position;
+
+                temp5.z = temp4;
+                objsClones[objName][objsCounts[objName]].transform.position = temp5;
+                objsClones[objName][objsCounts[objName]].        BroadcastMessage("Revive");
+                // Zone colour is 0-based, so playchunk 1 sends 0.
+                objsClones[objName][objsCounts[objName]].BroadcastMessage("ColourZone", playchunk - 1, SendMessageOptions.DontRequireReceiver);
+                if (superMan)
+                    objsClones[objName][objsCounts[objName]].BroadcastMessage("SuperHeight");
+                objsCounts[objName]++;
+                if (objsCounts[objName] >= objsMaxes[objName])
+                    objsCounts[objName] = 0;
+            }
+        }
+        MonoBehaviour.print(z + "," + chunkNum);
+        float temp6 = UnityEngine.Random.Range(0, 1.0f);
+
+        // The chance of a teleport grows by 0.03 on every chunk without one and goes back to 0
+        // after a spawn.
+        if (!(temp6 >= powerChance))
+        {
+            MakeTeleport();
+            powerChance = 0;
+        }
+        else
+            powerChance += 0.03f;
+    }
+
+    public virtual void MakeTeleport()
+    {
+        StatsTest playerStats = (StatsTest)(GameObject.FindGameObjectWithTag("Player").GetComponent(typeof(  StatsTest)));
+
+        // While the player is already teleporting or in superMan mode, no power-up spawns, but the
+        // caller still resets powerChance.
+        if (playerStats.teleporting || playerStats.superMan)
+            return;
+        powerup.BroadcastMessage("Revive");
+        powerup.transform.position = new Vector3(0, 0, dist);
+        powerup.BroadcastMessage("ColourZone", playchunk - 1, SendMessageOptions.DontRequireReceiver);
+    }
+
+    public virtual void AsteroidLaunch()
+    {
+        // Launches playchunk asteroids, so later zones launch more.
+        for (int i = playchunk; i > 0; i--)
+        {
+            int x = Mathf.FloorToInt(UnityEngine.Random.Range(-100, 100));
+            StatsTest playerStats = (StatsTest) (GameObject.FindGameObjectWithTag("Player").GetComponent(typeof (StatsTest)));
+            // The forward offset scales with player speed. At speed 200 it falls in 0..2000 beyond
+            // the next chunk edge.
+            int range = Mathf.FloorToInt(UnityEngine.Random.Range(0f, 2000*playerStats.speed/200));
+            asteroids[nextAsteroid].BroadcastMessage("Revive");
+            asteroids[nextAsteroid].transform.position = new Vector3(x, 0, range + dist + 2000);
+            // The ring wraps after index 19, so asteroids must hold at least 20 entries.
+            if (nextAsteroid >= 19)
+                nextAsteroid = 0;
+            else
+                nextAsteroid++;
+        }
+    }
+
+    public virtual void InGame()
+    {
+        // Places chunk 2 of zone 0 as the opening chunk before play switches to zone 1.
+        ChooseChunkLoad(2);
+        playchunk = 1;
+    }
+
+    public virtual void OutGame()
+    {
+        // Parks every pooled object behind the start, each one a unit lower than the last, and
+        // resets dist so the next chunk starts at z = 0 again.
+        int smallerGround = -6000;
+
+        foreach (List<GameObject> clone in objsClones)
+        {
+            foreach (GameObject clone1 in clone)
+            {
+                int temp3 = smallerGround;
+                Vector3 temp4 = clone1.transform.position;
+
+                temp4.z = temp3;
+                clone1.transform.position = temp4;
+                smallerGround--;
+            }
+        }
+        foreach (var TEMP2 in asteroids)
+        {
+            int temp3 = -6000;
+            Vector3 temp4 = TEMP2.transform.position;
+
+            temp4.z = temp3;
+            TEMP2.transform.position = temp4;
+        }
+        dist = -2000;
+        playchunk = 1;
+    }
+
+    public virtual void StartZone2()
+    {
+        playchunk = 2;
+    }
+    public virtual void StartZone3()
+    {
+        playchunk = 3;
+    }
+
+    public virtual void SuperMan()
+    {
+        superMan = true;
+    }
+
+    public virtual void StopSuperMan()
+    {
+        superMan = false;
+    }
+    public virtual void KillLoader()
+    {
+        Destroy(gameObject);
+    }
+}

@@ -1,0 +1,130 @@
+#pragma warning disable 109
+
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+/// <summary>
+/// Button that sends "Remove" to its parent when a press both starts and ends inside its pixel
+/// inset. It only reacts while appear is set.
+/// </summary>
+[Serializable]
+public class clickClose : MonoBehaviour
+{
+	public Rect rect = new Rect();
+
+	public Texture up;
+
+	public Texture down;
+
+	public bool firstpass;
+
+	public Vector2 startpos = new Vector2();
+
+	public bool click;
+
+	public bool appear;
+
+	public clickClose()
+	{
+		firstpass = true;
+	}
+
+	public virtual void Update()
+	{
+		if (appear)
+		{
+			// click is cleared every frame, so it is true only on the frame a press began.
+			bool flag = click;
+			click = false;
+			rect = new Rect(
+				(float)Screen.width * transform.position.x + GetComponent<GUITexture>().pixelInset.x,
+				(float)Screen.height * transform.position.y + GetComponent<GUITexture>().pixelInset.y,
+				GetComponent<GUITexture>().pixelInset.width,
+				GetComponent<GUITexture>().pixelInset.height);
+			// The texture goes back to up each frame. It returns to down below only while a press
+			// is held inside.
+			GetComponent<GUITexture>().texture = up;
+			Vector2 vector = Input.mousePosition;
+			bool flag2 = false;
+			bool flag3 = false;
+			bool flag4 = false;
+			int num = 0;
+			Touch[] touches = Input.touches;
+			int length = touches.Length;
+			while (num < length)
+			{
+				if (touches[num].phase == TouchPhase.Began)
+				{
+					flag2 = true;
+				}
+				if (touches[num].phase == TouchPhase.Ended)
+				{
+					flag4 = true;
+				}
+				if (touches[num].phase == TouchPhase.Moved || touches[num].phase == TouchPhase.Stationary)
+				{
+					flag3 = true;
+				}
+				num++;
+			}
+			// The right mouse button follows the same began, held and ended path as touches.
+			if (Input.GetMouseButtonDown(1))
+			{
+				flag2 = true;
+			}
+			if (Input.GetMouseButton(1))
+			{
+				flag3 = true;
+			}
+			if (Input.GetMouseButtonUp(1))
+			{
+				flag4 = true;
+			}
+			// startpos keeps where the press began. Release only counts if both the start and the
+			// end are inside, so a drag in from outside does nothing.
+			if (flag2)
+			{
+				startpos = vector;
+				click = true;
+			}
+			if (flag3)
+			{
+				if (GetComponent<GUITexture>().pixelInset.Contains(vector))
+				{
+					if (GetComponent<GUITexture>().pixelInset.Contains(startpos))
+					{
+						GetComponent<GUITexture>().texture = down;
+					}
+				}
+			}
+			if (flag4)
+			{
+				if (GetComponent<GUITexture>().pixelInset.Contains(vector))
+				{
+					if (GetComponent<GUITexture>().pixelInset.Contains(startpos))
+					{
+						transform.parent.SendMessage("Remove");
+					}
+				}
+			}
+		}
+	}
+
+	public virtual void Appear()
+	{
+		appear = true;
+		GetComponent<GUITexture>().enabled = true;
+	}
+
+	public virtual void StopNow()
+	{
+		GetComponent<GUITexture>().enabled = false;
+		appear = false;
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,27 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class highScoreScript : MonoBehaviour
+{
+    public int score;
+    public int highscore;
+    public long time;
+    public long hightime;
+
+    public void Start()
+    { GameObject go = null;
+        go = GameObject.FindGameObjectWithTag("level");
+        score = PlayerPrefs.GetInt("Score", 0);
+        // When the stored score beats the record, the record is raised but the highscore field is
+        // left at its previous value.
+        if (PlayerPrefs.GetInt("HighScore", 0) < score)
+        {
+            PlayerPrefs.SetInt("HighScore", score);
+        }
+        else { highscore = PlayerPrefs.GetInt("HighScore", 0); }
+    }
+    public void Main()
+    {
+    }
+}

@@ -22,20 +22,20 @@ public class HudTime : MonoBehaviour
 			int tempInt = 0;
 		
 			// Digit 3 is tens of minutes and digit 2 minutes; 754 seconds gives 1 and 2.
-			tempInt =Mathf.FloorToInt(temp.time/600);
+			tempInt =Mathf.FloorToInt((float)temp.time/600);
 		
 			tempInt %= 10;
 		
 			nums[3].guiTexture.texture = textures[tempInt];
 		
-			tempInt = Mathf.FloorToInt(temp.time/60);
+			tempInt = Mathf.FloorToInt((float)temp.time/60);
 		
 			tempInt %= 10;
 		
 			nums[2].guiTexture.texture = textures[tempInt];
 		
 			// Seconds within the minute; its tens digit goes to nums[1].
-			tempInt = Mathf.FloorToInt(temp.time);
+			tempInt = Mathf.FloorToInt((float)temp.time);
 		
 			tempInt %= 60;
 		

@@ -91,7 +91,7 @@ namespace UnityEngine
 			for (Type t = from.GetType(); t != null && t != typeof(Object); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsInitOnly || f.IsNotSerialized || (!f.IsPublic && !f.IsDefined(typeof(SerializeField)))) continue;
+					if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute)) || (!f.IsPublic && !f.IsDefined(typeof(SerializeField)))) continue;
 					if (!Serializable(f.FieldType)) continue;
 					f.SetValue(to, CopyValue(f.GetValue(from), map));
 				}

@@ -31,6 +31,7 @@ namespace UnityEngine
 			Input.Clear();
 			Application.loadedLevelName = "";
 			Application.quitRequested = false;
+			AudioListener.volume = 1;
 			Debug.Clear();
 			Physics.touching.Clear();
 		}

@@ -1,0 +1,103 @@
+using UnityEngine;
+using Xunit;
+
+public class ScenesTests : TestScene
+{
+	[Fact]
+	public void BootChainLoadsEachSceneByNameAndKeepsTheKeptObjects()
+	{
+		GameObject kept = new GameObject("music", typeof(dontDestroy));
+		GameObject boot = new GameObject("boot", typeof(zStartApp));
+		Scene.builders["Splashtest"] = () => new GameObject("splash", typeof(Splash));
+		Scene.builders["Endless"] = () => new GameObject("pre", typeof(LoadNamedLevel)).GetComponent<LoadNamedLevel>().levelName = "game";
+		Scene.Frame(0.02f);
+		Assert.Equal("", Application.loadedLevelName);
+		Scene.Frame(0.02f);
+		Assert.Equal("Splashtest", Application.loadedLevelName);
+		Assert.False(boot);
+		Scene.Run(0.04f, 0.02f);
+		Assert.Equal("Endless", Application.loadedLevelName);
+		Scene.Run(0.04f, 0.02f);
+		Assert.Equal("game", Application.loadedLevelName);
+		Assert.True(kept);
+		Assert.Empty(Debug.errors);
+		Assert.Empty(Debug.exceptions);
+	}
+
+	[Fact]
+	public void GameSceneMutesUntilZ1500SkinsTheRunnerAndItsLoaderDiesOnKillLoader()
+	{
+		GameObject pause = Make("pause", typeof(ActivatePauseTest));
+		Make("level", typeof(storeLevel));
+		GameObject player = Make("Player", typeof(StatsTest), typeof(LoadSkinTest));
+		player.GetComponent<LoadSkinTest>().Skins = new[] { Scene.Prefab(new GameObject("skin", typeof(Renderer))) };
+		GameObject loader = new GameObject("loader", typeof(KillWhenLoad));
+		GameObject blocker = new GameObject("blocker", typeof(loadblocker));
+		GameObject hudHolder = new GameObject("hudHolder", typeof(MakeHud));
+		hudHolder.GetComponent<MakeHud>().hud = Scene.Prefab(new GameObject("hud", typeof(GUIText)));
+		new GameObject("charLoader", typeof(CharLoader));
+		Scene.Frame(0.02f);
+		Assert.Equal(0, AudioListener.volume);
+		Assert.Same(player.transform, player.GetComponentInChildren(typeof(Renderer)).transform.parent);
+		Assert.Same(hudHolder.transform, hudHolder.GetComponentInChildren(typeof(GUIText)).transform.parent);
+		Assert.Same(pause.transform, loader.transform.parent);
+		Scene.Frame(0.02f);
+		Assert.True(blocker);
+		player.transform.position = new Vector3(0, 0, 1501);
+		Scene.Frame(0.02f);
+		Assert.False(blocker);
+		Assert.True(AudioListener.volume > 0);
+		pause.BroadcastMessage("KillLoader");
+		Scene.Frame(0.02f);
+		Assert.False(loader);
+	}
+
+	[Fact]
+	public void LoadButtonsShowTheLoadingScreenThenLoadTheirLevel()
+	{
+		GUITexture screen = Make("load", typeof(GUITexture), typeof(LoadingScreen)).guiTexture;
+		GameObject button = new GameObject("play", typeof(GUITexture), typeof(clickLoad));
+		button.GetComponent<clickLoad>().level = "shop";
+		button.transform.position = new Vector3(0.5f, 0.5f, 0);
+		button.guiTexture.pixelInset = new Rect(-50, -50, 100, 100);
+		button.guiTexture.enabled = true;
+		Scene.Frame(0.02f);
+		Assert.False(screen.enabled);
+		// A touch that ends outside the button loads nothing; one inside does.
+		Input.SetTouches(new Touch(TouchPhase.Ended, new Vector2(100, 100)));
+		Scene.Frame(0.02f);
+		Assert.Equal("", Application.loadedLevelName);
+		Input.SetTouches(new Touch(TouchPhase.Ended, new Vector2(480, 320)));
+		Scene.Frame(0.02f);
+		Assert.Equal("shop", Application.loadedLevelName);
+		Assert.True(screen.enabled);
+	}
+
+	[Fact]
+	public void LevelButtonHidesOnDisappearAndLoadsTheSceneNamedByAppear()
+	{
+		GameObject load = new GameObject("loading", typeof(GUITexture), typeof(LoadingScreen));
+		GameObject button = Make("start", typeof(GUITexture), typeof(clickLoadLevel));
+		var start = button.GetComponent<clickLoadLevel>();
+		start.loading = load.transform;
+		start.scene = "level1";
+		button.transform.position = new Vector3(0.5f, 0.5f, 0);
+		button.guiTexture.pixelInset = new Rect(-50, -50, 100, 100);
+		Input.mousePosition = new Vector3(480, 320, 0);
+		Scene.Frame(0.02f);
+		button.SendMessage("Disappear");
+		Input.SetMouseButton(1, true);
+		Scene.Frame(0.02f);
+		Input.SetMouseButton(1, false);
+		Scene.Frame(0.02f);
+		Assert.False(button.guiTexture.enabled);
+		Assert.Equal("", Application.loadedLevelName);
+		button.SendMessage("Appear", "level2");
+		Input.SetMouseButton(1, true);
+		Scene.Frame(0.02f);
+		Assert.True(button.guiTexture.enabled);
+		Input.SetMouseButton(1, false);
+		Scene.Frame(0.02f);
+		Assert.Equal("level2", Application.loadedLevelName);
+	}
+}

@@ -654,6 +654,8 @@ public class StatsTest : MonoBehaviour
         // The achievement needs a whole run with wings and no Fly call. Fly clears noRamps.
         if (noRamps && wings)
             GameObject.FindGameObjectWithTag("achieve").SendMessage("WingsNoJumps");
+        if (noTouch)
+            GameObject.FindGameObjectWithTag("achieve").SendMessage("NoTouch");
         noRamps = true;
         noTouch = true;
     }

@@ -100,4 +100,54 @@ public class ScenesTests : TestScene
 		Scene.Frame(0.02f);
 		Assert.Equal("level2", Application.loadedLevelName);
 	}
+
+	static GameObject Marker(string level, float z)
+	{
+		GameObject m = Make("target", typeof(SphereCollider), typeof(mapMarker));
+		m.GetComponent<mapMarker>().levelName = level;
+		m.transform.position = new Vector3(0, 0, z);
+		return m;
+	}
+
+	[Fact]
+	public void MapAvatarWalksToTheTappedMarkerWhichHandsItsLevelToTheStartButton()
+	{
+		GameObject home = Marker("level1", 0), next = Marker("level2", 20);
+		GameObject avatar = Make("Player", typeof(@goto));
+		avatar.GetComponent<@goto>().target = home.transform;
+		GameObject cam = Make("MainCamera", typeof(Camera), typeof(mapCamera));
+		cam.transform.position = new Vector3(0, 60, -5);
+		cam.transform.rotation = Quaternion.Euler(90, 0, 0);
+		GameObject loading = new GameObject("loading", typeof(GUITexture), typeof(LoadingScreen));
+		GameObject button = Make("start", typeof(GUITexture), typeof(clickLoadLevel));
+		var start = button.GetComponent<clickLoadLevel>();
+		start.loading = loading.transform;
+		button.transform.position = new Vector3(0.9f, 0.1f, 0);
+		button.guiTexture.pixelInset = new Rect(-50, -50, 100, 100);
+		Scene.Frame(0.02f);
+		Assert.Equal("level1", start.scene);
+		// Hold on the next marker: the start button hides; the avatar waits for the release.
+		Input.mousePosition = cam.camera.WorldToScreenPoint(next.transform.position);
+		Input.SetMouseButton(1, true);
+		Scene.Run(0.5f, 0.02f);
+		Assert.False(button.guiTexture.enabled);
+		Assert.Equal(0, avatar.transform.position.z);
+		Input.SetMouseButton(1, false);
+		Scene.Run(3, 0.02f);
+		Assert.Equal(12, avatar.transform.position.z, 2);
+		Assert.Equal(2, cam.transform.position.z, 2);
+		Assert.Equal("level1", start.scene);
+		Scene.Run(2.1f, 0.02f);
+		Assert.Equal(20, avatar.transform.position.z);
+		Assert.Equal("level2", start.scene);
+		Assert.True(button.guiTexture.enabled);
+		Input.mousePosition = new Vector3(864, 64, 0);
+		Input.SetMouseButton(1, true);
+		Scene.Frame(0.02f);
+		Input.SetMouseButton(1, false);
+		Scene.Frame(0.02f);
+		Assert.Equal("level2", Application.loadedLevelName);
+		Assert.Empty(Debug.errors);
+		Assert.Empty(Debug.exceptions);
+	}
 }

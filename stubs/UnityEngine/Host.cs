@@ -193,7 +193,9 @@ namespace UnityEngine
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
 
-	/// <summary>Spheres only: trigger messages between overlapping spheres, and ray tests.</summary>
+	/// <summary>Spheres only: trigger messages between overlapping spheres, and ray tests. With no
+	/// rigid bodies here, the solid sphere of a pair stands for the moving body that Unity needs, so
+	/// two triggers (as two static ones in Unity) send nothing to each other.</summary>
 	public static class Physics
 	{
 		internal static readonly HashSet<(SphereCollider, SphereCollider)> touching = new HashSet<(SphereCollider, SphereCollider)>();
@@ -223,7 +225,7 @@ namespace UnityEngine
 				for (int j = i + 1; j < spheres.Count && min[spheres[j]] <= ca.z + ra; j++)
 				{
 					SphereCollider b = spheres[j];
-					if (a.gameObject == b.gameObject || !(a.isTrigger || b.isTrigger)) continue;
+					if (a.gameObject == b.gameObject || a.isTrigger == b.isTrigger) continue;
 					float r = ra + b.WorldRadius;
 					if ((b.WorldCenter - ca).sqrMagnitude <= r * r)
 						now.Add(a.GetHashCode() < b.GetHashCode() ? (a, b) : (b, a));

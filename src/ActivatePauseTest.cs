@@ -174,8 +174,8 @@ public class ActivatePauseTest : MonoBehaviour
 
 	public virtual void Desert()
 	{
-		// Acts only while in zone 2 and once per run. OutOfGame and QuickQuit re-arm desert and
-		// endworld.
+		// Acts only while in zone 2 and once per run. OutOfGame, QuickQuit and Reset re-arm
+		// desert and endworld.
 		if (zone1 && !zone2 && desert)
 		{
 			BroadcastMessage("StartZone2");
@@ -246,8 +246,11 @@ public class ActivatePauseTest : MonoBehaviour
 		BroadcastMessage("OutGame");
 		BroadcastMessage("Disable");
 		BroadcastMessage("Enable");
+		desert = true;
+		endworld = true;
 		new WaitForSeconds(0.1f);
 		EnterGame();
+		EndPause();
 	}
 
 	public virtual void AddGems(int amt)

@@ -158,6 +158,9 @@ public class PauseMenu : MonoBehaviour
 			guiTexture.enabled = true;
 			CalcAch();
 			SetToPause();
+			EnableAll();
+			music.enabled = true;
+			sound.enabled = true;
 			// Ticks show only on the pause screen and only for goals already complete.
 			ach1Tick.enabled = dynAchiev.achievementsComplete[0];
 			ach2Tick.enabled = dynAchiev.achievementsComplete[1];

@@ -93,6 +93,14 @@ namespace UnityEngine
 			for (float t = 0; t < seconds - deltaTime / 2; t += deltaTime) Frame(deltaTime);
 		}
 
+		/// <summary>Host call: the app goes to the background (true) or comes back (false), as Unity
+		/// tells every behaviour of the active objects with OnApplicationPause.</summary>
+		public static void ApplicationPause(bool paused)
+		{
+			foreach (GameObject go in objects.ToArray())
+				if (go.activeInHierarchy) Messages.Send(go, "OnApplicationPause", paused, SendMessageOptions.DontRequireReceiver, false);
+		}
+
 		static bool Live(MonoBehaviour b)
 		{
 			return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy;

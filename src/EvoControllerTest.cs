@@ -87,6 +87,7 @@ public class EvoControllerTest : MonoBehaviour
 		title.pixelInset = titleInset;
 	}
 	public virtual void Update (){
+		if (disable) return;
 		// Frame time is clamped to roughly 60 fps through 15 fps so the fling decay and snap speed
 		// stay stable on frame spikes.
 		delt = Mathf.Clamp(Time.deltaTime, 0.0166f, 0.06667f);

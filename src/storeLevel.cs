@@ -56,10 +56,10 @@ public class storeLevel : MonoBehaviour
         this.SaveAll();
     }
 
-    public void EnableMusic()
+    public void UnMusic()
     {
         this.soundMusic = 1;
-        GameObject.FindGameObjectWithTag("Music").SendMessage("EnableMusic");
+        GameObject.FindGameObjectWithTag("Music").SendMessage("UnMusic");
     }
 
     public void MuteMusic()
@@ -68,12 +68,12 @@ public class storeLevel : MonoBehaviour
         GameObject.FindGameObjectWithTag("Music").SendMessage("MuteMusic");
     }
 
-    public void EnableEffects()
+    public void UnMute()
     {
         this.soundEffects = 1;
     }
 
-    public void MuteEffects()
+    public void Mute()
     {
         this.soundEffects = 0;
     }

@@ -129,6 +129,10 @@ dyn.RiteStrike();
 		zone = val;
 	}
 
+	public void ShowerStart(){
+		launch = true;
+	}
+
 	public void KillLoader(){
 		Destroy(gameObject);
 	}

@@ -108,7 +108,7 @@ public class meteor : MonoBehaviour {
 		muted = false;
 	}
 	
-	public void Shower(){
+	public void ShowerStart(){
 		shower = true;
 		Revive();
 	}

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-public class ObstacleTests : RunScene
+public class ObstacleTests : TrackScene
 {
 	/// <summary>An obstacle as the chunk pools hold it: hitObject with a body that disappears and
 	/// a burst of particles, ahead of the parked runner.</summary>
@@ -42,7 +42,9 @@ public class ObstacleTests : RunScene
 	public void AsteroidBlastKnocksObstaclesOverSoTheRunnerPassesUnhurt()
 	{
 		GameObject log = Obstacle(0.2f, 30, -54900);
-		Trigger("asteroid", 30).transform.position = log.transform.position;
+		GameObject blast = Trigger("asteroid", 30);
+		blast.collider.isTrigger = false;
+		blast.transform.position = log.transform.position;
 		Play();
 		Scene.Run(1);
 		Assert.True(log.GetComponent<hitObject>().asteroidHit);
@@ -95,7 +97,7 @@ public class EarlierObstacleTests : EarlierScene
 		Meet(typeof(Haystack));
 		Meet(typeof(Chest));
 		GameObject bird = Meet(typeof(bird));
-		bird.GetComponent<bird>().i = RunScene.Prefab();
+		bird.GetComponent<bird>().i = TrackScene.Prefab();
 		Scene.Run(0.5f);
 		Assert.Equal(150 + 100 + 200 + 500, runner.score);
 		// Out of game the runner stands at 250; each hit keeps inc + 0.02 of it (weight 1.1).
@@ -103,6 +105,6 @@ public class EarlierObstacleTests : EarlierScene
 		Assert.True(fence.animation.IsPlaying("Hit"));
 		Assert.Equal(-500, bird.transform.position.y);
 		Assert.Single(GameObject.FindGameObjectsWithTag("Untagged"), o => o.name == "prefab(Clone)");
-		RunScene.NoExceptions();
+		TrackScene.NoExceptions();
 	}
 }

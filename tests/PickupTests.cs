@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-public class PickupTests : RunScene
+public class PickupTests : TrackScene
 {
 	[Fact]
 	public void RunnerPullsAGemInAndCollectsIt()
@@ -63,6 +63,6 @@ public class EarlierPickupTests : EarlierScene
 		Assert.False(gem.renderer.enabled);
 		Assert.Equal(3, runner.transform.localScale.x);
 		Assert.True(runner.boost > 0 && runner.speed > 250);
-		RunScene.NoExceptions();
+		TrackScene.NoExceptions();
 	}
 }

@@ -5,17 +5,19 @@ using Xunit;
 
 /// <summary>The later game's run, as the main scene joins it: the pause object with the runner
 /// under it, and the objects the scripts look up by tag.</summary>
-public abstract class RunScene : TestScene
+public abstract class TrackScene : TestScene
 {
 	protected GameObject pause, player;
 	protected StatsTest stats;
 	protected quit cam;
 	protected DynamicAchievements dyn;
 
-	protected RunScene()
+	protected TrackScene()
 	{
 		pause = Make("pause", typeof(ActivatePauseTest), typeof(AudioSource));
+		// Goals are another job: their slots are set here, and the counts they get are read.
 		dyn = Make("dynAch", typeof(DynamicAchievements), typeof(AudioSource)).GetComponent<DynamicAchievements>();
+		dyn.enabled = false;
 		dyn.achievementTypes = new int[3];
 		dyn.achievementProgress = new float[3];
 		dyn.achievementsComplete = new bool[3];
@@ -95,7 +97,7 @@ public abstract class EarlierScene : TestScene
 	protected EarlierScene()
 	{
 		pause = Make("pause", typeof(ActivatePause));
-		cam = RunScene.Stage();
+		cam = TrackScene.Stage();
 		runner = Make("Player", typeof(Stats), typeof(SphereCollider), typeof(AudioSource)).GetComponent<Stats>();
 		runner.transform.parent = pause.transform;
 	}

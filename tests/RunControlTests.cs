@@ -226,4 +226,82 @@ public class RunControlTests : RunScene
 		Assert.False(menu.ach1Desc.enabled || menu.music.enabled || menu.guiTexture.enabled);
 		Assert.True(menu.line.enabled);
 	}
+
+	/// <summary>The earlier game's controller, with its victory panels, level store, achievements and runner.</summary>
+	static ActivatePause Earlier()
+	{
+		GameObject pause = Make("pause", typeof(ActivatePause), typeof(AudioSource));
+		ActivatePause ap = Fill(pause.GetComponent<ActivatePause>());
+		ap.victoryTime = Scene.Prefab(new GameObject("time", typeof(GUITexture), typeof(FinishScript)));
+		Fill(ap.victoryTime.GetComponent<FinishScript>());
+		ap.victoryScore = Scene.Prefab(new GameObject("score", typeof(GUITexture), typeof(FinishScoreScript)));
+		Child<storeLevel>(pause, "level");
+		Held<quit>("MainCamera").gameObject.AddComponent<Camera>();
+		Held<Achievements>("achieve");
+		Held<Stats>("Player");
+		return ap;
+	}
+
+	[Fact]
+	public void EarlierPlayButtonStartsTheRunWhoseZonesComeAt64And128Seconds()
+	{
+		ActivatePause ap = Earlier();
+		var play = Child<clickPlay>(ap.gameObject, inset: 100);
+		var bar = Child<UiBar>(ap.gameObject);
+		var hud = Child<e>(ap.gameObject);
+		var menuButtons = Child<menubuttons>(ap.gameObject);
+		var music = Child<music>(ap.gameObject, "Music");
+		music.player = GameObject.FindGameObjectWithTag("Player").transform;
+		Scene.Frame(0.02f);
+		Assert.True(ap.paused && menuButtons.guiTexture.enabled && play.guiTexture.enabled);
+		Assert.False(bar.guiTexture.enabled || hud.guiTexture.enabled);
+		Tap(play);
+		Assert.True(ap.ingame && bar.guiTexture.enabled && hud.guiTexture.enabled);
+		Assert.False(ap.paused || menuButtons.guiTexture.enabled || play.guiTexture.enabled);
+		Assert.Same(music.musicZone1[0], music.audio.clip);
+		Scene.Run(63, 0.1f);
+		Assert.Equal(1, music.zone);
+		Scene.Run(2, 0.1f);
+		Assert.Same(music.musicZone2[0], music.audio.clip);
+		Scene.Run(64, 0.1f);
+		Assert.Equal(3, music.zone);
+		ap.gameObject.SendMessage("OutOfGame");
+		Scene.Frame(0.1f);
+		var panel = (FinishScript)ap.GetComponentInChildren(typeof(FinishScript));
+		Assert.InRange(panel.time, 129, 129.2);
+		Assert.False(bar.guiTexture.enabled);
+		Assert.Empty(Debug.exceptions);
+	}
+
+	[Fact]
+	public void EarlierShopBlocksThePlayButtonUntilClosedAndGemsAreBankedAndSpent()
+	{
+		ActivatePause ap = Earlier();
+		var play = Child<clickPlay>(ap.gameObject, inset: 100);
+		var shopButton = Child<clickShop>(ap.gameObject, inset: 300);
+		shopButton.shop = Scene.Prefab(Make("shop", typeof(closeShop)));
+		GameObject skin = Make("skin");
+		Scene.Frame(0.02f);
+		Tap(shopButton);
+		GameObject shop = GameObject.FindGameObjectWithTag("shop");
+		Tap(play);
+		Assert.False(ap.ingame);
+		shop.SendMessage("Remove");
+		Scene.Frame(0.02f);
+		Assert.True(skin == null && shop == null);
+		Tap(play);
+		Assert.True(ap.ingame);
+		var runner = (Stats)GameObject.FindGameObjectWithTag("Player").GetComponent(typeof(Stats));
+		// As the runner does as it scores and leaves the game.
+		ap.gameObject.SendMessage("ThisGems", 30f);
+		ap.gameObject.SendMessage("AddGems", 30f);
+		ap.gameObject.SendMessage("OutTimeScore");
+		Assert.Equal(30, PlayerPrefs.GetInt("gems", 0));
+		Scene.Frame(0.02f);
+		Assert.Equal(30, ((FinishScoreScript)ap.GetComponentInChildren(typeof(FinishScoreScript))).score);
+		ap.gameObject.SendMessage("RemoveGems", 12);
+		Assert.Equal(18, PlayerPrefs.GetInt("gems", 0));
+		Assert.Equal(18, runner.score);
+		Assert.Empty(Debug.exceptions);
+	}
 }

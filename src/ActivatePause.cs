@@ -145,6 +145,7 @@ public class ActivatePause : MonoBehaviour
 		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(victoryScore, Vector3.zero, Quaternion.identity);
 		gameObject.transform.parent = transform;
 		gameObject.SendMessage("SetScore", thisGems);
+		gameObject.SendMessage("GoNow");
 		BroadcastMessage("Disable");
 		GameObject.FindGameObjectWithTag("level").SendMessage("SetGems", totalgems);
 		GameObject.FindGameObjectWithTag("achieve").SendMessage("Save");

@@ -235,6 +235,7 @@ public class RunControlTests : RunScene
 		ap.victoryTime = Scene.Prefab(new GameObject("time", typeof(GUITexture), typeof(FinishScript)));
 		Fill(ap.victoryTime.GetComponent<FinishScript>());
 		ap.victoryScore = Scene.Prefab(new GameObject("score", typeof(GUITexture), typeof(FinishScoreScript)));
+		Fill(ap.victoryScore.GetComponent<FinishScoreScript>());
 		Child<storeLevel>(pause, "level");
 		Held<quit>("MainCamera").gameObject.AddComponent<Camera>();
 		Held<Achievements>("achieve");

@@ -150,15 +150,15 @@ public class ActivatePauseTest : MonoBehaviour
 	public virtual void TelSplash()
 	{
 		BroadcastMessage("SplashTeleport");
-		StartPause();
 		BroadcastMessage("Splash");
+		StartPause();
 	}
 
 	public virtual void fliSplash()
 	{
 		BroadcastMessage("SplashFly");
-		StartPause();
 		BroadcastMessage("Splash");
+		StartPause();
 	}
 
 	public virtual void EnterGame()

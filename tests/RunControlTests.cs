@@ -227,6 +227,25 @@ public class RunControlTests : RunScene
 		Assert.True(menu.line.enabled);
 	}
 
+	[Fact]
+	public void SplashPausesTheRunWithoutThePauseOverlayOrButtons()
+	{
+		ActivatePauseTest apt = Later();
+		var overlay = Child<PauseGame>(apt.gameObject);
+		var resume = Child<clickResume>(apt.gameObject);
+		Child<TeleSplash>(apt.gameObject);
+		Play(apt);
+		// As the teleporter does.
+		apt.gameObject.SendMessage("TelSplash");
+		Scene.Frame(0.1f);
+		Assert.True(apt.paused);
+		Assert.False(overlay.guiTexture.enabled || resume.guiTexture.enabled);
+		Scene.Run(2, 0.1f);
+		Assert.False(apt.paused);
+		apt.StartPause();
+		Assert.True(overlay.guiTexture.enabled);
+	}
+
 	/// <summary>The earlier game's controller, with its victory panels, level store, achievements and runner.</summary>
 	static ActivatePause Earlier()
 	{

@@ -126,6 +126,13 @@ public class ScenesTests : TestScene
 		button.guiTexture.pixelInset = new Rect(-50, -50, 100, 100);
 		Scene.Frame(0.02f);
 		Assert.Equal("level1", start.scene);
+		// A tap on the marker the avatar stands on changes nothing.
+		Input.mousePosition = cam.camera.WorldToScreenPoint(home.transform.position);
+		Input.SetMouseButton(1, true);
+		Scene.Frame(0.02f);
+		Input.SetMouseButton(1, false);
+		Scene.Frame(0.02f);
+		Assert.True(button.guiTexture.enabled);
 		// Hold on the next marker: the start button hides; the avatar waits for the release.
 		Input.mousePosition = cam.camera.WorldToScreenPoint(next.transform.position);
 		Input.SetMouseButton(1, true);

@@ -5,9 +5,9 @@ using Xunit;
 
 public class FinishTests : TestScene
 {
-	static readonly Texture[] digits = new Texture[10];
+	internal static readonly Texture[] digits = Array.ConvertAll(new int[10], i => (Texture)new Texture2D(64, 64));
 
-	static GameObject Child(GameObject parent, string name, params Type[] components)
+	internal static GameObject Child(GameObject parent, string name, params Type[] components)
 	{
 		var go = new GameObject(name, components);
 		go.transform.parent = parent.transform;
@@ -15,9 +15,8 @@ public class FinishTests : TestScene
 	}
 
 	/// <summary>What the inspector holds: each unset art, sound, GUI or object field (and array slot) gets a blank one.</summary>
-	static T Fill<T>(T script) where T : MonoBehaviour
+	internal static T Fill<T>(T script) where T : MonoBehaviour
 	{
-		for (int d = 0; d < 10; d++) if (digits[d] == null) digits[d] = new Texture2D(64, 64);
 		foreach (FieldInfo f in script.GetType().GetFields())
 		{
 			Type t = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
@@ -68,7 +67,7 @@ public class FinishTests : TestScene
 		return p;
 	}
 
-	static int Shown(GameObject[] nums)
+	internal static int Shown(GameObject[] nums)
 	{
 		int v = 0;
 		for (int i = nums.Length - 1; i >= 0; i--) v = v * 10 + Math.Max(0, Array.IndexOf(digits, nums[i].guiTexture.texture));

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static FinishTests;
 
 public class HudTests : TestScene
 {
@@ -15,5 +16,78 @@ public class HudTests : TestScene
 		pause.SendMessage("EndPause");
 		Scene.Run(65, 0.05f);
 		Assert.Equal("1:05", clock.guiText.text);
+	}
+
+	[Fact]
+	public void EarlierHudShowsTheRunTimeScoreAndGemsAsDigits()
+	{
+		GameObject runner = Make("Player", typeof(Stats));
+		runner.GetComponent<Stats>().enabled = false;
+		GameObject level = Make("level", typeof(storeLevel));
+		GameObject pause = Make("pause", typeof(ActivatePause));
+		var clock = Child(pause, "clock", typeof(HudTime)).GetComponent<HudTime>();
+		clock.nums = new GameObject[4];
+		var score = Child(pause, "score", typeof(Score)).GetComponent<Score>();
+		score.nums = new GameObject[6];
+		var gems = Make("gems", typeof(GemCount)).GetComponent<GemCount>();
+		gems.nums = new GameObject[7];
+		foreach (MonoBehaviour hud in new MonoBehaviour[] { clock, score, gems })
+		{
+			hud.GetType().GetField("textures").SetValue(hud, digits);
+			Fill(hud);
+		}
+		Scene.Frame(0.02f);
+		pause.SendMessage("EnterGame");
+		pause.SendMessage("EndPause");
+		Scene.Run(754, 0.5f);
+		// As obstacles score on the runner and the runner banks its gems.
+		runner.SendMessage("UpScore", 1205);
+		level.SendMessage("AddGems", 1200);
+		Scene.Frame(0.02f);
+		Assert.Equal(1234, Shown(clock.nums));
+		Assert.Equal(1205, Shown(score.nums));
+		Assert.Same(score.blank, score.nums[4].guiTexture.texture);
+		Assert.Equal(1200, Shown(gems.nums));
+	}
+
+	static GameObject Popup()
+	{
+		var p = new GameObject("popup", typeof(GUITexture), typeof(points)).GetComponent<points>();
+		p.textures = new Texture2D[6];
+		Fill(p);
+		p.startSize = 8;
+		p.sizeCap = 40;
+		p.rateGrow = 2;
+		p.startAlpha = 100;
+		p.rateAlpha = 0.4f;
+		return Scene.Prefab(p.gameObject);
+	}
+
+	[Fact]
+	public void HitsPopUpOnTheFirstFreePopupAndFadeSoItServesAgain()
+	{
+		var relay = Make("points", typeof(relay)).GetComponent<relay>();
+		relay.effect = relay.amount = Popup();
+		relay.effects = new GameObject[2];
+		relay.amounts = new GameObject[2];
+		relay.charge = new[] { relay.amount };
+		relay.charges = new GameObject[1];
+		Scene.Run(0.04f, 0.02f);
+		// As a chest, then a fence, then a charged hit (negative w) send them.
+		relay.SendMessage("RelayPoints", new Vector4(100, 200, 50, 3));
+		relay.SendMessage("RelayPoints", new Vector4(700, 300, 50, 2));
+		relay.SendMessage("RelayPoints", new Vector4(10, 20, 50, -1));
+		points first = relay.amounts[0].GetComponent<points>(), second = relay.amounts[1].GetComponent<points>();
+		Assert.True(first.hit && second.hit && relay.charges[0].GetComponent<points>().hit);
+		Assert.Same(first.textures[3], first.guiTexture.texture);
+		Assert.Same(second.textures[2], relay.effects[1].guiTexture.texture);
+		Scene.Run(0.5f, 0.02f);
+		Rect inset = second.guiTexture.pixelInset;
+		Assert.Equal(new Vector2(700, 300), new Vector2(inset.x + (inset.width + Screen.width) / 2, inset.y + (inset.height + Screen.height) / 2));
+		Assert.Equal(40 * Screen.width / 480f, inset.width, 0);
+		Scene.Run(0.6f, 0.02f);
+		Assert.False(first.hit || second.hit);
+		relay.SendMessage("RelayPoints", new Vector4(100, 200, 50, 1));
+		Assert.True(first.hit && !second.hit);
 	}
 }

@@ -283,9 +283,9 @@ public class Stats : MonoBehaviour
 
 	public virtual void Grow ()
 	{
-		// This only starts when growTime is exactly zero. It must stay paired with ResetStatsSize,
+		// This only starts once growTime has run out. It must stay paired with ResetStatsSize,
 		// since one doubles the multipliers and the other halves them.
-		if (this.growTime == 0) {
+		if (this.growTime <= 0) {
 			this.growTime = 5;
 			var scale = transform.localScale;
 			scale.x = 3;

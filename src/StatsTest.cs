@@ -358,6 +358,7 @@ public class StatsTest : MonoBehaviour
     public virtual void SpeedBoost()
     {
         speedPercent += 0.1f;
+        mainCam.SpeedBoost();
     }
 
     public virtual void EnterCave()
@@ -545,9 +546,9 @@ public class StatsTest : MonoBehaviour
 
     public virtual void Grow()
     {
-        // Growth only starts when the timer sits at exactly 0, so calling it again while grown
-        // does nothing.
-        if (growTime == 0)
+        // Growth only starts once the timer has run out, so calling it again while grown does
+        // nothing.
+        if (growTime <= 0)
         {
             growTime = 5f;
             Vector3 localScale = transform.localScale;

@@ -258,9 +258,8 @@ namespace UnityEngine
 				Vector3 oc = origin - s.WorldCenter;
 				float b = Vector3.Dot(oc, d), c = oc.sqrMagnitude - s.WorldRadius * s.WorldRadius;
 				float disc = b * b - c;
-				if (disc < 0) continue;
+				if (disc < 0 || c < 0) continue; // as Unity: no hit on a collider the ray starts inside
 				float t = -b - Mathf.Sqrt(disc);
-				if (t < 0) t = -b + Mathf.Sqrt(disc);
 				if (t < 0 || t > distance || (hit && t >= hitInfo.distance)) continue;
 				hit = true;
 				hitInfo.collider = s;

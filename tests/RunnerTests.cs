@@ -1,0 +1,327 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The runner as the main scene joins it: pause > Player (stats, steering, skin loader) > skin.</summary>
+public abstract class RunnerScene : TestScene
+{
+	protected GameObject pause, player, target, cam;
+	protected StatsTest stats;
+	protected flickMoveTest mover;
+
+	protected static AudioSource Sound() { return new GameObject("sound", typeof(AudioSource)).audio; }
+
+	/// <summary>A hidden part of a skin, tagged so a test can find it.</summary>
+	protected static GameObject Part(Transform parent, string tag, params Type[] components)
+	{
+		GameObject go = Make(tag, components);
+		go.AddComponent(typeof(Renderer)).renderer.enabled = false;
+		go.transform.parent = parent;
+		return go;
+	}
+
+	/// <summary>A skin prefab: its clips, its animation script and the parts that show what it wears.</summary>
+	protected static GameObject Skin(Type script)
+	{
+		GameObject s = Make("skin", typeof(Animation), script, typeof(Cape));
+		foreach (string clip in new[] { "Run", "Fly", "Slide" }) s.animation.AddClip(clip, 1, true);
+		foreach (string clip in new[] { "Hurt", "Death", "Revive", "GetUp", "Hit", "Charge", "DieGetup", "Headbutt" }) s.animation.AddClip(clip, 0.5f);
+		script.GetField("legspeed").SetValue(s.GetComponent(script), 150);
+		for (int i = 0; i < 5; i++) Part(s.transform, "evo" + i, typeof(EvoEquip)).GetComponent<EvoEquip>().evo = i;
+		foreach (Type t in new[] { typeof(wingsin), typeof(wingsout), typeof(HeavenLight), typeof(TeleItems) }) Part(s.transform, t.Name, t);
+		return Scene.Prefab(s);
+	}
+
+	/// <summary>Whether the part with this tag on the live skin shows.</summary>
+	protected static bool Shows(string tag)
+	{
+		Transform s = GameObject.FindGameObjectWithTag("skin").transform;
+		return Array.Find(GameObject.FindGameObjectsWithTag(tag), p => p.transform.parent == s).renderer.enabled;
+	}
+
+	protected static GameObject Achieve()
+	{
+		var achs = Make("achieve", typeof(Achievements)).GetComponent<Achievements>();
+		achs.enabled = false;
+		achs.achievementsComplete = new bool[15];
+		achs.achievementProgress = new float[15];
+		return achs.gameObject;
+	}
+
+	/// <summary>The title screen, enough for the camera to unload it at its start.</summary>
+	protected static void Title()
+	{
+		var t = Make("title", typeof(TitleScreenController)).GetComponent<TitleScreenController>();
+		t.enabled = false;
+		t.credit = new GameObject("credit", typeof(GUITexture), typeof(CreditButton)).GetComponent<CreditButton>();
+		t.amb = t.unloadingSound = Sound();
+		t.tap = new GameObject("tap", typeof(Renderer)).transform;
+		t.shop = t.ach = t.settings = t.title = t.thatFuckingLine = new GameObject("gui", typeof(GUITexture)).guiTexture;
+		t.cam = new GameObject("titlecam", typeof(Camera)).transform;
+	}
+
+	/// <summary>The later game's main scene around the runner, after its first frame.</summary>
+	protected void Later()
+	{
+		pause = Make("pause", typeof(ActivatePauseTest));
+		Make("chunk");
+		Achieve();
+		Make("level", typeof(storeLevel));
+		var dyn = Make("dynAch", typeof(DynamicAchievements)).GetComponent<DynamicAchievements>();
+		dyn.enabled = false;
+		dyn.achievementTypes = new[] { 400, 400, 400 };
+		dyn.achievementProgress = new float[3];
+		dyn.achievementsComplete = new[] { true, true, true };
+		Title();
+		cam = Make("MainCamera", typeof(Camera), typeof(quit));
+		player = Make("Player", typeof(StatsTest), typeof(flickMoveTest), typeof(LoadSkinTest), typeof(SphereCollider), typeof(AudioSource));
+		player.transform.parent = pause.transform;
+		player.GetComponent<SphereCollider>().radius = 10;
+		target = Make("target", typeof(moveTest));
+		target.transform.parent = pause.transform;
+		stats = player.GetComponent<StatsTest>();
+		mover = player.GetComponent<flickMoveTest>();
+		player.GetComponent<LoadSkinTest>().Skins = new[] { Skin(typeof(animationTest)) };
+		stats.dynAch = dyn;
+		stats.ambient = new GameObject("ambient", typeof(AudioSource), typeof(CaveAmbient)).GetComponent<CaveAmbient>();
+		stats.lava = new GameObject("lava", typeof(Animation)).animation;
+		stats.magSound = stats.shieldBreakSound = stats.shieldReviveSound = stats.reviveSound = stats.doomSound = Sound();
+		mover.lava = stats.lava.transform;
+		mover.leftWater = new GameObject("left", typeof(ParticleSystem)).transform;
+		mover.rightWater = new GameObject("right", typeof(ParticleSystem)).transform;
+		mover.riverSound = new GameObject("river", typeof(AudioSource), typeof(PlaySound));
+		mover.teleSounds = new GameObject("tele");
+		Part(player.transform, "wave", typeof(ParticleSystem), typeof(wave));
+		Scene.Frame(0.02f);
+	}
+
+	/// <summary>As TitleScreenController.Play starts a run.</summary>
+	protected void Play()
+	{
+		pause.SendMessage("EnterGame");
+		pause.SendMessage("EndPause");
+		player.SendMessage("EquipAll");
+		player.SendMessage("LoadSkin");
+	}
+
+	protected Vector3 At { get { return player.transform.position; } }
+
+	protected static Animation SkinAnimation { get { return GameObject.FindGameObjectWithTag("skin").animation; } }
+
+	/// <summary>A finger held on the steering strip (the bottom of the screen) at this share of its width.</summary>
+	protected static void Hold(float share, float seconds)
+	{
+		Input.mousePosition = new Vector3(Screen.width * share, 50, 0);
+		for (float t = 0; t < seconds; t += 0.02f)
+		{
+			Input.SetTouches(new Touch(TouchPhase.Moved, Input.mousePosition));
+			Scene.Frame(0.02f);
+		}
+	}
+}
+
+public class RunnerTests : RunnerScene
+{
+	[Fact]
+	public void RunnerSpeedsUpAndTwoQuickHitsEndTheRun()
+	{
+		Later();
+		Play();
+		Scene.Run(1, 0.02f);
+		Assert.Equal(300, stats.speed);
+		Assert.True(At.z > -55075 + 250);
+		pause.SendMessage("StartPause");
+		float z = At.z;
+		Scene.Run(0.5f, 0.02f);
+		Assert.Equal(z, At.z);
+		pause.SendMessage("EndPause");
+		player.SendMessage("UpSpeed", 0.2f);
+		Scene.Run(0.5f, 0.02f);
+		Assert.True(stats.game);
+		Assert.True(SkinAnimation.IsPlaying("Hurt"));
+		player.SendMessage("UpSpeed", 0.2f);
+		Scene.Frame(0.02f);
+		Assert.False(stats.game);
+		Assert.Equal(new Vector3(0, 0, -55075), At);
+		Assert.Null(GameObject.FindGameObjectWithTag("skin"));
+	}
+
+	[Fact]
+	public void ShieldTakesAHitAndArmourRegrowsItButAFallStillHurts()
+	{
+		PlayerPrefs.SetInt("equipsEvo0", 2);
+		Later();
+		Play();
+		Scene.Frame(0.02f);
+		Assert.True(Shows("evo2"));
+		player.SendMessage("UpSpeed", 0.2f);
+		Scene.Frame(0.02f);
+		Assert.False(Shows("evo2"));
+		Assert.Equal(0, stats.hitTime);
+		Scene.Run(15, 0.05f);
+		Assert.True(stats.shield && Shows("evo2"));
+		player.SendMessage("UpSpeed", 0.15f);
+		Scene.Frame(0.02f);
+		Assert.False(stats.game);
+	}
+
+	[Fact]
+	public void HaloRevivesOnceInsteadOfDying()
+	{
+		PlayerPrefs.SetInt("equipsEvo1", 4);
+		Later();
+		Play();
+		Scene.Frame(0.02f);
+		player.SendMessage("UpSpeed", 0.25f);
+		Scene.Run(0.1f, 0.02f);
+		Assert.True(stats.game && stats.revive);
+		Assert.False(Shows("evo4"));
+		Assert.True(Shows("HeavenLight"));
+		Scene.Run(0.6f, 0.02f);
+		float z = At.z;
+		Scene.Run(0.2f, 0.02f);
+		Assert.Equal(z, At.z);
+		Scene.Run(0.5f, 0.02f);
+		Assert.False(stats.revive);
+		Assert.True(At.z > z);
+		Assert.False(Shows("HeavenLight"));
+		player.SendMessage("UpSpeed", 0.25f);
+		Scene.Frame(0.02f);
+		Assert.False(stats.game);
+	}
+
+	[Fact]
+	public void WingsUnfoldAndGlideLongerThanAPlainJump()
+	{
+		Later();
+		Play();
+		player.SendMessage("Fly");
+		Scene.Run(0.9f, 0.02f);
+		Assert.True(At.y > 60);
+		Scene.Run(1.1f, 0.02f);
+		Assert.False(stats.flying);
+		Assert.Equal(0, At.y);
+		player.SendMessage("Wing");
+		player.SendMessage("Fly");
+		Scene.Run(2, 0.02f);
+		Assert.True(At.y > 0 && Shows("wingsout") && !Shows("wingsin"));
+		Scene.Run(0.5f, 0.02f);
+		Assert.True(!stats.flying && Shows("wingsin") && !Shows("wingsout"));
+	}
+
+	[Fact]
+	public void SupermanHoversUntilAHitEndsIt()
+	{
+		Later();
+		Play();
+		player.SendMessage("Super");
+		Scene.Run(3, 0.02f);
+		float y = At.y;
+		Assert.True(y > 60);
+		Scene.Run(1, 0.02f);
+		Assert.Equal(y, At.y);
+		player.SendMessage("UpSpeed", 0.25f);
+		Assert.Equal(0, stats.hitTime);
+		Assert.False(stats.superMan || GameObject.FindGameObjectWithTag("skin").GetComponent<Cape>().cape);
+		Scene.Run(1.5f, 0.02f);
+		Assert.Equal(0, At.y);
+	}
+
+	[Fact]
+	public void GrowsAgainOnceGrowthRunsOut()
+	{
+		Later();
+		Play();
+		for (int i = 0; i < 2; i++)
+		{
+			player.SendMessage("Grow");
+			Assert.Equal(3, player.transform.localScale.x);
+			Assert.Equal(2, stats.speedPercent);
+			Scene.Run(5.1f, 0.02f);
+			Assert.Equal(1, player.transform.localScale.x);
+			Assert.Equal(1, stats.speedPercent);
+		}
+	}
+
+	[Fact]
+	public void LavaSlowsAtOnceAndKillsInUnderASecond()
+	{
+		Later();
+		Play();
+		Scene.Run(0.5f, 0.02f);
+		object lava = 0f;
+		player.SendMessage("UpSpeed", lava);
+		Scene.Frame(0.02f);
+		Assert.True(stats.speed < 130);
+		for (int i = 0; i < 50 && stats.game; i++)
+		{
+			player.SendMessage("UpSpeed", lava);
+			Scene.Frame(0.02f);
+		}
+		Assert.False(stats.game);
+	}
+
+	[Fact]
+	public void EachSpeedStepRaisesTheCapAndWidensTheView()
+	{
+		Later();
+		Play();
+		Scene.Run(31, 0.05f);
+		Assert.Equal(1.2f, stats.speedPercent, 4);
+		Assert.True(cam.camera.fieldOfView > 65);
+		Scene.Run(1, 0.05f);
+		Assert.Equal(360, stats.speed, 1);
+	}
+
+	[Fact]
+	public void TouchOnTheStripSteersTheRunnerWithinTheTrack()
+	{
+		Later();
+		Play();
+		Hold(0.75f, 1);
+		Assert.Equal(60, target.transform.position.x);
+		Assert.Equal(60, At.x, 1);
+		Assert.True(target.transform.position.z > At.z);
+		Input.mousePosition = new Vector3(Screen.width * 0.1f, Screen.height * 0.5f, 0);
+		Input.SetTouches(new Touch(TouchPhase.Moved, Input.mousePosition));
+		Scene.Frame(0.02f);
+		Assert.Equal(60, target.transform.position.x);
+		player.SendMessage("EnterCave");
+		Hold(1, 1);
+		Assert.Equal(60, At.x);
+		Scene.Run(6, 0.05f);
+		Assert.True(At.x > 90);
+	}
+
+	[Fact]
+	public void RiverPushesTheRunnerAsideUntilItLeaves()
+	{
+		Later();
+		Play();
+		GameObject river = Make("riverleft", typeof(SphereCollider));
+		river.collider.isTrigger = true;
+		((SphereCollider)river.collider).radius = 100;
+		river.transform.position = At + new Vector3(0, 0, 150);
+		Scene.Run(0.5f, 0.02f);
+		Assert.Equal(-1, mover.push);
+		Assert.True(At.x < -20 && mover.rightWater.particleSystem.isPlaying);
+		Scene.Run(1, 0.02f);
+		Assert.Equal(0, mover.push);
+		Assert.False(mover.rightWater.particleSystem.isPlaying);
+	}
+
+	[Fact]
+	public void TeleportJumpsStraightToTheTargetLaneUntilAHit()
+	{
+		Later();
+		Play();
+		Scene.Run(0.3f, 0.02f);
+		player.SendMessage("Teleport");
+		Assert.True(Shows("TeleItems"));
+		Hold(0.25f, 0.1f);
+		Assert.Equal(-60, At.x);
+		player.SendMessage("UpSpeed", 0.25f);
+		Assert.False(stats.teleporting || mover.teleport || Shows("TeleItems"));
+		Assert.Equal(0, stats.hitTime);
+	}
+}

@@ -56,8 +56,9 @@ public abstract class RunScene : TestScene
 		GameObject pause = Make("pause", typeof(ActivatePauseTest), typeof(AudioSource));
 		ActivatePauseTest apt = Fill(pause.GetComponent<ActivatePauseTest>());
 		apt.gemHolder = Child<storeLevel>(pause, "level");
-		Held<quit>("MainCamera").gameObject.AddComponent<Camera>();
-		Held<StatsTest>("Player");
+		quit view = Held<quit>("MainCamera");
+		view.gameObject.AddComponent<Camera>();
+		Held<StatsTest>("Player").mainCam = view;
 		Held<ChunkPartLoader>("chunk");
 		apt.titleScreen = Held<TitleScreenController>("title");
 		apt.titleScreen.credit = Held<CreditButton>("credit");

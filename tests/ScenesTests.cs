@@ -8,17 +8,24 @@ public class ScenesTests : TestScene
 	{
 		GameObject kept = new GameObject("music", typeof(dontDestroy));
 		GameObject boot = new GameObject("boot", typeof(zStartApp));
-		Scene.builders["Splashtest"] = () => new GameObject("splash", typeof(Splash));
-		Scene.builders["Endless"] = () => new GameObject("pre", typeof(LoadNamedLevel)).GetComponent<LoadNamedLevel>().levelName = "game";
+		Scene.builders["Splashtest"] = () => new GameObject("splash", typeof(Splash1));
+		Scene.builders["splash2"] = () => new GameObject("splash", typeof(Splash));
+		Scene.builders["preEndless"] = () => new GameObject("pre", typeof(LoadNamedLevel)).GetComponent<LoadNamedLevel>().levelName = "Endless";
 		Scene.Frame(0.02f);
 		Assert.Equal("", Application.loadedLevelName);
 		Scene.Frame(0.02f);
 		Assert.Equal("Splashtest", Application.loadedLevelName);
 		Assert.False(boot);
 		Scene.Run(0.04f, 0.02f);
-		Assert.Equal("Endless", Application.loadedLevelName);
+		Assert.Equal("splash2", Application.loadedLevelName);
 		Scene.Run(0.04f, 0.02f);
-		Assert.Equal("game", Application.loadedLevelName);
+		Assert.Equal("Endless", Application.loadedLevelName);
+		// The loading scenes (preEndless, preshop...) load their level on their second frame.
+		Application.LoadLevel("preEndless");
+		Scene.Frame(0.02f);
+		Assert.Equal("preEndless", Application.loadedLevelName);
+		Scene.Frame(0.02f);
+		Assert.Equal("Endless", Application.loadedLevelName);
 		Assert.True(kept);
 		Assert.Empty(Debug.errors);
 		Assert.Empty(Debug.exceptions);

@@ -19,7 +19,8 @@ public class constantRotate : MonoBehaviour
 	public virtual void Update()
 	{
 		// Rotates around y at speed degrees per second.
-		GetComponent<Transform>().Rotate(0, Time.deltaTime * speed, 0);
+		if (!paused)
+			GetComponent<Transform>().Rotate(0, Time.deltaTime * speed, 0);
 	}
 
 	public virtual void Pause()

@@ -280,6 +280,9 @@ public class RunControlTests : RunScene
 		Assert.True(ap.ingame && bar.guiTexture.enabled && hud.guiTexture.enabled);
 		Assert.False(ap.paused || menuButtons.guiTexture.enabled || play.guiTexture.enabled);
 		Assert.Same(music.musicZone1[0], music.audio.clip);
+		((Stats)GameObject.FindGameObjectWithTag("Player").GetComponent(typeof(Stats))).hitTime = 2.5f;
+		Scene.Frame(0.02f);
+		Assert.Equal(0.5f, music.audio.volume, 3);
 		Scene.Run(63, 0.1f);
 		Assert.Equal(1, music.zone);
 		Scene.Run(2, 0.1f);

@@ -5,16 +5,6 @@ using Xunit;
 
 public class MeteorTests : TrackScene
 {
-	static GameObject Impact()
-	{
-		GameObject impact = Prefab(typeof(Renderer), typeof(ZoneMaterial), typeof(hitObject), typeof(MeteorImpact), typeof(AudioSource));
-		impact.GetComponent<ZoneMaterial>().zoneMat = new[] { new Material(), new Material(), new Material(), new Material() };
-		impact.GetComponent<MeteorImpact>().zone = impact.GetComponent<ZoneMaterial>();
-		impact.GetComponent<MeteorImpact>().particles = new Transform[0];
-		impact.GetComponent<MeteorImpact>().danger = true;
-		return impact;
-	}
-
 	static T Copy<T>(GameObject prefab) where T : Component
 	{
 		return ((GameObject)Object.Instantiate(prefab)).GetComponent<T>();
@@ -24,17 +14,7 @@ public class MeteorTests : TrackScene
 	public void SupermanBringsAShowerThatLandsAheadOfTheRunner()
 	{
 		dyn.achievementTypes[0] = 13;
-		var shower = Make("shower", typeof(MeteorControl), typeof(AudioSource)).GetComponent<MeteorControl>();
-		shower.roidTails = new MeteorTail[4];
-		shower.roidImpacts = new MeteorImpact[4];
-		shower.roidShadows = new RoidShadow[4];
-		shower.heights = new float[4];
-		shower.airborn = new bool[4];
-		shower.sounded = new bool[4];
-		shower.MeteoroidImpact = Impact();
-		shower.MeteoroidShadow = Prefab(typeof(RoidShadow));
-		shower.MeteoroidTail = Prefab(typeof(MeteorTail));
-		shower.metSpeed = 1000;
+		MeteorControl shower = Shower();
 		Play();
 		Scene.Run(0.5f);
 		player.SendMessage("Super");

@@ -64,6 +64,95 @@ public abstract class TrackScene : TestScene
 	{
 		Scene.Frame(0.02f);
 		pause.SendMessage("EnterGame");
+		pause.SendMessage("EndPause");
+	}
+
+	/// <summary>A meteor's landed rock: dangerous once down, in the zone's material.</summary>
+	protected static GameObject Impact()
+	{
+		GameObject impact = Prefab(typeof(Renderer), typeof(ZoneMaterial), typeof(hitObject), typeof(MeteorImpact), typeof(AudioSource));
+		impact.GetComponent<ZoneMaterial>().zoneMat = new[] { new Material(), new Material(), new Material(), new Material() };
+		impact.GetComponent<MeteorImpact>().zone = impact.GetComponent<ZoneMaterial>();
+		impact.GetComponent<MeteorImpact>().particles = new Transform[0];
+		impact.GetComponent<MeteorImpact>().danger = true;
+		return impact;
+	}
+
+	/// <summary>The superman shower of four meteors.</summary>
+	protected static MeteorControl Shower()
+	{
+		var shower = Make("shower", typeof(MeteorControl), typeof(AudioSource)).GetComponent<MeteorControl>();
+		shower.roidTails = new MeteorTail[4];
+		shower.roidImpacts = new MeteorImpact[4];
+		shower.roidShadows = new RoidShadow[4];
+		shower.heights = new float[4];
+		shower.airborn = new bool[4];
+		shower.sounded = new bool[4];
+		shower.MeteoroidImpact = Impact();
+		shower.MeteoroidShadow = Prefab(typeof(RoidShadow));
+		shower.MeteoroidTail = Prefab(typeof(MeteorTail));
+		shower.metSpeed = 1000;
+		return shower;
+	}
+
+	/// <summary>The chunk loader as the main scene sets it (README: layouts and pool order): pools
+	/// of pieces that only take the loader's messages, and per zone a ground piece with four load
+	/// triggers along it; the zone 2 ground tells of the desert, zone 3 of the end, the cave's of
+	/// the cave.</summary>
+	protected ChunkPartLoader Loader()
+	{
+		var loader = GameObject.FindGameObjectWithTag("chunk").GetComponent<ChunkPartLoader>();
+		loader.enabled = true;
+		loader.fillerName = "fill";
+		loader.puzName = "puz";
+		loader.caveName = "cave";
+		loader.chunksNumber = new[] { 2, 2, 2 };
+		loader.zoneNumber = 3;
+		GameObject piece = Prefab(typeof(hitObject));
+		piece.GetComponent<hitObject>().particles = new Transform[0];
+		loader.objs = Enumerable.Repeat(piece, 8).ToArray();
+		loader.objsMaxes = Enumerable.Repeat(6, 8).ToArray();
+		loader.objsCounts = new int[8];
+		loader.ground = new[] { Ground(), Ground(typeof(TriggerLoadChunDesertk)), Ground(typeof(TriggerLoadChunkEnd)), Ground(typeof(CaveChunk), typeof(CaveChunkCam)) };
+		loader.z1Deco = Enumerable.Range(0, 8).Select(i => new GameObject("deco").transform).ToArray();
+		loader.z2Deco = Enumerable.Range(0, 8).Select(i => new GameObject("deco").transform).ToArray();
+		loader.z3Deco = Enumerable.Range(0, 8).Select(i => new GameObject("deco").transform).ToArray();
+		loader.mets = new ChunkMeteor[15];
+		loader.met = Prefab(typeof(ChunkMeteor), typeof(AudioSource));
+		loader.met.GetComponent<ChunkMeteor>().metSpeed = 1000;
+		loader.metTail = loader.astTail = Prefab(typeof(MeteorTail));
+		loader.metShadow = Prefab(typeof(Renderer), typeof(MeteorShadow));
+		loader.metImpact = loader.astImpact = Impact();
+		loader.ast = Prefab(typeof(RndAst), typeof(AudioSource), typeof(ShockWave), typeof(Renderer), typeof(ShockWaveAnimation));
+		var ast = loader.ast.GetComponent<RndAst>();
+		ast.shockwave = loader.ast.GetComponent<ShockWave>();
+		ast.shockwave.fake = true;
+		ast.wave = loader.ast.GetComponent<ShockWaveAnimation>();
+		ast.wave.images = new Texture[4];
+		loader.astShadow = Prefab(typeof(AstShadow));
+		loader.astShadow.GetComponent<AstShadow>().targets = new Transform[0];
+		loader.power = Prefab();
+		loader.shower = Shower();
+		return loader;
+	}
+
+	static GameObject Ground(params Type[] marks)
+	{
+		GameObject ground = Prefab();
+		for (int z = 250; z < 2000; z += 500)
+		{
+			var trigger = new GameObject("load", typeof(SphereCollider), typeof(TriggerLoadChunk));
+			trigger.collider.isTrigger = true;
+			trigger.GetComponent<SphereCollider>().radius = 150;
+			trigger.transform.parent = ground.transform;
+			trigger.transform.localPosition = new Vector3(0, 0, z);
+		}
+		if (marks.Length == 0) return ground;
+		GameObject mark = new GameObject("mark", marks.Prepend(typeof(SphereCollider)).ToArray());
+		mark.collider.isTrigger = true;
+		mark.GetComponent<SphereCollider>().radius = 150;
+		mark.transform.parent = ground.transform;
+		return ground;
 	}
 
 	public static void NoExceptions()

@@ -247,6 +247,28 @@ public class RunControlTests : RunScene
 		Assert.True(overlay.guiTexture.enabled);
 	}
 
+	[Fact]
+	public void HardResetWipesGemsGoalsBestTimesAndPurchases()
+	{
+		PlayerPrefs.SetInt("gems", 500);
+		PlayerPrefs.SetInt("boughtEvo3", 1);
+		PlayerPrefs.SetInt("equipsEvo1", 2);
+		PlayerPrefs.SetFloat("BestTime1", 90);
+		PlayerPrefs.SetInt("level", 4);
+		ActivatePauseTest apt = Later();
+		Scene.Frame(0.02f);
+		Assert.Equal(500, apt.totalgems);
+		// As the title screen's settings do.
+		apt.HardReset();
+		Assert.Equal(0, apt.totalgems);
+		Assert.Equal(0, PlayerPrefs.GetInt("gems", 1));
+		Assert.Equal(0, PlayerPrefs.GetInt("boughtEvo3", 1));
+		Assert.Equal(5, PlayerPrefs.GetInt("equipsEvo1", 0));
+		Assert.Equal(0, PlayerPrefs.GetFloat("BestTime1", 1));
+		Assert.Equal(1, PlayerPrefs.GetInt("level", 0));
+		Assert.Equal(400, apt.goals.achievementTypes[0]);
+	}
+
 	/// <summary>The earlier game's controller, with its victory panels, level store, achievements and runner.</summary>
 	static ActivatePause Earlier()
 	{

@@ -104,6 +104,30 @@ public abstract class RunnerScene : TestScene
 		player.SendMessage("LoadSkin");
 	}
 
+	/// <summary>The earlier game's scene around its runner, after its first frame: the waypoint knob steers.</summary>
+	protected Stats Earlier(GameObject waypoint)
+	{
+		pause = Make("pause", typeof(ActivatePause));
+		pause.GetComponent<ActivatePause>().victoryTime = Scene.Prefab(new GameObject("victory"));
+		Make("level", typeof(storeLevel));
+		Achieve();
+		cam = Make("MainCamera", typeof(Camera));
+		player = Make("Player", typeof(Stats), typeof(flickMove), typeof(SkinSpawner), typeof(SphereCollider), typeof(AudioSource));
+		player.transform.parent = pause.transform;
+		player.GetComponent<SkinSpawner>().Skins = new[] { Skin(typeof(animation)) };
+		target = Make("target", typeof(move));
+		target.GetComponent<move>().waypoint = waypoint;
+		target.transform.parent = pause.transform;
+		new GameObject("wall", typeof(defeat)).transform.parent = pause.transform;
+		Scene.Frame(0.02f);
+		// As clickPlay starts a run, with the slots the earlier shop sends.
+		pause.SendMessage("EnterGame");
+		player.SendMessage("EquipAll", new[] { 2, 5 });
+		player.SendMessage("LoadSkin");
+		pause.SendMessage("EndPause");
+		return player.GetComponent<Stats>();
+	}
+
 	protected Vector3 At { get { return player.transform.position; } }
 
 	protected static Animation SkinAnimation { get { return GameObject.FindGameObjectWithTag("skin").animation; } }
@@ -323,5 +347,45 @@ public class RunnerTests : RunnerScene
 		player.SendMessage("UpSpeed", 0.25f);
 		Assert.False(stats.teleporting || mover.teleport || Shows("TeleItems"));
 		Assert.Equal(0, stats.hitTime);
+	}
+
+	[Fact]
+	public void EarlierRunnerFollowsTheKnobUntilTheDefeatWallCatchesIt()
+	{
+		var knob = new GameObject("waypoint", typeof(GUITexture));
+		knob.guiTexture.pixelInset = new Rect(Screen.width - 40, 0, 40, 40);
+		Stats runner = Earlier(knob);
+		Scene.Run(1, 0.02f);
+		Assert.Equal(60, At.x);
+		Assert.True(At.z > 200);
+		runner.speed = 1;
+		Scene.Run(3, 0.02f);
+		Assert.False(runner.game);
+		Assert.Equal(new Vector3(0, 0, -75), At);
+		Assert.Null(GameObject.FindGameObjectWithTag("skin"));
+	}
+
+	[Fact]
+	public void EarlierHitCodesBreakTheShieldThenHitAndSlowByWeight()
+	{
+		Stats runner = Earlier(new GameObject("waypoint", typeof(GUITexture)));
+		Scene.Frame(0.02f);
+		Assert.True(Shows("evo2"));
+		player.SendMessage("UpSpeed", 0.25f);
+		Assert.False(runner.shield || Shows("evo2"));
+		Assert.Equal(0, runner.hitTime);
+		player.SendMessage("UpSpeed", 0.25f);
+		Scene.Frame(0.02f);
+		Assert.True(SkinAnimation.IsPlaying("Hit"));
+		Assert.Equal(150, runner.speed);
+		Assert.Equal(4, runner.hitTime, 1);
+		player.SendMessage("UpSpeed", 0.8f);
+		Assert.Equal(150 * 0.82f, runner.speed, 1);
+		player.SendMessage("UpSpeed", 1.2f);
+		Assert.Equal(150 * 0.82f * 1.2f, runner.speed, 1);
+		Scene.Run(1, 0.02f);
+		player.SendMessage("Fly");
+		player.SendMessage("UpSpeed", 0.25f);
+		Assert.True(runner.game && runner.hitTime < 4);
 	}
 }

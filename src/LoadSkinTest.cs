@@ -27,7 +27,7 @@ public class LoadSkinTest : MonoBehaviour
 		if (stats.shoes) {
 			// The broadcast is sent after parenting so the new skin also gets Equip. The numbers
 			// follow the item order in Stats.EquipAll.
-			BroadcastMessage("Equip", 0);
+			BroadcastMessage("Equip", (object)0);
 		}
 		if (stats.snorkel) {
 			BroadcastMessage("Equip", 1);

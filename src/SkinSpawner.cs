@@ -24,7 +24,7 @@ public class SkinSpawner : MonoBehaviour
 		var stats = (Stats)GetComponent(typeof(Stats));
 		if (stats.shoes) {
 			// The broadcast comes after parenting so the new skin also receives Equip.
-			BroadcastMessage("Equip", 0);
+			BroadcastMessage("Equip", (object)0);
 		}
 		if (stats.snorkel) {
 			BroadcastMessage("Equip", 1);

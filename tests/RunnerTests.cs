@@ -29,6 +29,7 @@ public abstract class RunnerScene : TestScene
 		script.GetField("legspeed").SetValue(s.GetComponent(script), 150);
 		for (int i = 0; i < 5; i++) Part(s.transform, "evo" + i, typeof(EvoEquip)).GetComponent<EvoEquip>().evo = i;
 		foreach (Type t in new[] { typeof(wingsin), typeof(wingsout), typeof(HeavenLight), typeof(TeleItems) }) Part(s.transform, t.Name, t);
+		Part(s.transform, "changeColour", typeof(changeColour)).GetComponent<changeColour>().textures = new[] { new Texture(), new Texture() };
 		return Scene.Prefab(s);
 	}
 
@@ -201,6 +202,8 @@ public class RunnerTests : RunnerScene
 		Assert.True(stats.game && stats.revive);
 		Assert.False(Shows("evo4"));
 		Assert.True(Shows("HeavenLight"));
+		Renderer look = GameObject.FindGameObjectWithTag("skin").GetComponentInChildren(typeof(changeColour)).renderer;
+		Assert.Same(look.GetComponent<changeColour>().textures[1], look.material.mainTexture);
 		Scene.Run(0.6f, 0.02f);
 		float z = At.z;
 		Scene.Run(0.2f, 0.02f);
@@ -209,6 +212,7 @@ public class RunnerTests : RunnerScene
 		Assert.False(stats.revive);
 		Assert.True(At.z > z);
 		Assert.False(Shows("HeavenLight"));
+		Assert.Same(look.GetComponent<changeColour>().textures[0], look.material.mainTexture);
 		player.SendMessage("UpSpeed", 0.25f);
 		Scene.Frame(0.02f);
 		Assert.False(stats.game);

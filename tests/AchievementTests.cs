@@ -111,4 +111,83 @@ public class AchievementTests : TestScene
 		pause.BroadcastMessage("OutGame");
 		Assert.True(ach.achievementsComplete[6]);
 	}
+
+	/// <summary>The goals (tag dynAch) and the pause menu that shows them, every field of the menu filled.</summary>
+	static DynamicAchievements MakeGoals()
+	{
+		Make("pause");
+		Make("Player");
+		var menu = (PauseMenu)new GameObject("menu", typeof(GUITexture), typeof(PauseMenu)).GetComponent(typeof(PauseMenu));
+		foreach (var f in typeof(PauseMenu).GetFields())
+			if (f.FieldType == typeof(GUITexture)) f.SetValue(menu, new GameObject(f.Name, typeof(GUITexture)).guiTexture);
+			else if (f.FieldType == typeof(GUIText)) f.SetValue(menu, new GameObject(f.Name, typeof(GUIText)).guiText);
+			else if (f.FieldType == typeof(GUITexture[])) f.SetValue(menu, Array.ConvertAll(new int[3], i => new GameObject("g", typeof(GUITexture)).guiTexture));
+			else if (f.FieldType == typeof(Texture[])) f.SetValue(menu, Array.ConvertAll(new int[10], i => (Texture)new Texture2D(8, 8)));
+			else if (f.FieldType.IsArray && f.FieldType != typeof(Texture[])) f.SetValue(menu, Array.CreateInstance(f.FieldType.GetElementType(), 3));
+		menu.backs[0].texture = menu.ach1Ico.texture = new Texture2D(8, 8);
+		var dyn = (DynamicAchievements)Make("dynAch", typeof(DynamicAchievements), typeof(AudioSource)).GetComponent(typeof(DynamicAchievements));
+		dyn.achievementTypes = new int[3];
+		dyn.achievementProgress = new float[3];
+		dyn.achievementsComplete = new bool[3];
+		dyn.achievementStars = new int[3];
+		dyn.achievDescs = new string[3];
+		dyn.levelRequirements = new[] { 3, 3, 3, 3, 3, 3, 3, 3, 3, 3 };
+		dyn.pausemenu = menu;
+		dyn.audio.clip = new AudioClip { length = 1 };
+		return dyn;
+	}
+
+	[Fact]
+	public void GoalsAreRolledDescribedCompletedShownInThePauseMenuRerolledAndSaved()
+	{
+		DynamicAchievements dyn = MakeGoals();
+		Scene.Frame(0.02f);
+		Assert.Equal(400, dyn.achievementTypes[0]);
+		Assert.Equal(new[] { 0, 1 }, new[] { dyn.achievementTypes[1] / 10, dyn.achievementTypes[2] / 10 });
+		Assert.Equal("End your\nfirst run", dyn.achievDescs[0]);
+		Assert.Equal(-1, Array.IndexOf(dyn.achievDescs, null));
+		// As StatsTest does when the runner dies.
+		dyn.TrippyDie();
+		Assert.True(dyn.achievementsComplete[0] && dyn.pausemenu.fadeEnabled[0] && dyn.audio.isPlaying);
+		dyn.pausemenu.SendMessage("InGame");
+		dyn.pausemenu.SendMessage("Pause");
+		Assert.Equal(dyn.achievDescs[2], dyn.pausemenu.ach3Desc.text);
+		Assert.True(dyn.pausemenu.ach1Tick.enabled && !dyn.pausemenu.ach2Tick.enabled);
+		// As the finish screen does once its stars are counted.
+		dyn.EndGameStuff();
+		Assert.False(dyn.achievementsComplete[0]);
+		Assert.InRange(dyn.achievementTypes[0], 0, 5);
+		Assert.NotEqual(dyn.achievementTypes[1], dyn.achievementTypes[0]);
+		Assert.NotEqual("End your\nfirst run", dyn.achievDescs[0]);
+		int[] types = (int[])dyn.achievementTypes.Clone();
+		Scene.Clear();
+		dyn = MakeGoals();
+		Scene.Frame(0.02f);
+		Assert.Equal(types, dyn.achievementTypes);
+		Assert.Empty(Debug.exceptions);
+	}
+
+	[Fact]
+	public void OneRunGoalsResetAtRunEndLastingOnesKeepAndALevelUpRaisesTheTierOfNewGoals()
+	{
+		PlayerPrefs.SetInt("DynType0", 2);
+		PlayerPrefs.SetInt("DynType1", 10);
+		PlayerPrefs.SetInt("DynType2", 12);
+		PlayerPrefs.SetInt("level", 4);
+		PlayerPrefs.SetInt("levelProg", 2);
+		DynamicAchievements dyn = MakeGoals();
+		Scene.Frame(0.02f);
+		for (int i = 0; i < 3; i++)
+		{
+			dyn.HitMud(false);
+			dyn.Cave();
+		}
+		dyn.GemScore(700);
+		Assert.Equal(new[] { false, false, true }, dyn.achievementsComplete);
+		dyn.AddStar();
+		dyn.EndGameStuff();
+		Assert.Equal(new[] { 0f, 700f, 0f }, dyn.achievementProgress);
+		Assert.InRange(dyn.achievementTypes[2], 100, 105);
+		Assert.Equal(new[] { 5, 0 }, new[] { PlayerPrefs.GetInt("level", 0), PlayerPrefs.GetInt("levelProg", -1) });
+	}
 }

@@ -220,18 +220,19 @@ public class FinishTests : TestScene
 	[Fact]
 	public void LaterFinishShowsTimeThenGemsThenReturnsToTheTitle()
 	{
-		PlayerPrefs.SetFloat("BestTime1", 100);
+		for (int i = 0; i < 5; i++) PlayerPrefs.SetFloat("BestTime" + (i + 1), 90 - 15 * i);
 		ActivatePauseTest pause = LaterScene(false);
 		FinishController finish = pause.finishScreen;
-		Play(pause, 25);
+		Play(pause, 35);
 		Scene.Run(3, 0.05f);
-		Assert.Equal("0:25", finish.timeGUI.text);
-		Assert.Equal("0:25", finish.displayTimes[1].text);
+		Assert.Equal("0:35", finish.timeGUI.text);
+		Assert.Equal("1:30 1:15 1:00 0:45 0:35", string.Join(" ", Array.ConvertAll(finish.displayTimes, t => t.text)));
+		Assert.Equal(20, finish.bestParticle.particleSystem.particleCount);
 		Tap(50);
 		Scene.Run(4, 0.05f);
 		Assert.Equal("345", finish.scoreGUI.text);
 		Assert.False(finish.timeGUI.enabled);
-		Assert.Equal(25, PlayerPrefs.GetFloat("BestTime2", 0), 1);
+		Assert.Equal(35, PlayerPrefs.GetFloat("BestTime5", 0), 1);
 		Tap(50);
 		Assert.False(finish.finished);
 		Assert.False(pause.titleScreen.disabled);
@@ -259,5 +260,54 @@ public class FinishTests : TestScene
 		Tap(250);
 		Assert.False(score.go || score.guiTexture.enabled || defeat.guiTexture.enabled);
 		Assert.Equal("", Faults());
+	}
+
+	[Fact]
+	public void CompletedGoalsSendTheirStarsToTheLevelBarWhichLevelsUp()
+	{
+		ActivatePauseTest pause = LaterScene(false);
+		FinishController finish = pause.finishScreen;
+		DynamicAchievements goals = finish.dyn;
+		goals.achievementsComplete[0] = true;
+		goals.achievementStars[0] = 2;
+		goals.levelProgress = 2;
+		Play(pause, 5);
+		Scene.Run(2, 0.05f);
+		Tap(50);
+		Scene.Run(3, 0.05f);
+		Tap(50);
+		Scene.Run(8, 0.05f);
+		Assert.Equal(new[] { 2, 1 }, new[] { goals.level, goals.levelProgress });
+		Assert.Equal("2", finish.achLevel3D.text);
+		Assert.True(finish.levelFlash.particleSystem.isPlaying);
+		Assert.Equal(3, finish.bottomStars.Count);
+		Assert.Same(finish.fullStar, finish.bottomStars[0].renderer.material);
+		Assert.Same(finish.emptyStar, finish.bottomStars[1].renderer.material);
+		Assert.False(goals.achievementsComplete[0]);
+		Assert.NotEqual(400, goals.achievementTypes[0]);
+		Assert.Equal(2, PlayerPrefs.GetInt("level", 0));
+		Tap(50);
+		Assert.False(finish.finished || pause.titleScreen.disabled);
+		Assert.Equal("", Faults());
+	}
+
+	[Fact]
+	public void ANewLongestTimeTakesFirstPlaceWithTheHighMarkAndIsSaved()
+	{
+		PlayerPrefs.SetFloat("BestTime1", 100);
+		PlayerPrefs.SetFloat("BestTime2", 50);
+		dynamic time = Panel(new GameObject("pause"), typeof(FinishScript), 4);
+		time.intro = new Texture[4];
+		FinishScript panel = Fill(time);
+		Scene.Frame(0.02f);
+		// As ActivatePause hands on its time, and the defeat overlay starts the panel.
+		panel.SendMessage("SetTime", 754.0);
+		panel.SendMessage("GoTime");
+		Scene.Run(6, 0.05f);
+		Assert.Equal(new float[] { 754, 100, 50 }, panel.besttimes);
+		Assert.True(panel.high.guiTexture.enabled);
+		Assert.Equal(1234, Shown(panel.times));
+		Assert.Equal(140, Shown(panel.displayTimes[1].GetComponent<SetTime>().times));
+		Assert.Equal(754, PlayerPrefs.GetFloat("BestTime1", 0));
 	}
 }

@@ -220,19 +220,19 @@ public class FinishTests : TestScene
 	[Fact]
 	public void LaterFinishShowsTimeThenGemsThenReturnsToTheTitle()
 	{
-		for (int i = 0; i < 5; i++) PlayerPrefs.SetFloat("BestTime" + (i + 1), 90 - 15 * i);
+		for (int i = 0; i < 5; i++) PlayerPrefs.SetFloat("BestTime" + (i + 1), new[] { 60, 50, 20, 15, 10 }[i]);
 		ActivatePauseTest pause = LaterScene(false);
 		FinishController finish = pause.finishScreen;
-		Play(pause, 35);
+		Play(pause, 25);
 		Scene.Run(3, 0.05f);
-		Assert.Equal("0:35", finish.timeGUI.text);
-		Assert.Equal("1:30 1:15 1:00 0:45 0:35", string.Join(" ", Array.ConvertAll(finish.displayTimes, t => t.text)));
+		Assert.Equal("0:25", finish.timeGUI.text);
+		Assert.Equal("1:00 0:50 0:25 0:20 0:15", string.Join(" ", Array.ConvertAll(finish.displayTimes, t => t.text)));
 		Assert.Equal(20, finish.bestParticle.particleSystem.particleCount);
 		Tap(50);
 		Scene.Run(4, 0.05f);
 		Assert.Equal("345", finish.scoreGUI.text);
 		Assert.False(finish.timeGUI.enabled);
-		Assert.Equal(35, PlayerPrefs.GetFloat("BestTime5", 0), 1);
+		Assert.Equal(25, PlayerPrefs.GetFloat("BestTime3", 0), 1);
 		Tap(50);
 		Assert.False(finish.finished);
 		Assert.False(pause.titleScreen.disabled);

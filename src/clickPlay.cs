@@ -122,7 +122,7 @@ public class clickPlay : MonoBehaviour
 	/// </summary>
 	public virtual void InGame()
 	{
-		GameObject.FindGameObjectWithTag("Player").SendMessage("EquipAll");
+		GameObject.FindGameObjectWithTag("Player").SendMessage("EquipAll", new int[] { PlayerPrefs.GetInt("equipsEvo0", 5), PlayerPrefs.GetInt("equipsEvo1", 5) });
 		GameObject.FindGameObjectWithTag("Player").SendMessage("LoadSkin");
 		GameObject.FindGameObjectWithTag("pause").SendMessage("EndPause");
 		this.inGame = true;

@@ -120,12 +120,12 @@ public abstract class RunnerScene : TestScene
 		target.GetComponent<move>().waypoint = waypoint;
 		target.transform.parent = pause.transform;
 		new GameObject("wall", typeof(defeat)).transform.parent = pause.transform;
+		var play = new GameObject("play", typeof(GUITexture), typeof(clickPlay));
+		play.GetComponent<clickPlay>().uptext = new Texture();
+		play.transform.parent = pause.transform;
 		Scene.Frame(0.02f);
-		// As clickPlay starts a run, with the slots the earlier shop sends.
+		// As clickPlay.Play starts a run: its InGame equips the saved slots, loads the skin and unpauses.
 		pause.SendMessage("EnterGame");
-		player.SendMessage("EquipAll", new[] { 2, 5 });
-		player.SendMessage("LoadSkin");
-		pause.SendMessage("EndPause");
 		return player.GetComponent<Stats>();
 	}
 
@@ -372,6 +372,7 @@ public class RunnerTests : RunnerScene
 	[Fact]
 	public void EarlierHitCodesBreakTheShieldThenHitAndSlowByWeight()
 	{
+		PlayerPrefs.SetInt("equipsEvo0", 2);
 		Stats runner = Earlier(new GameObject("waypoint", typeof(GUITexture)));
 		Scene.Frame(0.02f);
 		Assert.True(Shows("evo2"));

@@ -113,7 +113,7 @@ public abstract class TrackScene : TestScene
 		loader.objs = Enumerable.Repeat(piece, 8).ToArray();
 		loader.objsMaxes = Enumerable.Repeat(6, 8).ToArray();
 		loader.objsCounts = new int[8];
-		loader.ground = new[] { Ground(), Ground(typeof(TriggerLoadChunDesertk)), Ground(typeof(TriggerLoadChunkEnd)), Ground(typeof(CaveChunk), typeof(CaveChunkCam)) };
+		loader.ground = new[] { Ground(4), Ground(4, typeof(TriggerLoadChunDesertk)), Ground(4, typeof(TriggerLoadChunkEnd)), Ground(4, typeof(CaveChunk), typeof(CaveChunkCam)) };
 		loader.z1Deco = Enumerable.Range(0, 8).Select(i => new GameObject("deco").transform).ToArray();
 		loader.z2Deco = Enumerable.Range(0, 8).Select(i => new GameObject("deco").transform).ToArray();
 		loader.z3Deco = Enumerable.Range(0, 8).Select(i => new GameObject("deco").transform).ToArray();
@@ -136,10 +136,10 @@ public abstract class TrackScene : TestScene
 		return loader;
 	}
 
-	static GameObject Ground(params Type[] marks)
+	public static GameObject Ground(int triggers, params Type[] marks)
 	{
 		GameObject ground = Prefab();
-		for (int z = 250; z < 2000; z += 500)
+		for (int z = 1000 / triggers; z < 2000; z += 2000 / triggers)
 		{
 			var trigger = new GameObject("load", typeof(SphereCollider), typeof(TriggerLoadChunk));
 			trigger.collider.isTrigger = true;

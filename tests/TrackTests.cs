@@ -24,3 +24,45 @@ public class TrackTests : TrackScene
 		NoExceptions();
 	}
 }
+
+public class EarlierTrackTests : EarlierScene
+{
+	[Fact]
+	public void ChunksFromTheLayoutsAreLaidAheadAsTheRunnerMeetsTheirTriggers()
+	{
+		var loader = Make("chunk", typeof(ReadTest)).GetComponent<ReadTest>();
+		loader.fileName = "chunk";
+		loader.chunksNumber = 10;
+		loader.zoneNumber = 4;
+		GameObject piece = TrackScene.Prefab(typeof(hitObject));
+		piece.GetComponent<hitObject>().particles = new Transform[0];
+		loader.objs = Enumerable.Repeat(piece, 8).ToArray();
+		loader.objsMaxes = Enumerable.Repeat(6, 8).ToArray();
+		loader.objsCounts = new int[8];
+		loader.ground = Enumerable.Range(0, 4).Select(i => TrackScene.Ground(1)).ToArray();
+		loader.play = loader.credits = loader.power = TrackScene.Prefab();
+		loader.asteroids = new GameObject[7];
+		loader.asteroidObject = TrackScene.Prefab(typeof(asteroidControl));
+		loader.asteroidObject.GetComponent<asteroidControl>().roid = TrackScene.Prefab(typeof(asteroid), typeof(AudioSource));
+		loader.asteroidObject.GetComponent<asteroidControl>().shad = TrackScene.Prefab(typeof(asteroidShadow));
+		Scene.Frame(0.02f);
+		Scene.Frame(0.02f);
+		pause.SendMessage("EnterGame");
+		// InGame lays zone 0's chunk 2 at z 0: a bush at 100, gems, a log and fences.
+		Assert.Equal(0, loader.grounds[0][0].transform.position.z);
+		Assert.Contains(loader.objsClones[7], o => o.transform.position == new Vector3(0, 0, 100));
+		Assert.Contains(loader.objsClones[1], o => Mathf.Abs(o.transform.position.x) == 50 && o.transform.position.z == 600);
+		Assert.Equal(4, loader.objsClones[0].Count(o => o.transform.position.z >= 0));
+		runner.transform.position = new Vector3(0, 0, -100);
+		for (int i = 0; i < 100; i++)
+		{
+			runner.transform.position += new Vector3(0, 0, 60);
+			Scene.Frame(0.2f);
+			Assert.InRange(loader.dist + 2000 - runner.transform.position.z, 1000, 4000);
+		}
+		Assert.Equal(6000, loader.dist);
+		Assert.Equal(loader.dist, loader.grounds[1].Concat(loader.grounds[0]).Max(g => g.transform.position.z));
+		Assert.Contains(loader.asteroids, a => a.transform.position.z > runner.transform.position.z);
+		TrackScene.NoExceptions();
+	}
+}

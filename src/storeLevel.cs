@@ -18,7 +18,7 @@ public class storeLevel : MonoBehaviour
         // Sound settings default to on, stored as 1, when no value has been saved yet.
         this.soundEffects = PlayerPrefs.GetInt("soundEffects", 1);
         this.soundMusic = PlayerPrefs.GetInt("soundMusic", 1);
-        this.skin = PlayerPrefs.GetInt("skin", 0);
+        this.skin = PlayerPrefs.GetInt("character", 0);
         // The music object is muted at startup only when the saved setting is 0.
         if (this.soundMusic == 0)
         {

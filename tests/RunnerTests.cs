@@ -370,9 +370,10 @@ public class RunnerTests : RunnerScene
 	}
 
 	[Fact]
-	public void EarlierHitCodesBreakTheShieldThenHitAndSlowByWeight()
+	public void EarlierHitCodesBreakTheShieldThenHitAndSlowByTheSavedCharactersWeight()
 	{
 		PlayerPrefs.SetInt("equipsEvo0", 2);
+		PlayerPrefs.SetInt("character", 2);
 		Stats runner = Earlier(new GameObject("waypoint", typeof(GUITexture)));
 		Scene.Frame(0.02f);
 		Assert.True(Shows("evo2"));
@@ -385,9 +386,9 @@ public class RunnerTests : RunnerScene
 		Assert.Equal(150, runner.speed);
 		Assert.Equal(4, runner.hitTime, 1);
 		player.SendMessage("UpSpeed", 0.8f);
-		Assert.Equal(150 * 0.82f, runner.speed, 1);
+		Assert.Equal(150 * 0.95f, runner.speed, 1);
 		player.SendMessage("UpSpeed", 1.2f);
-		Assert.Equal(150 * 0.82f * 1.2f, runner.speed, 1);
+		Assert.Equal(150 * 0.95f * 1.2f, runner.speed, 1);
 		Scene.Run(1, 0.02f);
 		player.SendMessage("Fly");
 		player.SendMessage("UpSpeed", 0.25f);

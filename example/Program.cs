@@ -162,7 +162,7 @@ static class Program
 		track.zoneNumber = 3;
 		track.chunksNumber = new[] { 2, 2, 2 };
 		// The pools, in the order that the layouts of src/Resources give (README).
-		track.objs = new[] { Gem(), Hit("rock", 0.2, 0), Hit("ramp", 1, 0, true), Hit("lava", 0, 0), Hit("boulder", 0.25, 0), Hit("fence", 1.2, 5), Hit("log", 0.15, 0), Hit("bush", 1, 2) };
+		track.objs = new[] { Gem(), Hit("log", 0.2, 0), Hit("ramp", 1, 0, true), Hit("lava", 0, 0), Hit("boulder", 0.25, 0), Hit("fence", 1.2, 5), Hit("rock", 0.15, 0), Hit("bush", 1, 2) };
 		track.objsMaxes = new[] { 40, 10, 6, 6, 6, 6, 6, 6 };
 		track.objsCounts = new int[8];
 		// Ground of zones 1 to 3 and of caves: four triggers load the next parts as the runner meets

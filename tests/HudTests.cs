@@ -90,4 +90,55 @@ public class HudTests : TestScene
 		relay.SendMessage("RelayPoints", new Vector4(100, 200, 50, 1));
 		Assert.True(first.hit && !second.hit);
 	}
+
+	[Fact]
+	public void HudPiecesAnchorToTheScreenScaledFromA768WideLayout()
+	{
+		fit[] f = new fit[3];
+		orient[] anchors = { orient.BOTR, orient.TOPL, orient.CENT };
+		for (int i = 0; i < 3; i++)
+		{
+			f[i] = new GameObject("hud", typeof(GUITexture), typeof(fit)).GetComponent<fit>();
+			f[i].guiTexture.texture = new Texture2D(64, 32);
+			f[i].orien = anchors[i];
+			f[i].inX = 10;
+			f[i].inY = 20;
+		}
+		var text = new GameObject("text", typeof(GUIText), typeof(fitText)).GetComponent<fitText>();
+		text.orien = orient.TOPC;
+		text.wid = 100;
+		text.hei = 20;
+		Scene.Frame(0.02f);
+		// 960 x 640 screen: ratio 1.25.
+		Assert.Equal(new Rect(867.5f, 25, 81, 41), f[0].guiTexture.pixelInset);
+		Assert.Equal(new Rect(12.5f, 575, 81, 41), f[1].guiTexture.pixelInset);
+		Assert.Equal(new Rect(452.5f, 325, 81, 41), f[2].guiTexture.pixelInset);
+		Assert.Equal(new Vector2(417.5f, 615), text.guiText.pixelOffset);
+	}
+
+	[Fact]
+	public void SliderKnobFollowsThePointerAlongItsBarAndFlickersWhenLetGo()
+	{
+		var knob = Fill(new GameObject("knob", typeof(GUITexture), typeof(AudioSource), typeof(UIWaypoint)).GetComponent<UIWaypoint>());
+		knob.audio.clip = new AudioClip { length = 5 };
+		knob.guiTexture.pixelInset = new Rect(0, 0, 40, 40);
+		knob.bar = new GameObject("bar", typeof(GUITexture));
+		knob.bar.guiTexture.pixelInset = new Rect(100, 0, 400, 40);
+		Scene.Frame(0.02f);
+		// As the pause object broadcasts it when a run starts.
+		knob.SendMessage("InGame");
+		Input.mousePosition = new Vector3(300, 60, 0);
+		Scene.Frame(0.02f);
+		Assert.Equal(280, knob.guiTexture.pixelInset.x);
+		Assert.Same(knob.pressed, knob.guiTexture.texture);
+		Assert.True(knob.audio.isPlaying);
+		Input.mousePosition = new Vector3(490, 20, 0);
+		Scene.Frame(0.02f);
+		Assert.Equal(460, knob.guiTexture.pixelInset.x);
+		Input.mousePosition = new Vector3(490, 80, 0);
+		Scene.Run(0.6f, 0.05f);
+		Assert.Equal(460, knob.guiTexture.pixelInset.x);
+		Assert.Same(knob.flicker2, knob.guiTexture.texture);
+		Assert.False(knob.audio.isPlaying);
+	}
 }

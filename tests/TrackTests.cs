@@ -23,6 +23,40 @@ public class TrackTests : TrackScene
 		Assert.False(pause.GetComponent<ActivatePauseTest>().desert);
 		NoExceptions();
 	}
+
+	[Fact]
+	public void AfterARunTheLoaderParksItsPiecesAndBuildsAgainFromTheStart()
+	{
+		ChunkPartLoader loader = Loader();
+		Scene.Frame(0.02f);
+		Play();
+		Scene.Run(10, 0.2f);
+		Assert.True(loader.dist > -52000);
+		// OutOfGame and QuickQuit broadcast OutGame; the title's Play sends EnterGame again.
+		pause.BroadcastMessage("OutGame");
+		Assert.All(loader.objsClones.SelectMany(p => p), o => Assert.True(o.transform.position.z <= -600000));
+		pause.SendMessage("EnterGame");
+		Assert.Equal(-52000, loader.dist);
+		var placed = loader.objsClones.SelectMany(p => p).Where(o => o.transform.position.z > -600000).ToList();
+		Assert.NotEmpty(placed);
+		Assert.All(placed, o => Assert.InRange(o.transform.position.z, -53000, -52000));
+		NoExceptions();
+	}
+
+	[Fact]
+	public void ZoneMarksReachTheRunControlTheDesertOnlyInZoneTwo()
+	{
+		Trigger("desert", 50, typeof(TriggerLoadChunDesertk)).transform.position = new Vector3(0, 0, -54900);
+		Trigger("end", 50, typeof(TriggerLoadChunkEnd)).transform.position = new Vector3(0, 0, -54600);
+		Play();
+		Scene.Run(0.5f);
+		Assert.True(pause.GetComponent<ActivatePauseTest>().desert);
+		Assert.Equal(68, stats.slowSpeed);
+		Scene.Run(1);
+		Assert.False(pause.GetComponent<ActivatePauseTest>().endworld);
+		Assert.Equal(65, stats.slowSpeed);
+		NoExceptions();
+	}
 }
 
 public class EarlierTrackTests : EarlierScene
@@ -64,5 +98,32 @@ public class EarlierTrackTests : EarlierScene
 		Assert.Equal(loader.dist, loader.grounds[1].Concat(loader.grounds[0]).Max(g => g.transform.position.z));
 		Assert.Contains(loader.asteroids, a => a.transform.position.z > runner.transform.position.z);
 		TrackScene.NoExceptions();
+	}
+}
+
+public class SpawnerTests : EarlierScene
+{
+	[Fact]
+	public void OrderedChunksFollowTheRunnerAndObjectsSpawnWhereTheirSpawnerStands()
+	{
+		GameObject speed = Make("speed");
+		var chunks = Make("chunks", typeof(spawnOrderedChunks)).GetComponent<spawnOrderedChunks>();
+		chunks.chunks = Enumerable.Range(0, 6).Select(i => { GameObject c = TrackScene.Prefab(); c.name = "chunk" + i; return c; }).ToArray();
+		chunks.startspeed = 120;
+		var spawner = Make("spawner", typeof(spawnObject)).GetComponent<spawnObject>();
+		spawner.rootObj = TrackScene.Prefab();
+		spawner.transform.position = new Vector3(30, 0, 700);
+		Scene.Frame(0.02f);
+		Assert.Equal(120, speed.transform.position.z);
+		Assert.Equal(new float[] { 0, 1000, 2000 }, chunks.currentChunks.Select(c => c.transform.position.z));
+		Scene.Run(0.1f, 0.02f);
+		Assert.Equal(new Vector3(30, 0, 700), spawner.obj.transform.position);
+		Assert.Equal(spawner.transform, spawner.obj.transform.parent);
+		// Past 3 s, the chunk 1400 behind the runner gives way to the next, 1000 beyond the last.
+		runner.transform.position = new Vector3(0, 0, 1500);
+		Scene.Run(3.1f, 0.1f);
+		Assert.Equal(new[] { "chunk3(Clone)", "chunk1(Clone)", "chunk2(Clone)" }, chunks.currentChunks.Select(c => c.name));
+		Assert.Equal(3000, chunks.currentChunks[0].transform.position.z);
+		Assert.Equal(3, GameObject.FindGameObjectsWithTag("Untagged").Count(o => o.name.StartsWith("chunk")));
 	}
 }

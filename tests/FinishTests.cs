@@ -310,4 +310,20 @@ public class FinishTests : TestScene
 		Assert.Equal(140, Shown(panel.displayTimes[1].GetComponent<SetTime>().times));
 		Assert.Equal(754, PlayerPrefs.GetFloat("BestTime1", 0));
 	}
+
+	[Fact]
+	public void VictoryScoreShowsTheStoredScoreWhichRaisesTheRecord()
+	{
+		PlayerPrefs.SetInt("Score", 1204567);
+		PlayerPrefs.SetInt("HighScore", 1000);
+		Make("level");
+		Make("score", typeof(highScoreScript));
+		var shown = new GameObject("victory", typeof(VictoryScore)).GetComponent<VictoryScore>();
+		shown.textures = digits;
+		shown.nums = new GameObject[7];
+		Fill(shown);
+		Scene.Frame(0.02f);
+		Assert.Equal(1204567, Shown(shown.nums));
+		Assert.Equal(1204567, PlayerPrefs.GetInt("HighScore", 0));
+	}
 }

@@ -110,7 +110,7 @@ static class Program
 		Go("target", "target", pause, typeof(moveTest));
 		Go("quit", null, pause, typeof(clickQuitToMenu), typeof(GUITexture)).guiTexture.pixelInset = new Rect(0, Screen.height - 80, 120, 80);
 		Go("rot", "rot", null, typeof(GlobalRotator));
-		Go("camera", "MainCamera", null, typeof(Camera), typeof(quit)).transform.position = new Vector3(0, 220, -55135);
+		Go("camera", "MainCamera", null, typeof(Camera), typeof(quit));
 
 		dyn = stats.dynAch = global.goals = Add<DynamicAchievements>("dynAch", "dynAch", null, typeof(AudioSource));
 		dyn.stats = stats;
@@ -123,27 +123,19 @@ static class Program
 		title.global = global;
 		title.player = stats.gameObject;
 		title.trippy = stats;
-		title.pauseMenu = menu;
 		title.cam = Add<Camera>("titleCamera", null, null).transform;
 		title.dino = Add<Animation>("dino", null, null);
 		title.dino.AddClip("Intro", 2);
 		title.dino.AddClip("Sleep", 2, true);
-		title.back = Add<MenuButton>("back", null, null, typeof(GUITexture));
 		title.credit = Add<CreditButton>("credit", null, null, typeof(GUITexture));
-		title.back.main = title.credit.main = title;
-		// The curtain starts closed: its halves meet at 40% of the screen's height.
-		title.loadTop = Add<GUITexture>("loadTop", null, null);
-		title.loadBot = Add<GUITexture>("loadBot", null, null);
-		title.loadTop.pixelInset = new Rect(0, Screen.height * 0.4f, Screen.width, Screen.height);
-		title.loadBot.pixelInset = new Rect(0, Screen.height * 0.4f - Screen.height, Screen.width, Screen.height);
+		title.credit.main = title;
 
 		finish = global.finishScreen = Add<FinishController>("finish", null, null);
 		finish.global = global;
 		finish.dyn = dyn;
 		finish.achs = menu;
 		finish.besttimes = new float[5];
-		finish.displayTimes = new GUIText[5];
-		for (int i = 0; i < 5; i++) finish.displayTimes[i] = Add<GUIText>("best" + i, null, null);
+		finish.displayTimes = Array.ConvertAll(new int[5], i => Add<GUIText>("best", null, null));
 		finish.cont = Add<VictoryNext>("continue", null, null, typeof(GUITexture));
 		finish.cont.controller = finish;
 		finish.cont.guiTexture.pixelInset = new Rect(Screen.width / 2 - 100, 20, 200, 80);
@@ -227,8 +219,9 @@ static class Program
 		Scene.Run(1, dt);
 		Console.WriteLine("title: curtain " + (title.unloading ? "opening" : "open") + ", " + global.totalgems + " gems saved; a tap is released");
 		Tap(new Vector3(Screen.width / 2, Screen.height / 2, 0));
+		float tapped = Time.time;
 		while (title.play) Scene.Frame(dt);
-		Console.WriteLine("intro over at " + Time.time.ToString("0.00") + " s: in game " + global.ingame + ", dino " + (title.dino.IsPlaying("Sleep") ? "asleep" : "awake"));
+		Console.WriteLine("intro: eruption " + title.eruption.isPlaying + ", the run starts " + (Time.time - tapped).ToString("0.00") + " s after the release: in game " + global.ingame + ", dino " + (title.dino.IsPlaying("Sleep") ? "asleep" : "awake"));
 		Console.WriteLine("  time       z  speed  score  hit");
 		Transform runner = stats.transform;
 		Input.SetMouseButton(1, true);
@@ -253,7 +246,7 @@ static class Program
 		}
 		else
 		{
-			Console.WriteLine("dead at " + global.time.ToString("0.0") + " s");
+			Console.WriteLine("dead at " + global.time.ToString("0.0") + " s, hit time " + stats.hitTime);
 			Panel();
 			Console.WriteLine("finish, time: " + finish.timeGUI.text + ", best times " + string.Join(" ", Array.ConvertAll(finish.displayTimes, t => t.text)));
 			Panel();

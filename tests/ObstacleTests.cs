@@ -86,6 +86,24 @@ public class ObstacleTests : TrackScene
 		Assert.InRange(stats.hitTime, 2, 4);
 		NoExceptions();
 	}
+
+	[Fact]
+	public void MudSlidesTheRunnerForASecondAndAHalf()
+	{
+		GameObject mud = Trigger("mud", 20, typeof(MudSlide), typeof(AudioSource));
+		mud.transform.position = new Vector3(0, 0, -54900);
+		Play();
+		Scene.Run(0.7f);
+		Assert.Equal(-3.5f, mud.transform.position.y);
+		Assert.True(stats.sliding && mud.GetComponent<MudSlide>().knockedOver);
+		Assert.True(GameObject.FindGameObjectWithTag("skin").animation.IsPlaying("Slide"));
+		Assert.True(player.GetComponent<flickMoveTest>().spinningRate > 0);
+		Scene.Run(1.5f);
+		Assert.False(stats.sliding);
+		mud.BroadcastMessage("Revive");
+		Assert.False(mud.GetComponent<MudSlide>().knockedOver);
+		NoExceptions();
+	}
 }
 
 public class EarlierObstacleTests : EarlierScene

@@ -57,8 +57,9 @@ static class Program
 		s.radius = radius;
 	}
 
-	// What the inspector holds where the scene sets nothing of the scripts' own: blank placeholders
-	// for art, sound and effects, and (as Unity serializes them) arrays, lists and strings never null.
+	// What the inspector holds where the scene below sets nothing: blank art, sound and effects, and
+	// (as Unity serializes them) arrays, lists and strings never null; arrays 16 long, past every
+	// index the scripts read. Fields holding scripts are left to the scene and the scripts.
 	static void Fill(MonoBehaviour b)
 	{
 		foreach (FieldInfo f in b.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
@@ -254,7 +255,7 @@ static class Program
 			if (finish.finished)
 			{
 				Panel();
-				Console.WriteLine("finish, goals: level " + finish.achLevel.text);
+				Console.WriteLine("finish, goals: level " + finish.achLevel.text + ", stars " + dyn.levelProgress + " of " + dyn.levelRequirements[dyn.level % 10]);
 			}
 			Scene.Run(1, dt);
 			Console.WriteLine("title again: finish shown " + finish.finished + ", tap prompt " + title.tap.renderer.enabled);

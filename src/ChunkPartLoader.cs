@@ -363,6 +363,10 @@ public class ChunkPartLoader : MonoBehaviour {
                     break;
                 }
             }
+            // The teleport power-up comes at a chunk's start, its chance growing 0.03 a chunk until
+            // it comes.
+            if (Random.Range(0f, 1f) < powerChance) { MakeTeleport(); powerChance = 0; }
+            else powerChance += 0.03f;
             if (lastType != 2) {
                 if (MetLocs[lastZone][lastType][randChunk].Count >= 0) {
                     for (int i = 0; i < MetLocs[lastZone][lastType][randChunk].Count; i++)

@@ -131,7 +131,11 @@ public abstract class TrackScene : TestScene
 		ast.wave.images = new Texture[4];
 		loader.astShadow = Prefab(typeof(AstShadow));
 		loader.astShadow.GetComponent<AstShadow>().targets = new Transform[0];
-		loader.power = Prefab();
+		loader.power = Prefab(typeof(SphereCollider), typeof(Teleporter));
+		loader.power.collider.isTrigger = true;
+		loader.power.GetComponent<SphereCollider>().radius = 50;
+		foreach (var banner in new[] { typeof(TeleSplash), typeof(flySplash) })
+			new GameObject("banner", typeof(GUITexture), banner).transform.parent = pause.transform;
 		loader.shower = Shower();
 		return loader;
 	}

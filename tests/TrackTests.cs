@@ -5,20 +5,21 @@ using Xunit;
 public class TrackTests : TrackScene
 {
 	[Fact]
-	public void TrackStreamsAheadOfTheRunnerThroughCavesIntoTheDesert()
+	public void TrackStreamsAheadOfTheRunnerWithMeteorsAndAPowerUpIntoTheDesert()
 	{
 		ChunkPartLoader loader = Loader();
+		loader.powerChance = 1;
 		Scene.Frame(0.02f);
 		Play();
-		bool cave = false, meteors = false;
+		bool meteors = false, power = false;
 		for (int i = 0; i < 55; i++)
 		{
 			Scene.Run(1, 0.2f);
 			Assert.InRange(loader.dist - player.transform.position.z, 500, 3000);
-			cave |= stats.cave && player.GetComponent<flickMoveTest>().sideMax == 60 && cam.cave;
 			meteors |= loader.mets.Any(m => m.airborn && m.zPos > player.transform.position.z);
+			power |= stats.teleporting || stats.superMan;
 		}
-		Assert.True(cave && meteors);
+		Assert.True(meteors && power);
 		Assert.Equal(1, loader.lastZone);
 		Assert.False(pause.GetComponent<ActivatePauseTest>().desert);
 		NoExceptions();
@@ -40,6 +41,21 @@ public class TrackTests : TrackScene
 		var placed = loader.objsClones.SelectMany(p => p).Where(o => o.transform.position.z > -600000).ToList();
 		Assert.NotEmpty(placed);
 		Assert.All(placed, o => Assert.InRange(o.transform.position.z, -53000, -52000));
+		NoExceptions();
+	}
+
+	[Fact]
+	public void CaveNarrowsTheTrackAndLowersTheCameraFor2000()
+	{
+		Trigger("cave", 50, typeof(CaveChunk), typeof(CaveChunkCam)).transform.position = new Vector3(0, 0, -54900);
+		Play();
+		Scene.Run(1);
+		Assert.True(stats.cave && cam.cave);
+		Assert.Equal(60, player.GetComponent<flickMoveTest>().sideMax);
+		Assert.Equal(100, cam.heiDef);
+		Scene.Run(7.5f);
+		Assert.False(stats.cave);
+		Assert.Equal(100, player.GetComponent<flickMoveTest>().sideMax);
 		NoExceptions();
 	}
 

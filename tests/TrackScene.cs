@@ -30,7 +30,6 @@ public abstract class TrackScene : TestScene
 		var ach = Make("achieve", typeof(Achievements)).GetComponent<Achievements>();
 		ach.enabled = false;
 		ach.achievementsComplete = Enumerable.Repeat(true, 15).ToArray();
-		GameObject skin = GameObject.FindGameObjectWithTag("skin");
 		player = Make("Player", typeof(StatsTest), typeof(flickMoveTest), typeof(SphereCollider), typeof(AudioSource), typeof(CaveAmbient));
 		player.transform.parent = pause.transform;
 		player.GetComponent<SphereCollider>().radius = 10;
@@ -38,7 +37,7 @@ public abstract class TrackScene : TestScene
 		stats.dynAch = dyn;
 		dyn.stats = stats;
 		stats.ambient = player.GetComponent<CaveAmbient>();
-		stats.lava = skin.animation;
+		stats.lava = GameObject.FindGameObjectWithTag("skin").animation;
 		stats.magSound = stats.doomSound = stats.reviveSound = player.audio;
 		var move = player.GetComponent<flickMoveTest>();
 		move.lava = new GameObject("lava").transform;
@@ -114,9 +113,10 @@ public abstract class TrackScene : TestScene
 		loader.objsMaxes = Enumerable.Repeat(6, 8).ToArray();
 		loader.objsCounts = new int[8];
 		loader.ground = new[] { Ground(4), Ground(4, typeof(TriggerLoadChunDesertk)), Ground(4, typeof(TriggerLoadChunkEnd)), Ground(4, typeof(CaveChunk), typeof(CaveChunkCam)) };
-		loader.z1Deco = Enumerable.Range(0, 8).Select(i => new GameObject("deco").transform).ToArray();
-		loader.z2Deco = Enumerable.Range(0, 8).Select(i => new GameObject("deco").transform).ToArray();
-		loader.z3Deco = Enumerable.Range(0, 8).Select(i => new GameObject("deco").transform).ToArray();
+		Func<Transform[]> deco = () => Enumerable.Range(0, 8).Select(i => new GameObject("deco").transform).ToArray();
+		loader.z1Deco = deco();
+		loader.z2Deco = deco();
+		loader.z3Deco = deco();
 		loader.mets = new ChunkMeteor[15];
 		loader.met = Prefab(typeof(ChunkMeteor), typeof(AudioSource));
 		loader.met.GetComponent<ChunkMeteor>().metSpeed = 1000;
@@ -131,9 +131,7 @@ public abstract class TrackScene : TestScene
 		ast.wave.images = new Texture[4];
 		loader.astShadow = Prefab(typeof(AstShadow));
 		loader.astShadow.GetComponent<AstShadow>().targets = new Transform[0];
-		loader.power = Prefab(typeof(SphereCollider), typeof(Teleporter));
-		loader.power.collider.isTrigger = true;
-		loader.power.GetComponent<SphereCollider>().radius = 50;
+		loader.power = Sphere(Prefab(typeof(SphereCollider), typeof(Teleporter)), 50);
 		foreach (var banner in new[] { typeof(TeleSplash), typeof(flySplash) })
 			new GameObject("banner", typeof(GUITexture), banner).transform.parent = pause.transform;
 		loader.shower = Shower();
@@ -145,17 +143,11 @@ public abstract class TrackScene : TestScene
 		GameObject ground = Prefab();
 		for (int z = 1000 / triggers; z < 2000; z += 2000 / triggers)
 		{
-			var trigger = new GameObject("load", typeof(SphereCollider), typeof(TriggerLoadChunk));
-			trigger.collider.isTrigger = true;
-			trigger.GetComponent<SphereCollider>().radius = 150;
+			GameObject trigger = Sphere(new GameObject("load", typeof(SphereCollider), typeof(TriggerLoadChunk)), 150);
 			trigger.transform.parent = ground.transform;
 			trigger.transform.localPosition = new Vector3(0, 0, z);
 		}
-		if (marks.Length == 0) return ground;
-		GameObject mark = new GameObject("mark", marks.Prepend(typeof(SphereCollider)).ToArray());
-		mark.collider.isTrigger = true;
-		mark.GetComponent<SphereCollider>().radius = 150;
-		mark.transform.parent = ground.transform;
+		if (marks.Length > 0) Sphere(new GameObject("mark", marks.Prepend(typeof(SphereCollider)).ToArray()), 150).transform.parent = ground.transform;
 		return ground;
 	}
 
@@ -172,8 +164,13 @@ public abstract class TrackScene : TestScene
 	/// <summary>A scene object under the pause object, with a trigger sphere of the given radius.</summary>
 	protected GameObject Trigger(string tag, float radius, params Type[] components)
 	{
-		GameObject go = Make(tag, components.Prepend(typeof(SphereCollider)).ToArray());
+		GameObject go = Sphere(Make(tag, components.Prepend(typeof(SphereCollider)).ToArray()), radius);
 		go.transform.parent = pause.transform;
+		return go;
+	}
+
+	public static GameObject Sphere(GameObject go, float radius)
+	{
 		go.collider.isTrigger = true;
 		go.GetComponent<SphereCollider>().radius = radius;
 		return go;
@@ -198,9 +195,7 @@ public abstract class EarlierScene : TestScene
 	/// <summary>Something the runner meets where it stands, with the Animation and sound its script plays.</summary>
 	protected GameObject Meet(Type script)
 	{
-		GameObject go = Make(script.Name, script, typeof(SphereCollider), typeof(Animation), typeof(AudioSource));
-		go.collider.isTrigger = true;
-		go.GetComponent<SphereCollider>().radius = 20;
+		GameObject go = TrackScene.Sphere(Make(script.Name, script, typeof(SphereCollider), typeof(Animation), typeof(AudioSource)), 20);
 		go.animation.AddClip("Hit", 0.5f);
 		go.transform.parent = pause.transform;
 		return go;

@@ -107,9 +107,7 @@ public abstract class TrackScene : TestScene
 		loader.caveName = "cave";
 		loader.chunksNumber = new[] { 2, 2, 2 };
 		loader.zoneNumber = 3;
-		GameObject piece = Prefab(typeof(hitObject));
-		piece.GetComponent<hitObject>().particles = new Transform[0];
-		loader.objs = Enumerable.Repeat(piece, 8).ToArray();
+		loader.objs = Enumerable.Repeat(Piece(), 8).ToArray();
 		loader.objsMaxes = Enumerable.Repeat(6, 8).ToArray();
 		loader.objsCounts = new int[8];
 		loader.ground = new[] { Ground(4), Ground(4, typeof(TriggerLoadChunDesertk)), Ground(4, typeof(TriggerLoadChunkEnd)), Ground(4, typeof(CaveChunk), typeof(CaveChunkCam)) };
@@ -136,6 +134,23 @@ public abstract class TrackScene : TestScene
 			new GameObject("banner", typeof(GUITexture), banner).transform.parent = pause.transform;
 		loader.shower = Shower();
 		return loader;
+	}
+
+	/// <summary>An asteroid with its shadow, as the earlier loaders pool them.</summary>
+	public static GameObject Asteroids()
+	{
+		GameObject group = Prefab(typeof(asteroidControl));
+		group.GetComponent<asteroidControl>().roid = Prefab(typeof(asteroid), typeof(AudioSource));
+		group.GetComponent<asteroidControl>().shad = Prefab(typeof(asteroidShadow));
+		return group;
+	}
+
+	/// <summary>A pooled piece that only takes the loader's messages.</summary>
+	public static GameObject Piece()
+	{
+		GameObject piece = Prefab(typeof(hitObject));
+		piece.GetComponent<hitObject>().particles = new Transform[0];
+		return piece;
 	}
 
 	public static GameObject Ground(int triggers, params Type[] marks)

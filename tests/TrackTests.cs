@@ -73,6 +73,33 @@ public class TrackTests : TrackScene
 		Assert.Equal(65, stats.slowSpeed);
 		NoExceptions();
 	}
+
+	[Fact]
+	public void DebugLoaderLaysFillChunksAheadOfTheRunner()
+	{
+		Object.Destroy(GameObject.FindGameObjectWithTag("chunk"));
+		var loader = Make("chunk", typeof(ReadTestDebug)).GetComponent<ReadTestDebug>();
+		loader.chunksNumber = 10;
+		loader.zoneNumber = 4;
+		loader.objs = Enumerable.Repeat(Piece(), 8).ToArray();
+		loader.objsMaxes = Enumerable.Repeat(6, 8).ToArray();
+		loader.objsCounts = new int[8];
+		loader.ground = Enumerable.Range(0, 4).Select(i => Ground(1)).ToArray();
+		loader.play = loader.shop = loader.credits = loader.achieve = loader.power = Prefab();
+		loader.asteroids = new GameObject[20];
+		loader.asteroidObject = Asteroids();
+		Scene.Frame(0.02f);
+		Play();
+		Assert.Equal(0, loader.grounds[0][0].transform.position.z);
+		player.transform.position = new Vector3(0, 0, -500);
+		for (int i = 0; i < 20; i++)
+		{
+			Scene.Run(1, 0.2f);
+			Assert.InRange(loader.dist + 2000 - player.transform.position.z, 1000, 6000);
+		}
+		Assert.Contains(loader.asteroids, a => a.transform.position.z > player.transform.position.z);
+		NoExceptions();
+	}
 }
 
 public class EarlierTrackTests : EarlierScene
@@ -84,17 +111,13 @@ public class EarlierTrackTests : EarlierScene
 		loader.fileName = "chunk";
 		loader.chunksNumber = 10;
 		loader.zoneNumber = 4;
-		GameObject piece = TrackScene.Prefab(typeof(hitObject));
-		piece.GetComponent<hitObject>().particles = new Transform[0];
-		loader.objs = Enumerable.Repeat(piece, 8).ToArray();
+		loader.objs = Enumerable.Repeat(TrackScene.Piece(), 8).ToArray();
 		loader.objsMaxes = Enumerable.Repeat(6, 8).ToArray();
 		loader.objsCounts = new int[8];
 		loader.ground = Enumerable.Range(0, 4).Select(i => TrackScene.Ground(1)).ToArray();
 		loader.play = loader.credits = loader.power = TrackScene.Prefab();
 		loader.asteroids = new GameObject[7];
-		loader.asteroidObject = TrackScene.Prefab(typeof(asteroidControl));
-		loader.asteroidObject.GetComponent<asteroidControl>().roid = TrackScene.Prefab(typeof(asteroid), typeof(AudioSource));
-		loader.asteroidObject.GetComponent<asteroidControl>().shad = TrackScene.Prefab(typeof(asteroidShadow));
+		loader.asteroidObject = TrackScene.Asteroids();
 		Scene.Frame(0.02f);
 		Scene.Frame(0.02f);
 		pause.SendMessage("EnterGame");

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -123,6 +124,27 @@ public class EarlierObstacleTests : EarlierScene
 		Assert.True(fence.animation.IsPlaying("Hit"));
 		Assert.Equal(-500, bird.transform.position.y);
 		Assert.Single(GameObject.FindGameObjectsWithTag("Untagged"), o => o.name == "prefab(Clone)");
+		TrackScene.NoExceptions();
+	}
+
+	[Fact]
+	public void SkinHeadbuttsAnObstacleJustAheadAndRunsAtTheRunnersPace()
+	{
+		GameObject skin = GameObject.FindGameObjectWithTag("skin");
+		skin.transform.parent = runner.transform;
+		((animation)skin.AddComponent(typeof(animation))).legspeed = 125;
+		GameObject melon = Meet(typeof(Watermelon));
+		melon.tag = "melon";
+		melon.transform.position = new Vector3(0, 0, 40);
+		Scene.Frame(0.02f);
+		pause.SendMessage("EnterGame");
+		Scene.Run(0.1f);
+		Assert.False(skin.animation.IsPlaying("Headbutt"));
+		// Clips play at the runner's speed over legspeed: 250 and up over 125.
+		Assert.All(skin.animation.Cast<AnimationState>(), s => Assert.InRange(s.speed, 2, runner.speed / 125));
+		Meet(typeof(StoneWall)).transform.position = new Vector3(0, 0, 35);
+		Scene.Frame(0.02f);
+		Assert.True(skin.animation.IsPlaying("Headbutt"));
 		TrackScene.NoExceptions();
 	}
 }

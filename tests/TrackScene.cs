@@ -51,7 +51,7 @@ public abstract class TrackScene : TestScene
 		Make("level", typeof(storeLevel));
 		Make("points");
 		GameObject skin = Make("skin", typeof(Animation));
-		foreach (string clip in new[] { "Run", "Hurt", "Revive", "Fly", "Death", "GetUp", "Slide", "Charge", "Hit" })
+		foreach (string clip in new[] { "Run", "Hurt", "Revive", "Fly", "Death", "GetUp", "Slide", "Charge", "Hit", "Headbutt", "DieGetup" })
 			skin.animation.AddClip(clip, 0.5f, clip == "Run");
 		quit cam = Make("MainCamera", typeof(Camera), typeof(quit)).GetComponent<quit>();
 		cam.enabled = false;

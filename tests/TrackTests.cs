@@ -45,32 +45,24 @@ public class TrackTests : TrackScene
 	}
 
 	[Fact]
-	public void CaveNarrowsTheTrackAndLowersTheCameraFor2000()
-	{
-		Trigger("cave", 50, typeof(CaveChunk), typeof(CaveChunkCam)).transform.position = new Vector3(0, 0, -54900);
-		Play();
-		Scene.Run(1);
-		Assert.True(stats.cave && cam.cave);
-		Assert.Equal(60, player.GetComponent<flickMoveTest>().sideMax);
-		Assert.Equal(100, cam.heiDef);
-		Scene.Run(7.5f);
-		Assert.False(stats.cave);
-		Assert.Equal(100, player.GetComponent<flickMoveTest>().sideMax);
-		NoExceptions();
-	}
-
-	[Fact]
-	public void ZoneMarksReachTheRunControlTheDesertOnlyInZoneTwo()
+	public void MarksOnTheGroundTellTheirZoneAndCavesNarrowTheTrackFor2000()
 	{
 		Trigger("desert", 50, typeof(TriggerLoadChunDesertk)).transform.position = new Vector3(0, 0, -54900);
 		Trigger("end", 50, typeof(TriggerLoadChunkEnd)).transform.position = new Vector3(0, 0, -54600);
+		Trigger("cave", 50, typeof(CaveChunk), typeof(CaveChunkCam)).transform.position = new Vector3(0, 0, -54300);
 		Play();
 		Scene.Run(0.5f);
+		// The desert mark counts only in zone 2; the end mark starts zone 3.
 		Assert.True(pause.GetComponent<ActivatePauseTest>().desert);
 		Assert.Equal(68, stats.slowSpeed);
-		Scene.Run(1);
+		Scene.Run(2.5f);
 		Assert.False(pause.GetComponent<ActivatePauseTest>().endworld);
 		Assert.Equal(65, stats.slowSpeed);
+		Assert.True(stats.cave && cam.cave && cam.heiDef == 100);
+		Assert.Equal(60, player.GetComponent<flickMoveTest>().sideMax);
+		Scene.Run(7);
+		Assert.False(stats.cave);
+		Assert.Equal(100, player.GetComponent<flickMoveTest>().sideMax);
 		NoExceptions();
 	}
 

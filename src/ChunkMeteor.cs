@@ -91,11 +91,12 @@ public class ChunkMeteor : MonoBehaviour
     }
 
     /// <summary>
-    /// vals[2] is a z offset from the chunk distance. It is rewritten to the absolute z for the
-    /// tail, shadow and impact.
+    /// vals[2] is a z offset from the chunk distance. A copy, rewritten to the absolute z, goes to
+    /// the tail, shadow and impact, so the loader's layout keeps its offset for the next strike.
     /// </summary>
     public virtual void Strike(List<int> vals)
     {
+        vals = new List<int>(vals);
         sounded = false;
         zPos = vals[2] + dist.dist;
         airborn = true;

@@ -45,8 +45,11 @@ public class MeteorTests : TrackScene
 		Scene.Run(0.5f);
 		// The loader strikes 1000 past the start of the part it builds.
 		int dist = GameObject.FindGameObjectWithTag("chunk").GetComponent<ChunkPartLoader>().dist = (int)player.transform.position.z;
-		met.Strike(new List<int> { 40, 0, 1000 });
+		var spot = new List<int> { 40, 0, 1000 };
+		met.Strike(spot);
 		Assert.Equal(new Vector3(40, 0, dist + 1000), met.shadow.transform.position);
+		// The loader's layout keeps its offset for the next time the chunk is picked.
+		Assert.Equal(1000, spot[2]);
 		Assert.True(met.shadow.renderer.enabled && met.impact.hit.knockedOver);
 		while (player.transform.position.z < dist + 850) Scene.Frame(0.02f);
 		Assert.True(met.airborn);

@@ -4,11 +4,6 @@ using Xunit;
 
 public class ChunkPartLoaderTests : TestScene
 {
-	static GameObject Prefab(params Type[] components)
-	{
-		return Scene.Prefab(new GameObject("prefab", components));
-	}
-
 	// Meteor impacts take the zone's material when a chunk schedules them.
 	static GameObject Impact()
 	{

@@ -9,7 +9,6 @@ public abstract class RunnerScene : TestScene
 	protected StatsTest stats;
 	protected flickMoveTest mover;
 
-	protected static AudioSource Sound() { return new GameObject("sound", typeof(AudioSource)).audio; }
 
 	/// <summary>A hidden part of a skin, tagged so a test can find it.</summary>
 	protected static GameObject Part(Transform parent, string tag, params Type[] components)

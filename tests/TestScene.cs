@@ -23,4 +23,22 @@ public abstract class TestScene
 		go.tag = tag;
 		return go;
 	}
+
+	/// <summary>A prefab: an asset that Instantiate copies into the scene.</summary>
+	public static GameObject Prefab(params Type[] components)
+	{
+		return Scene.Prefab(new GameObject("prefab", components));
+	}
+
+	protected static AudioSource Sound() { return new GameObject("sound", typeof(AudioSource)).audio; }
+
+	/// <summary>A release of the right mouse button (the touch stand-in) at x, y.</summary>
+	protected static void Tap(float x, float y)
+	{
+		Input.mousePosition = new Vector3(x, y, 0);
+		Input.SetMouseButton(1, true);
+		Scene.Frame(0.02f);
+		Input.SetMouseButton(1, false);
+		Scene.Frame(0.02f);
+	}
 }

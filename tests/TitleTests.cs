@@ -88,16 +88,6 @@ public class TitleTests : TestScene
 		Scene.Frame(0.02f);
 	}
 
-	/// <summary>A release of the right mouse button (the touch stand-in) at x, y.</summary>
-	static void Tap(float x, float y)
-	{
-		Input.mousePosition = new Vector3(x, y, 0);
-		Input.SetMouseButton(1, true);
-		Scene.Frame(0.02f);
-		Input.SetMouseButton(1, false);
-		Scene.Frame(0.02f);
-	}
-
 	[Fact]
 	public void TapOnTheTitlePlaysTheIntroThenStartsTheRun()
 	{

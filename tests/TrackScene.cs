@@ -171,11 +171,6 @@ public abstract class TrackScene : TestScene
 		Assert.True(Debug.exceptions.Count == 0, string.Join("\n", Debug.exceptions));
 	}
 
-	public static GameObject Prefab(params Type[] components)
-	{
-		return Scene.Prefab(new GameObject("prefab", components));
-	}
-
 	/// <summary>A scene object under the pause object, with a trigger sphere of the given radius.</summary>
 	protected GameObject Trigger(string tag, float radius, params Type[] components)
 	{

@@ -130,11 +130,7 @@ namespace UnityEngine
 		public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
 		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
 		public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
-		public static Vector3 back { get { return new Vector3(0f, 0f, -1f); } }
 		public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
-		public static Vector3 down { get { return new Vector3(0f, -1f, 0f); } }
-		public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
-		public static Vector3 left { get { return new Vector3(-1f, 0f, 0f); } }
 
 		public float this[int index]
 		{
@@ -193,11 +189,6 @@ namespace UnityEngine
 		public static float Dot(Vector3 a, Vector3 b)
 		{
 			return a.x * b.x + a.y * b.y + a.z * b.z;
-		}
-
-		public static Vector3 Cross(Vector3 a, Vector3 b)
-		{
-			return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		}
 
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
@@ -419,16 +410,6 @@ namespace UnityEngine
 			return f;
 		}
 
-		public static Quaternion AngleAxis(float angle, Vector3 axis)
-		{
-			double len = System.Math.Sqrt((double)axis.x * axis.x + (double)axis.y * axis.y + (double)axis.z * axis.z);
-			if (len < 1e-12)
-				return identity;
-			double half = angle * System.Math.PI / 360.0;
-			double s = System.Math.Sin(half) / len;
-			return new Quaternion((float)(axis.x * s), (float)(axis.y * s), (float)(axis.z * s), (float)System.Math.Cos(half));
-		}
-
 		public static Quaternion LookRotation(Vector3 forward)
 		{
 			return LookRotation(forward, Vector3.up);
@@ -546,14 +527,6 @@ namespace UnityEngine
 			return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
 		}
 
-		public static float Angle(Quaternion a, Quaternion b)
-		{
-			float d = System.Math.Min(System.Math.Abs(Dot(a, b)), 1f);
-			if (d > 0.999999f)
-				return 0f;
-			return (float)(System.Math.Acos(d) * 2.0 * 180.0 / System.Math.PI);
-		}
-
 		public static bool operator ==(Quaternion a, Quaternion b)
 		{
 			return Dot(a, b) > 0.999999f;
@@ -587,9 +560,7 @@ namespace UnityEngine
 	{
 		public const float PI = 3.14159274f;
 		public const float Deg2Rad = PI / 180f;
-		public const float Rad2Deg = 57.29578f;
 		public const float Infinity = float.PositiveInfinity;
-		public const float Epsilon = float.Epsilon;
 
 		public static float Abs(float f) { return System.Math.Abs(f); }
 		public static int Abs(int value) { return System.Math.Abs(value); }
@@ -645,16 +616,11 @@ namespace UnityEngine
 		public static float Tan(float f) { return (float)System.Math.Tan(f); }
 		public static float Sqrt(float f) { return (float)System.Math.Sqrt(f); }
 		public static float Atan2(float y, float x) { return (float)System.Math.Atan2(y, x); }
-		public static float Pow(float f, float p) { return (float)System.Math.Pow(f, p); }
 
 		// Unity returns 1 for 0.
-		public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
 
 		// Round half to even, as Unity (System.Math.Round default).
-		public static float Round(float f) { return (float)System.Math.Round(f); }
 		public static float Floor(float f) { return (float)System.Math.Floor(f); }
-		public static float Ceil(float f) { return (float)System.Math.Ceiling(f); }
-		public static int RoundToInt(float f) { return (int)System.Math.Round(f); }
 		public static int FloorToInt(float f) { return (int)System.Math.Floor(f); }
 		public static int CeilToInt(float f) { return (int)System.Math.Ceiling(f); }
 
@@ -669,22 +635,6 @@ namespace UnityEngine
 			return length - Abs(t - length);
 		}
 
-		public static float Lerp(float a, float b, float t)
-		{
-			return a + (b - a) * Clamp01(t);
-		}
-
-		public static float MoveTowards(float current, float target, float maxDelta)
-		{
-			if (Abs(target - current) <= maxDelta)
-				return target;
-			return current + Sign(target - current) * maxDelta;
-		}
-
-		public static bool Approximately(float a, float b)
-		{
-			return Abs(b - a) < Max(1E-06f * Max(Abs(a), Abs(b)), Epsilon * 8f);
-		}
 	}
 
 	public static class Random
@@ -700,11 +650,6 @@ namespace UnityEngine
 				currentSeed = value;
 				generator = new System.Random(value);
 			}
-		}
-
-		public static float value
-		{
-			get { return (float)generator.NextDouble(); }
 		}
 
 		// Float range: max is inclusive (rounding may return it).
@@ -783,13 +728,6 @@ namespace UnityEngine
 
 		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
 		public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
-		public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
-		public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
-		public static Color green { get { return new Color(0f, 1f, 0f, 1f); } }
-		public static Color blue { get { return new Color(0f, 0f, 1f, 1f); } }
-		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
-		public static Color grey { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
-		public static Color yellow { get { return new Color(1f, 0.921568632f, 0.0156862754f, 1f); } }
 
 		public override string ToString()
 		{

@@ -109,8 +109,6 @@ namespace UnityEngine
 		bool playing;
 		/// <summary>Host view: the clip last started by PlayOneShot.</summary>
 		public AudioClip lastOneShot;
-		/// <summary>Host view: the clip last played at a point.</summary>
-		public static AudioClip lastAtPoint;
 
 		public bool isPlaying { get { return playing; } }
 
@@ -124,7 +122,7 @@ namespace UnityEngine
 
 		public void PlayOneShot(AudioClip clip) { lastOneShot = clip; }
 
-		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { lastAtPoint = clip; }
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
 
 		internal void Advance(float dt)
 		{

@@ -8,7 +8,7 @@ using System.Text;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None, Space, Escape, Home, P, Q }
+	public enum KeyCode { Space, Escape, Home, P, Q }
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
@@ -16,13 +16,11 @@ namespace UnityEngine
 	{
 		public TouchPhase phase;
 		public Vector2 position;
-		public int fingerId;
 
 		public Touch(TouchPhase phase, Vector2 position)
 		{
 			this.phase = phase;
 			this.position = position;
-			fingerId = 0;
 		}
 	}
 
@@ -126,10 +124,7 @@ namespace UnityEngine
 		public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
 		public static int GetInt(string key) { return Get(key, 0); }
 		public static float GetFloat(string key, float defaultValue) { return Get(key, defaultValue); }
-		public static float GetFloat(string key) { return Get(key, 0f); }
 		public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
-		public static string GetString(string key) { return Get(key, ""); }
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static void SetInt(string key, int value) { Values[key] = value; }
 		public static void SetFloat(string key, float value) { Values[key] = value; }
 		public static void SetString(string key, string value) { Values[key] = value; }
@@ -188,7 +183,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
 		public float distance;
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
@@ -264,7 +258,6 @@ namespace UnityEngine
 				hit = true;
 				hitInfo.collider = s;
 				hitInfo.distance = t;
-				hitInfo.point = origin + d * t;
 			}
 			return hit;
 		}

@@ -248,8 +248,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
 			return Scene.objects.FindAll(go => go.tag == tag && go.activeInHierarchy).ToArray();

@@ -19,6 +19,29 @@ public class HudTests : TestScene
 	}
 
 	[Fact]
+	public void LaterScoreShowsTheRunnersScoreOnlyInGame()
+	{
+		GameObject pause = Make("pause", typeof(ActivatePauseTest));
+		Make("chunk");
+		var score = new GameObject("score", typeof(GUIText), typeof(ScoreTest));
+		score.transform.parent = pause.transform;
+		var runner = Make("Player", typeof(StatsTest)).GetComponent<StatsTest>();
+		runner.enabled = false;
+		runner.dynAch = Make("dynAch", typeof(DynamicAchievements)).GetComponent<DynamicAchievements>();
+		runner.dynAch.enabled = false;
+		runner.dynAch.achievementsComplete = new[] { true, true, true };
+		Scene.Frame(0.02f);
+		Assert.False(score.guiText.enabled);
+		pause.SendMessage("EnterGame");
+		pause.SendMessage("EndPause");
+		// As a chest scores on the runner.
+		runner.SendMessage("UpScore", 50);
+		Scene.Frame(0.02f);
+		Assert.True(score.guiText.enabled);
+		Assert.Equal("_50", score.guiText.text);
+	}
+
+	[Fact]
 	public void EarlierHudShowsTheRunTimeScoreAndGemsAsDigits()
 	{
 		GameObject runner = Make("Player", typeof(Stats));

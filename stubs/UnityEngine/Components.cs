@@ -140,15 +140,14 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		public bool isPlaying;
-		public bool isPaused;
 		public bool enableEmission = true;
 		public float startRotation;
 		/// <summary>Host view: particles emitted by Emit.</summary>
 		public int particleCount;
 
-		public void Play() { isPlaying = true; isPaused = false; }
-		public void Stop() { isPlaying = false; isPaused = false; }
-		public void Pause() { isPaused = true; }
+		public void Play() { isPlaying = true; }
+		public void Stop() { isPlaying = false; }
+		public void Pause() { isPlaying = false; }
 		public void Emit(int count) { particleCount += count; }
 	}
 

@@ -200,7 +200,6 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		public Texture mainTexture;
-		public Color color = Color.white;
 		readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
 
 		public void SetTextureOffset(string propertyName, Vector2 offset) { offsets[propertyName] = offset; }
@@ -228,7 +227,7 @@ namespace UnityEngine
 				if (!instanced)
 				{
 					Material m = new Material();
-					if (shared != null) { m.mainTexture = shared.mainTexture; m.color = shared.color; m.name = shared.name; }
+					if (shared != null) { m.mainTexture = shared.mainTexture; m.name = shared.name; }
 					shared = m;
 					instanced = true;
 				}

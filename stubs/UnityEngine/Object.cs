@@ -155,8 +155,6 @@ namespace UnityEngine
 		internal bool isPrefab;
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -175,12 +173,6 @@ namespace UnityEngine
 		public Transform transform { get { return (Transform)components[0]; } }
 
 		/// <summary>Active in the scene: itself and every parent active, and not a prefab.</summary>
-		public bool active
-		{
-			get { return activeInHierarchy; }
-			set { SetActive(value); }
-		}
-
 		public bool activeInHierarchy
 		{
 			get

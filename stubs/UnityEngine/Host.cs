@@ -10,7 +10,7 @@ namespace UnityEngine
 {
 	public enum KeyCode { Space, Escape, Home, P, Q }
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 
 	public struct Touch
 	{
@@ -48,8 +48,13 @@ namespace UnityEngine
 			else keys.Remove(key);
 		}
 
-		/// <summary>Host call: the touches of the next frame only.</summary>
-		public static void SetTouches(params Touch[] touches) { touchList = touches; }
+		/// <summary>Host call: the touches of the next frame only; the first also moves the mouse
+		/// position there, as on a touch screen.</summary>
+		public static void SetTouches(params Touch[] touches)
+		{
+			touchList = touches;
+			if (touches.Length > 0) mousePosition = touches[0].position;
+		}
 
 		public static bool GetMouseButton(int button) { return buttons[button]; }
 		public static bool GetMouseButtonDown(int button) { return down[button]; }
@@ -90,11 +95,7 @@ namespace UnityEngine
 		static Dictionary<string, object> values;
 
 		/// <summary>Host setting: the file; setting it reloads what that file holds.</summary>
-		public static string path
-		{
-			get { return file; }
-			set { file = value; values = null; }
-		}
+		public static string path { set { file = value; values = null; } }
 
 		static Dictionary<string, object> Values
 		{
@@ -128,7 +129,6 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { Values[key] = value; }
 		public static void SetFloat(string key, float value) { Values[key] = value; }
 		public static void SetString(string key, string value) { Values[key] = value; }
-		public static void DeleteAll() { Values.Clear(); }
 
 		public static void Save()
 		{
@@ -159,9 +159,7 @@ namespace UnityEngine
 	public class SphereCollider : Collider
 	{
 		public float radius = 0.5f;
-		public Vector3 center;
-
-		internal Vector3 WorldCenter { get { return transform.TransformPoint(center); } }
+		internal Vector3 WorldCenter { get { return transform.position; } }
 
 		internal float WorldRadius
 		{

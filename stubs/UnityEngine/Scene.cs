@@ -161,7 +161,7 @@ namespace UnityEngine
 			string name = levelToLoad;
 			levelToLoad = null;
 			foreach (GameObject go in objects.ToArray())
-				if (!go.transform.root.gameObject.keepOnLoad && go.transform.parent == null) DestroyNow(go);
+				if (!go.keepOnLoad && !go.isPrefab && go.transform.parent == null) DestroyNow(go);
 			Application.loadedLevelName = name;
 			Time.timeSinceLevelLoad = 0;
 			Action build;

@@ -436,8 +436,7 @@ public class ChunkPartLoader : MonoBehaviour {
         if (st.teleporting || st.superMan) return;
         powerup.BroadcastMessage("Revive");
         powerup.transform.position = new Vector3(0, 0, dist);
-        // playchunk is 0 to 2, so the zone passed is one less, giving -1 in the first zone.
-        powerup.BroadcastMessage("ColourZone",playchunk-1,SendMessageOptions.DontRequireReceiver);
+        powerup.BroadcastMessage("ColourZone",playchunk,SendMessageOptions.DontRequireReceiver);
     }
 
   public virtual void InGame()

@@ -26,6 +26,27 @@ public class TrackTests : TrackScene
 	}
 
 	[Fact]
+	public void ThePowerUpTakesTheMaterialOfTheZoneItIsPlacedIn()
+	{
+		ChunkPartLoader loader = Loader();
+		loader.power.AddComponent(typeof(Renderer));
+		Material[] zones = ((removeShadow)loader.power.AddComponent(typeof(removeShadow))).zones = new[] { new Material(), new Material(), new Material() };
+		loader.powerChance = 1;
+		Scene.Frame(0.02f);
+		Play();
+		Assert.Same(zones[0], loader.powerup.renderer.material);
+		float first = loader.powerup.transform.position.z;
+		// The runner passes this one by, so the next chunk places it again.
+		loader.powerup.collider.enabled = false;
+		pause.GetComponent<ActivatePauseTest>().chunkSys.SendMessage("Zone2");
+		loader.powerChance = 1;
+		for (int i = 0; i < 100 && loader.powerup.transform.position.z == first; i++) Scene.Run(0.2f, 0.05f);
+		Assert.NotEqual(first, loader.powerup.transform.position.z);
+		Assert.Same(zones[1], loader.powerup.renderer.material);
+		NoExceptions();
+	}
+
+	[Fact]
 	public void AfterARunTheLoaderParksItsPiecesAndBuildsAgainFromTheStart()
 	{
 		ChunkPartLoader loader = Loader();

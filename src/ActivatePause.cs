@@ -142,6 +142,7 @@ public class ActivatePause : MonoBehaviour
 
 	public virtual void OutTimeScore()
 	{
+		PlayerPrefs.SetInt("Score", thisGems);
 		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(victoryScore, Vector3.zero, Quaternion.identity);
 		gameObject.transform.parent = transform;
 		gameObject.SendMessage("SetScore", thisGems);

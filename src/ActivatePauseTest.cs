@@ -203,6 +203,8 @@ public class ActivatePauseTest : MonoBehaviour
 		zone2 = false;
 		speed = 1;
 		ingame = false;
+		BroadcastMessage("SetTime", (float)time, SendMessageOptions.DontRequireReceiver);
+		BroadcastMessage("SetScore", thisGems, SendMessageOptions.DontRequireReceiver);
 		BroadcastMessage("OutGame");
 		titleScreen.Disable();
 		finishScreen.VictoryStart();

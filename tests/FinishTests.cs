@@ -132,6 +132,13 @@ public class FinishTests : TestScene
 	{
 		PlayerPrefs.SetFloat("BestTime1", 100);
 		ActivatePause pause = EarlierScene();
+		// The victory score panel carries the high score, which reads the run's saved score.
+		pause.victoryScore.tag = "score";
+		pause.victoryScore.AddComponent(typeof(highScoreScript));
+		var victory = (VictoryScore)Child(pause.victoryScore, "victory", typeof(VictoryScore)).GetComponent(typeof(VictoryScore));
+		victory.textures = digits;
+		victory.nums = new GameObject[7];
+		Fill(victory);
 		Play(pause, 75);
 		Scene.Run(8, 0.05f);
 		var time = (FinishScript)pause.GetComponentInChildren(typeof(FinishScript));
@@ -144,6 +151,9 @@ public class FinishTests : TestScene
 		var score = (FinishScoreScript)pause.GetComponentInChildren(typeof(FinishScoreScript));
 		Assert.Null(pause.GetComponentInChildren(typeof(FinishScript)));
 		Assert.Equal(345, Shown(score.nums));
+		victory = (VictoryScore)pause.GetComponentInChildren(typeof(VictoryScore));
+		Assert.Equal(345, Shown(victory.nums));
+		Assert.Equal(345, PlayerPrefs.GetInt("HighScore", 0));
 		Tap(250);
 		Assert.Null(pause.GetComponentInChildren(typeof(FinishScoreScript)));
 		Assert.Equal("", Faults());
@@ -249,6 +259,8 @@ public class FinishTests : TestScene
 		Play(pause, 25);
 		Scene.Run(6, 0.05f);
 		Assert.True(time.inPlace && time.countDownComplete);
+		Assert.Equal(25, Shown(time.times));
+		Assert.Equal(25, time.besttimes[0], 1);
 		Assert.True(((clickClose)time.GetComponentInChildren(typeof(clickClose))).appear);
 		Assert.Equal(-35, Camera.main.transform.position.z);
 		Tap(250);
@@ -256,6 +268,7 @@ public class FinishTests : TestScene
 		Assert.True(score.go);
 		Scene.Run(5, 0.05f);
 		Assert.True(score.inPlace && score.finished);
+		Assert.Equal(345, Shown(score.nums));
 		defeat.guiTexture.enabled = true;
 		Tap(250);
 		Assert.False(score.go || score.guiTexture.enabled || defeat.guiTexture.enabled);
@@ -309,21 +322,5 @@ public class FinishTests : TestScene
 		Assert.Equal(1234, Shown(panel.times));
 		Assert.Equal(140, Shown(panel.displayTimes[1].GetComponent<SetTime>().times));
 		Assert.Equal(754, PlayerPrefs.GetFloat("BestTime1", 0));
-	}
-
-	[Fact]
-	public void VictoryScoreShowsTheStoredScoreWhichRaisesTheRecord()
-	{
-		PlayerPrefs.SetInt("Score", 1204567);
-		PlayerPrefs.SetInt("HighScore", 1000);
-		Make("level");
-		Make("score", typeof(highScoreScript));
-		var shown = new GameObject("victory", typeof(VictoryScore)).GetComponent<VictoryScore>();
-		shown.textures = digits;
-		shown.nums = new GameObject[7];
-		Fill(shown);
-		Scene.Frame(0.02f);
-		Assert.Equal(1204567, Shown(shown.nums));
-		Assert.Equal(1204567, PlayerPrefs.GetInt("HighScore", 0));
 	}
 }

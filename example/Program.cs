@@ -260,8 +260,10 @@ static class Program
 			Scene.Run(1, dt);
 			Console.WriteLine("title again: finish shown " + finish.finished + ", tap prompt " + title.tap.renderer.enabled);
 		}
+		// The goals as their panel last showed them, with the progress where a text holds '#'.
+		GUIText[] goals = { dyn.pausemenu.ach1Desc, dyn.pausemenu.ach2Desc, dyn.pausemenu.ach3Desc };
 		for (int i = 0; i < 3; i++)
-			Console.WriteLine("goal: " + dyn.achievDescs[i].Replace("\n", " ") + " (" + dyn.achievementProgress[i] + (dyn.achievementsComplete[i] ? ", done)" : ")"));
+			Console.WriteLine("goal: " + goals[i].text.Replace("\n", " ") + (dyn.achievementsComplete[i] ? " (done)" : ""));
 		PlayerPrefs.Save();
 		Console.WriteLine("script exceptions " + Debug.exceptions.Count + ", errors " + Debug.errors.Count);
 		foreach (Exception e in Debug.exceptions) Console.WriteLine(e.Message + e.StackTrace.Split('\n')[0]);

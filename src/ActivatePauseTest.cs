@@ -206,6 +206,7 @@ public class ActivatePauseTest : MonoBehaviour
 		BroadcastMessage("SetTime", (float)time, SendMessageOptions.DontRequireReceiver);
 		BroadcastMessage("SetScore", thisGems, SendMessageOptions.DontRequireReceiver);
 		BroadcastMessage("OutGame");
+		achs.GoTime((float)time);
 		titleScreen.Disable();
 		finishScreen.VictoryStart();
 		OutTimeScore();

@@ -205,6 +205,7 @@ public class EvoControllerTest : MonoBehaviour
 		if (money.totalgems>=costAmounts[focus]) {
 			money.RemoveGems(costAmounts[focus]);
 			bought[focus] = true;
+			if (Array.IndexOf(bought, false) == -1) money.achs.EveryUpgrade();
 			costs[focus].enabled = false;
 			Equip();
 			dyn.SpendGems(Convert.ToSingle(costAmounts[focus]));

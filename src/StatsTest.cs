@@ -143,6 +143,7 @@ public class StatsTest : MonoBehaviour
                         // dead until OutOfGame changes state.
                         hitTime = 5f;
                         dynAch.TrippyDie();
+                        GameObject.FindGameObjectWithTag("achieve").SendMessage("TrippyDied");
                         GameObject.FindGameObjectWithTag("pause").SendMessage("OutOfGame");
                     }
 
@@ -709,6 +710,8 @@ public class StatsTest : MonoBehaviour
             else if (item == 3)
                 wings = true;
             else if (item == 4) halo = true;
+        if (wings && halo)
+            GameObject.FindGameObjectWithTag("achieve").SendMessage("EquipWingsAndHalo");
     }
 
     public virtual void UnequipAll()

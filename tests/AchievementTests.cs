@@ -4,7 +4,7 @@ using Xunit;
 
 public class AchievementTests : TestScene
 {
-	static Achievements MakeAchievements()
+	internal static Achievements MakeAchievements()
 	{
 		GameObject go = Make("achieve", typeof(Achievements));
 		var ach = (Achievements)go.GetComponent(typeof(Achievements));
@@ -184,6 +184,10 @@ public class AchievementTests : TestScene
 		}
 		dyn.GemScore(700);
 		Assert.Equal(new[] { false, false, true }, dyn.achievementsComplete);
+		dyn.pausemenu.SendMessage("InGame");
+		dyn.pausemenu.SendMessage("Pause");
+		Assert.Equal("Hit 3 of 4 mud slides\nin one run", dyn.pausemenu.ach1Desc.text);
+		Assert.Equal("Collect 700 of 750 gems", dyn.pausemenu.ach2Desc.text);
 		dyn.AddStar();
 		dyn.EndGameStuff();
 		Assert.Equal(new[] { 0f, 700f, 0f }, dyn.achievementProgress);

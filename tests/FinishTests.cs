@@ -182,6 +182,7 @@ public class FinishTests : TestScene
 
 		var pause = Make("pause", typeof(ActivatePauseTest)).GetComponent<ActivatePauseTest>();
 		pause.titleScreen = title;
+		pause.achs = RunnerScene.Achieve().GetComponent<Achievements>();
 		pause.goals = goals;
 		pause.gemHolder = Make("level", typeof(storeLevel)).GetComponent<storeLevel>();
 		var menu = Child(pause.gameObject, "menu", typeof(GUITexture), typeof(PauseMenu)).GetComponent<PauseMenu>();

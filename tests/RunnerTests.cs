@@ -39,12 +39,10 @@ public abstract class RunnerScene : TestScene
 		return Array.Find(GameObject.FindGameObjectsWithTag(tag), p => p.transform.parent == s).renderer.enabled;
 	}
 
-	protected static GameObject Achieve()
+	internal static GameObject Achieve()
 	{
-		var achs = Make("achieve", typeof(Achievements)).GetComponent<Achievements>();
+		Achievements achs = AchievementTests.MakeAchievements();
 		achs.enabled = false;
-		achs.achievementsComplete = new bool[15];
-		achs.achievementProgress = new float[15];
 		return achs.gameObject;
 	}
 
@@ -64,14 +62,15 @@ public abstract class RunnerScene : TestScene
 	protected void Later()
 	{
 		pause = Make("pause", typeof(ActivatePauseTest));
-		Make("chunk");
-		Achieve();
+		Make("chunk", typeof(ChunkPartLoader)).GetComponent<ChunkPartLoader>().enabled = false;
+		pause.GetComponent<ActivatePauseTest>().achs = Achieve().GetComponent<Achievements>();
 		Make("level", typeof(storeLevel));
 		var dyn = Make("dynAch", typeof(DynamicAchievements)).GetComponent<DynamicAchievements>();
 		dyn.enabled = false;
 		dyn.achievementTypes = new[] { 400, 400, 400 };
 		dyn.achievementProgress = new float[3];
 		dyn.achievementsComplete = new[] { true, true, true };
+		pause.GetComponent<ActivatePauseTest>().goals = dyn;
 		Title();
 		cam = Make("MainCamera", typeof(Camera), typeof(quit));
 		player = Make("Player", typeof(StatsTest), typeof(flickMoveTest), typeof(LoadSkinTest), typeof(SphereCollider), typeof(AudioSource));
@@ -171,6 +170,23 @@ public class RunnerTests : RunnerScene
 	}
 
 	[Fact]
+	public void ARunPastAMinuteEndedByTheHundredthDeathUnlocksBothAndSavesThem()
+	{
+		Later();
+		Achievements achs = pause.GetComponent<ActivatePauseTest>().achs;
+		achs.achievementProgress[3] = 100;
+		Play();
+		Scene.Run(61, 0.05f);
+		player.SendMessage("UpSpeed", 0.2f);
+		Scene.Run(0.5f, 0.02f);
+		player.SendMessage("UpSpeed", 0.2f);
+		Scene.Frame(0.02f);
+		Assert.False(stats.game);
+		Assert.True(achs.achievementsComplete[3] && achs.achievementsComplete[10] && !achs.achievementsComplete[11]);
+		Assert.Equal(new[] { 1, 1 }, new[] { PlayerPrefs.GetInt("achievementsComplete3", 0), PlayerPrefs.GetInt("achievementsComplete10", 0) });
+	}
+
+	[Fact]
 	public void ShieldTakesAHitAndArmourRegrowsItButAFallStillHurts()
 	{
 		PlayerPrefs.SetInt("equipsEvo0", 2);
@@ -192,10 +208,13 @@ public class RunnerTests : RunnerScene
 	[Fact]
 	public void HaloRevivesOnceInsteadOfDying()
 	{
+		PlayerPrefs.SetInt("equipsEvo0", 3);
 		PlayerPrefs.SetInt("equipsEvo1", 4);
 		Later();
 		Play();
 		Scene.Frame(0.02f);
+		// Worn with wings, the halo unlocks its achievement as the run starts; the run's end saves it.
+		Assert.True(pause.GetComponent<ActivatePauseTest>().achs.achievementsComplete[8]);
 		player.SendMessage("UpSpeed", 0.25f);
 		Scene.Run(0.1f, 0.02f);
 		Assert.True(stats.game && stats.revive);
@@ -215,6 +234,7 @@ public class RunnerTests : RunnerScene
 		player.SendMessage("UpSpeed", 0.25f);
 		Scene.Frame(0.02f);
 		Assert.False(stats.game);
+		Assert.Equal(1, PlayerPrefs.GetInt("achievementsComplete8", 0));
 	}
 
 	[Fact]

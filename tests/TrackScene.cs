@@ -30,6 +30,7 @@ public abstract class TrackScene : TestScene
 		var ach = Make("achieve", typeof(Achievements)).GetComponent<Achievements>();
 		ach.enabled = false;
 		ach.achievementsComplete = Enumerable.Repeat(true, 15).ToArray();
+		pause.GetComponent<ActivatePauseTest>().achs = ach;
 		player = Make("Player", typeof(StatsTest), typeof(flickMoveTest), typeof(SphereCollider), typeof(AudioSource), typeof(CaveAmbient));
 		player.transform.parent = pause.transform;
 		player.GetComponent<SphereCollider>().radius = 10;

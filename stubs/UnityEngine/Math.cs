@@ -30,7 +30,6 @@ namespace UnityEngine
 			float dy = a.y - b.y;
 			return (float)System.Math.Sqrt(dx * dx + dy * dy);
 		}
-
 	}
 
 	public struct Vector3
@@ -156,7 +155,6 @@ namespace UnityEngine
 		{
 			return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2);
 		}
-
 	}
 
 	public struct Vector4
@@ -173,7 +171,6 @@ namespace UnityEngine
 			this.z = z;
 			this.w = w;
 		}
-
 	}
 
 	public struct Quaternion
@@ -506,7 +503,6 @@ namespace UnityEngine
 		{
 			return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
 		}
-
 	}
 
 	public struct Color

@@ -225,7 +225,6 @@ public class ChunkPartLoader : MonoBehaviour {
                             print("broken_" + textName + i + "_" + chunkChoice + "_" + j);
                             print(e.StackTrace);
                             print(e.Message);
-                            chunkChoice++;
                         }
                         j++;
                     }
@@ -254,8 +253,7 @@ public class ChunkPartLoader : MonoBehaviour {
             string[] textLines = null;
             string[] entries = null;
             textLines = text.Split(new char[] { "\n"[0] });
-            // A file with no newline leaves an empty row list; chunkChoice moves forward here and
-            // again below, so one index is skipped.
+            // A file with no newline leaves an empty row list and moves on to the next chunk.
             if (textLines.Length < 2) {
               chunkChoice++;
               continue;
@@ -278,7 +276,6 @@ public class ChunkPartLoader : MonoBehaviour {
             print("broken" + i + "," + type + "," + chunkChoice);
             print(e.StackTrace);
             print(e.Message);
-            chunkChoice++;
           }
           chunkChoice++;
         }
@@ -296,7 +293,7 @@ public class ChunkPartLoader : MonoBehaviour {
         // After the four parts of a chunk are placed, a new chunk, type, ground piece and set of
         // hazards is chosen.
         if (partNum == 4) {
-            flip = Random.Range(0, 1) == 0;
+            flip = Random.Range(0, 2) == 0;
 
             lastZone = playchunk;
             // The repeated roll lowers the chance of type 2 from 1 in 3 to 1 in 9.

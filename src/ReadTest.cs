@@ -169,9 +169,6 @@ public class ReadTest : MonoBehaviour
 					print("broken" + zone + "," + chunk);
 					print(ex.StackTrace);
 					print(ex.Message);
-					// A failing chunk also advances the loop counter, so the chunk after it is
-					// never read or given its own list.
-					chunk++;
 				}
 				print(zone + " " + chunk);
 			}
@@ -273,7 +270,7 @@ public class ReadTest : MonoBehaviour
 			float zone = UnityBuiltins.parseFloat(chunk) / chunksNumber;
 			print(chunk);
 			chunk %= chunksNumber;
-			if (zone > 1f || lastZone == 0)
+			if (zone >= 1f || lastZone == 0)
 			{
 				zone = playchunk;
 			}

@@ -176,10 +176,6 @@ public class ReadTestDebug : MonoBehaviour
                     print("broken" + z + "," + y);
                     print(e.StackTrace);
                     print(e.Message);
-                    // After a failed load the next chunk index is skipped. Its list is never
-                    // created, so any later optZoneChunks[z][chunk] index past the failure is off
-                    // by one or out of range.
-                    y++;
                 }
 
                 print(z + " " + y);

@@ -36,11 +36,10 @@ public class spawnOrderedChunks : MonoBehaviour {
 
 		for(int k = 0; k < 3; k++){
 			// A chunk 1400 units behind the player is replaced by the next chunk in order, 1000
-			// beyond the furthest; current grows without wrapping, so chunks must be long enough
-			// for the run.
+			// beyond the furthest; past the last chunk the order starts again from the first.
 			if(currentChunks[k].transform.position.z < player.position.z - 1400){
 				Destroy(currentChunks[k].gameObject);
-				currentChunks[k] = (GameObject)Instantiate(chunks[(int)current]);
+				currentChunks[k] = (GameObject)Instantiate(chunks[(int)current % chunks.Length]);
 				currentChunks[k].transform.position = new Vector3(currentChunks[k].transform.position.x, currentChunks[k].transform.position.y, distance);
 				current++;
 				distance += 1000;

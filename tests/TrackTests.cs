@@ -11,15 +11,16 @@ public class TrackTests : TrackScene
 		loader.powerChance = 1;
 		Scene.Frame(0.02f);
 		Play();
-		bool meteors = false, power = false;
+		bool meteors = false, power = false, mirrored = false;
 		for (int i = 0; i < 55; i++)
 		{
 			Scene.Run(1, 0.2f);
 			Assert.InRange(loader.dist - player.transform.position.z, 500, 3000);
 			meteors |= loader.mets.Any(m => m.airborn && m.zPos > player.transform.position.z);
 			power |= stats.teleporting || stats.superMan;
+			mirrored |= !loader.flip;
 		}
-		Assert.True(meteors && power);
+		Assert.True(meteors && power && mirrored);
 		Assert.Equal(1, loader.lastZone);
 		Assert.False(pause.GetComponent<ActivatePauseTest>().desert);
 		NoExceptions();
@@ -43,6 +44,22 @@ public class TrackTests : TrackScene
 		for (int i = 0; i < 100 && loader.powerup.transform.position.z == first; i++) Scene.Run(0.2f, 0.05f);
 		Assert.NotEqual(first, loader.powerup.transform.position.z);
 		Assert.Same(zones[1], loader.powerup.renderer.material);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void AChunkWithoutSomePartsOrMeteorsLoadsWhatItHasAndTheNextChunksKeepTheirPlace()
+	{
+		ChunkPartLoader loader = Loader();
+		// Filler chunks 2 and 3 ship part 0 alone and no meteor file.
+		loader.chunksNumber = new[] { 4, 2, 2 };
+		Scene.Frame(0.02f);
+		Assert.All(loader.ObjLocs, zone => Assert.Equal(4, zone[0].Count));
+		Assert.All(loader.MetLocs, zone => Assert.Equal(4, zone[0].Count));
+		Assert.NotEmpty(loader.ObjLocs[0][0][3][0]);
+		Assert.NotEmpty(loader.MetLocs[0][0][1]);
+		Play();
+		Scene.Run(30, 0.2f);
 		NoExceptions();
 	}
 
@@ -177,5 +194,10 @@ public class SpawnerTests : EarlierScene
 		Assert.Equal(new[] { "chunk3(Clone)", "chunk1(Clone)", "chunk2(Clone)" }, chunks.currentChunks.Select(c => c.name));
 		Assert.Equal(3000, chunks.currentChunks[0].transform.position.z);
 		Assert.Equal(3, GameObject.FindGameObjectsWithTag("Untagged").Count(o => o.name.StartsWith("chunk")));
+		// Past the last chunk the order starts again from the first.
+		runner.transform.position = new Vector3(0, 0, 6500);
+		Scene.Run(3.1f, 0.1f);
+		Assert.Equal(new[] { "chunk4(Clone)", "chunk5(Clone)", "chunk0(Clone)" }, chunks.currentChunks.Select(c => c.name));
+		Assert.Equal(6000, chunks.currentChunks[2].transform.position.z);
 	}
 }

@@ -621,6 +621,10 @@ public class StatsTest : MonoBehaviour
         ambient.ExitCave();
         speed = 250f;
         slowSpeed = 68;
+        // A run that ended grown starts at normal size.
+        if (growTime > 0)
+            ResetStatsSize();
+        growTime = 0;
         speedPercent = 1f;
         score = 0;
         game = true;

@@ -189,9 +189,9 @@ public class flickMoveTest : MonoBehaviour {
 						BroadcastMessage ("StopBlow");
 					}
 					if( teleportTime >= 0.25f){
-						// The change test uses ±60, but the jump clamps to sideMax. With sideMax
-						// 100, a target beyond 60 at the edge still counts as a change.
-						if( transform.position.x != Mathf.Clamp( target.position.x, -60, 60 ) ){
+						// A jump happens only when the target, clamped to the track as the jump
+						// clamps it, differs from where the runner stands.
+						if( transform.position.x != Mathf.Clamp( target.position.x, -1 * sideMax, sideMax ) ){
 							if( transform.position.x > target.position.x ){
 								teleSounds.SendMessage("PlayLeft");
 							}else{

@@ -288,6 +288,14 @@ public class RunnerTests : RunnerScene
 			Assert.Equal(1, player.transform.localScale.x);
 			Assert.Equal(1, stats.speedPercent);
 		}
+		// A run that ends grown: the next one starts at normal size and keeps its speed cap.
+		player.SendMessage("Grow");
+		pause.BroadcastMessage("OutGame");
+		Play();
+		Assert.Equal(1, player.transform.localScale.x);
+		Scene.Run(5.1f, 0.02f);
+		Assert.Equal(1, stats.speedPercent);
+		Assert.Equal(1.1f, stats.chargePercent);
 	}
 
 	[Fact]
@@ -367,6 +375,10 @@ public class RunnerTests : RunnerScene
 		Assert.True(Shows("TeleItems"));
 		Hold(0.25f, 0.1f);
 		Assert.Equal(-60, At.x);
+		// At the edge, past 60, the runner jumps once and then stays.
+		Hold(1, 0.5f);
+		Scene.Run(1, 0.02f);
+		Assert.True(At.x > 60 && mover.teleportTime > 1);
 		player.SendMessage("UpSpeed", 0.25f);
 		Assert.False(stats.teleporting || mover.teleport || Shows("TeleItems"));
 		Assert.Equal(0, stats.hitTime);

@@ -111,6 +111,7 @@ static class Program
 		Go("target", "target", pause, typeof(moveTest));
 		Go("quit", null, pause, typeof(clickQuitToMenu), typeof(GUITexture)).guiTexture.pixelInset = new Rect(0, Screen.height - 80, 120, 80);
 		Go("rot", "rot", null, typeof(GlobalRotator));
+		Go("points", "points", null);
 		Go("camera", "MainCamera", null, typeof(Camera), typeof(quit));
 
 		dyn = stats.dynAch = global.goals = Add<DynamicAchievements>("dynAch", "dynAch", null, typeof(AudioSource));

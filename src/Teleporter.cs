@@ -41,7 +41,6 @@ public class Teleporter : MonoBehaviour
                 print("Fly");
                 knockedOver = true;
                 other.SendMessage("Super");
-                AudioSource.PlayClipAtPoint(hitSound, Vector3.zero);
                 BroadcastMessage("CollisionDetected", SendMessageOptions.DontRequireReceiver);
                 GameObject.FindGameObjectWithTag("pause").SendMessage("fliSplash");
                 AudioSource.PlayClipAtPoint(hitSound,transform.position);

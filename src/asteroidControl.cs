@@ -27,7 +27,7 @@ public class asteroidControl : MonoBehaviour {
 		// Shadow scale is 4 at or below height/3 and shrinks as the asteroid rises; at y equal to
 		// height it is 4/3. At y of 0 the division gives infinity, clamped to 4 by Min.
 		scale = 4 * Mathf.Min(height/(3*aster.transform.position.y),1);
-		shadow.SendMessage("Scale", scale);
+		shadow.SendMessage("Scale", (float)scale);
 	}
 	
 	public void Impact(){

@@ -9,13 +9,13 @@ public class follow : MonoBehaviour
 	
 	public virtual void Start () {
 	
-		// offset is stored, but Update copies the target's position without it.
+		// The follower keeps the distance to the target it has at the start.
 		offset = transform.position - target.position;
 	
 	}
 	
 	public virtual void Update () {
-		transform.position = target.position;
+		transform.position = target.position + offset;
 	}
 
 	public virtual void Main ()

@@ -200,6 +200,7 @@ public class hitObject : MonoBehaviour
 						}
 						Vector3 vector = Camera.mainCamera.WorldToScreenPoint(transform.position);
 						Vector4 vector2 = new Vector4(vector.x, vector.y, vector.z, screenEffect);
+						GameObject.FindGameObjectWithTag("points").SendMessage("RelayPoints", vector2, SendMessageOptions.DontRequireReceiver);
 					}
 				}
 			}

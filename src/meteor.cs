@@ -119,6 +119,7 @@ public class meteor : MonoBehaviour {
 	/// </summary>
 	public void Stop(){
 		shower = false;
+		impact = false;
 		transform.position = transform.position = new Vector3(transform.position.x, transform.position.y, -6000);
 	}
 }

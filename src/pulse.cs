@@ -11,7 +11,7 @@ public class pulse : MonoBehaviour {
 		float newRot = Random.Range( -40f, 40f );
 		float newSimm = Random.Range( -1f, 1f );
 
-		newScale = Mathf.Clamp( transform.localScale.x + newScale, 4, 1.2f );
+		newScale = Mathf.Clamp( transform.localScale.x + newScale, 1.2f, 4 );
 
 		transform.localScale = new Vector3( newScale, newScale, newScale );
 		float v = newSimm;

@@ -62,8 +62,8 @@ public class relay : MonoBehaviour
                     hitPoint = new Vector3(pos.x, pos.y, pos.z);
                     // The image is changed before CollisionDetected so the effect shows the new
                     // image at the hit point.
-                    this.amounts[index].SendMessage("ChangeImage", (object) pos.w, SendMessageOptions.DontRequireReceiver);
-                    this.effects[index].SendMessage("ChangeImage", (object) pos.w, SendMessageOptions.DontRequireReceiver);
+                    this.amounts[index].SendMessage("ChangeImage", (object) (int) pos.w, SendMessageOptions.DontRequireReceiver);
+                    this.effects[index].SendMessage("ChangeImage", (object) (int) pos.w, SendMessageOptions.DontRequireReceiver);
                     this.effects[index].SendMessage("CollisionDetected", (object) hitPoint, SendMessageOptions.DontRequireReceiver);
                     this.amounts[index].SendMessage("CollisionDetected", (object) hitPoint, SendMessageOptions.DontRequireReceiver);
                     break;

@@ -51,10 +51,11 @@ public class CameraTests : RunnerScene
 		sign.transform.position = new Vector3(50, 9, -54000);
 		GameObject shadow = new GameObject("shadow", typeof(follow));
 		shadow.GetComponent<follow>().target = player.transform;
+		shadow.transform.position = At + new Vector3(0, -5, 20);
 		Scene.Run(1, 0.02f);
 		Assert.True(Vector3.Distance(sign.transform.forward, (View - sign.transform.position).normalized) < 0.01f);
 		Assert.Equal(0.28f, sign.transform.position.y);
 		Assert.Equal("" + At.z, sign.guiText.text);
-		Assert.Equal(At, shadow.transform.position);
+		Assert.True(Vector3.Distance(At + new Vector3(0, -5, 20), shadow.transform.position) < 0.01f);
 	}
 }

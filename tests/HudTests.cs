@@ -131,7 +131,11 @@ public class HudTests : TestScene
 		text.orien = orient.TOPC;
 		text.wid = 100;
 		text.hei = 20;
+		// A pulsing glow only drifts a little from its scale each frame.
+		var glow = new GameObject("glow", typeof(pulse));
+		glow.transform.localScale = new Vector3(2, 2, 2);
 		Scene.Frame(0.02f);
+		Assert.InRange(glow.transform.localScale.x, 1.99f, 2.01f);
 		// 960 x 640 screen: ratio 1.25.
 		Assert.Equal(new Rect(867.5f, 25, 81, 41), f[0].guiTexture.pixelInset);
 		Assert.Equal(new Rect(12.5f, 575, 81, 41), f[1].guiTexture.pixelInset);

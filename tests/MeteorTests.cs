@@ -121,6 +121,11 @@ public class EarlierMeteorTests : EarlierScene
 		Scene.Run(1.1f);
 		Assert.True(body.renderer.enabled && !rock.impact);
 		Assert.True(rock.transform.position.y > 300);
+		// Stopped as it lands, it stays out of play.
+		while (!rock.impact) Scene.Frame(0.02f);
+		rock.SendMessage("Stop");
+		Scene.Run(1.1f);
+		Assert.Equal(-6000, rock.transform.position.z);
 		TrackScene.NoExceptions();
 	}
 

@@ -1,6 +1,7 @@
 #pragma warning disable 109
 
 using System;
+using System.Collections;
 using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
@@ -152,7 +153,7 @@ public class ActivatePause : MonoBehaviour
 		GameObject.FindGameObjectWithTag("achieve").SendMessage("Save");
 	}
 
-	public virtual void Reset()
+	public virtual IEnumerator Reset()
 	{
 		zone1 = false;
 		zone2 = false;
@@ -160,7 +161,7 @@ public class ActivatePause : MonoBehaviour
 		BroadcastMessage("OutGame");
 		BroadcastMessage("Disable");
 		BroadcastMessage("Enable");
-		new WaitForSeconds(0.1f);
+		yield return new WaitForSeconds(0.1f);
 		EnterGame();
 	}
 

@@ -1,6 +1,7 @@
 #pragma warning disable 109
 
 using System;
+using System.Collections;
 using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
@@ -240,7 +241,7 @@ public class ActivatePauseTest : MonoBehaviour
 		print("KillScreen");
 	}
 
-	public virtual void Reset()
+	public virtual IEnumerator Reset()
 	{
 		zone1 = false;
 		zone2 = false;
@@ -251,7 +252,7 @@ public class ActivatePauseTest : MonoBehaviour
 		BroadcastMessage("Enable");
 		desert = true;
 		endworld = true;
-		new WaitForSeconds(0.1f);
+		yield return new WaitForSeconds(0.1f);
 		EnterGame();
 		EndPause();
 	}

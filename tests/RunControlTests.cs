@@ -175,6 +175,7 @@ public class RunControlTests : RunScene
 		Scene.Frame(0.1f);
 		Input.SetKey(KeyCode.Space, false);
 		Tap(retry);
+		Scene.Run(0.1f, 0.02f);
 		Assert.Equal(1, music.zone);
 		Scene.Run(46, 0.1f);
 		Assert.InRange(apt.time, 45.9, 46.1);

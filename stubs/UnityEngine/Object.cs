@@ -385,7 +385,9 @@ namespace UnityEngine
 				return true;
 			}
 			object[] args = pick.GetParameters().Length == 0 ? null : new[] { Convert(pick.GetParameters()[0].ParameterType, value) };
-			Invoke(b, pick, args);
+			// A receiver that yields runs as a coroutine, as in Unity.
+			var routine = Invoke(b, pick, args) as IEnumerator;
+			if (routine != null) b.StartCoroutine(routine);
 			return true;
 		}
 

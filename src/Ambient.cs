@@ -29,11 +29,11 @@ public class Ambient : MonoBehaviour {
 	}
 
 	public void EnableAmbient () {
-		audio.mute = true;
+		audio.mute = false;
 	}
 
 	public void DisableAmbient () {
-		audio.mute = false;
+		audio.mute = true;
 	}
 
 	public void ChangeTrack (int num) {

@@ -16,8 +16,8 @@ public class loadblocker : MonoBehaviour
     {
         if (player.position.z > 1500)
         {
-            // AudioListener.volume uses 0..1 for normal level, so 50 is far above it.
-            AudioListener.volume = 50;
+            // AudioListener.volume uses 0..1, so 1 is the normal level.
+            AudioListener.volume = 1;
             Destroy(gameObject);
         }
     }

@@ -73,12 +73,12 @@ public class music : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Random.Range(0f,2f) floors to 0 or 1, so musicZone3 needs at least two clips.
+	/// Random.Range(0,2) gives 0 or 1, so musicZone3 needs at least two clips.
 	/// </summary>
 	public void StartZone3(){
 		zone = 3;
 		audio.Stop();
-		audio.clip = musicZone3[Mathf.FloorToInt(Random.Range(0f,2f))];
+		audio.clip = musicZone3[Random.Range(0,2)];
 		audio.Play();
 	}
 

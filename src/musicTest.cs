@@ -13,14 +13,17 @@ public class musicTest : MonoBehaviour {
 
 	
 	/// <summary>
-	/// Only the cave case changes volume in game; otherwise the volume set by InGame, Pause or
-	/// Resume stays.
+	/// In game and not paused, the volume is half in a cave and full outside it; while paused the
+	/// volume set by Pause stays.
 	/// </summary>
 	void Update(){
 		if(game){
 			if(!pause){
 				if(stats.cave){
 					audio.volume = 0.5f;
+				}
+				else {
+					audio.volume = 1;
 				}
 			}
 		}

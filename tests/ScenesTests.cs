@@ -53,7 +53,7 @@ public class ScenesTests : TestScene
 		player.transform.position = new Vector3(0, 0, 1501);
 		Scene.Frame(0.02f);
 		Assert.False(blocker);
-		Assert.True(AudioListener.volume > 0);
+		Assert.Equal(1, AudioListener.volume);
 		pause.BroadcastMessage("KillLoader");
 		Scene.Frame(0.02f);
 		Assert.False(loader);

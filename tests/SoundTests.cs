@@ -95,6 +95,10 @@ public class SoundTests : RunScene
 		Assert.Equal(0.25f, music.audio.volume);
 		Assert.Equal(0.25f, ambient.audio.volume);
 		apt.EndPause();
+		ambient.SendMessage("DisableAmbient");
+		Assert.True(ambient.audio.mute);
+		ambient.SendMessage("EnableAmbient");
+		Assert.False(ambient.audio.mute);
 		music.stats.cave = true;
 		Scene.Frame(0.02f);
 		Assert.Equal(0.5f, music.audio.volume);

@@ -204,7 +204,9 @@ public class TitleScreenController : MonoBehaviour
                 botInset.y = 0 - loadBot.pixelInset.height;
                 loadBot.pixelInset = botInset;
                 unloading = false;
-                shop.enabled = true;
+                // The shop button comes back only where the title is live, not over a menu that
+                // Disable hid it for.
+                shop.enabled = !disabled;
             }
         }
         else

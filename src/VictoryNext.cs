@@ -68,7 +68,10 @@ public class VictoryNext : MonoBehaviour
 			
 			// Next fires only when release follows a press that never left the button.
 			if(touchEnded && click)
+            {
+				click = false;
 				controller.Next();
+			}
 		}
 	}
 	

@@ -91,9 +91,9 @@ public class clickClose : MonoBehaviour
 			}
 			if (flag3)
 			{
-				if (GetComponent<GUITexture>().pixelInset.Contains(vector))
+				if (rect.Contains(vector))
 				{
-					if (GetComponent<GUITexture>().pixelInset.Contains(startpos))
+					if (rect.Contains(startpos))
 					{
 						GetComponent<GUITexture>().texture = down;
 					}
@@ -101,9 +101,9 @@ public class clickClose : MonoBehaviour
 			}
 			if (flag4)
 			{
-				if (GetComponent<GUITexture>().pixelInset.Contains(vector))
+				if (rect.Contains(vector))
 				{
-					if (GetComponent<GUITexture>().pixelInset.Contains(startpos))
+					if (rect.Contains(startpos))
 					{
 						transform.parent.SendMessage("Remove");
 					}

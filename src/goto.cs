@@ -13,6 +13,7 @@ public class @goto : MonoBehaviour
 	public double xTarget;
 	public Transform target;
 	public bool touched;
+	public bool arrived;
 	private Ray ray;
 	private RaycastHit hit;
 
@@ -38,6 +39,7 @@ public class @goto : MonoBehaviour
 					GameObject.FindGameObjectWithTag("start").SendMessage("Disappear");
 					this.target = hit.transform;
 					this.touched = false;
+					this.arrived = false;
 				}
 			}
 			this.touched = true;
@@ -52,10 +54,11 @@ public class @goto : MonoBehaviour
 			this.transform.position = Vector3.MoveTowards(this.transform.position, this.target.position, (4 * Time.deltaTime));
 			// Arrival is exact z equality, which MoveTowards reaches by snapping on the last step;
 			// LoadLevel is sent once per arrival.
-			if ((this.target.position.z == this.transform.position.z))
+			if ((this.target.position.z == this.transform.position.z) && !this.arrived)
 			{
 				target.SendMessage("LoadLevel");
 				this.touched = true;
+				this.arrived = true;
 			}
 		}
 		this.transform.LookAt(this.target);

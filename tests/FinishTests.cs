@@ -244,6 +244,9 @@ public class FinishTests : TestScene
 		Assert.Equal("345", finish.scoreGUI.text);
 		Assert.False(finish.timeGUI.enabled);
 		Assert.Equal(25, PlayerPrefs.GetFloat("BestTime3", 0), 1);
+		// A tap away from the button moves nothing on.
+		Tap(500);
+		Assert.True(finish.score && finish.finished);
 		Tap(50);
 		Assert.False(finish.finished);
 		Assert.False(pause.titleScreen.disabled);

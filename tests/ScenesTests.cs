@@ -155,6 +155,11 @@ public class ScenesTests : TestScene
 		Assert.Equal(20, avatar.transform.position.z);
 		Assert.Equal("level2", start.scene);
 		Assert.True(button.guiTexture.enabled);
+		// The marker is told once on arrival, not again every frame after.
+		button.SendMessage("Disappear");
+		Scene.Frame(0.02f);
+		Assert.False(start.visible);
+		button.SendMessage("Appear", "level2");
 		Input.mousePosition = new Vector3(864, 64, 0);
 		Input.SetMouseButton(1, true);
 		Scene.Frame(0.02f);

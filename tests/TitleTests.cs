@@ -126,13 +126,13 @@ public class TitleTests : TestScene
 		Assert.True(title.settMenu.enabled);
 		Assert.True(title.pauseMenu.music.GetComponent<clickMuteMusicPause>().settings);
 		Assert.True(title.back.guiTexture.enabled);
-		Assert.False(title.title.enabled);
+		Assert.False(title.title.enabled || title.shop.enabled);
 		Tap(800, 600);
 		Assert.True(title.loading);
 		Scene.Run(0.6f, 0.02f);
 		Assert.False(title.settMenu.enabled);
 		Assert.False(title.back.guiTexture.enabled);
-		Assert.True(title.title.enabled && title.settings.enabled);
+		Assert.True(title.title.enabled && title.settings.enabled && title.shop.enabled);
 		Assert.True(title.amb.isPlaying);
 		Assert.False(title.disabled);
 		Assert.Empty(Debug.exceptions);
@@ -215,7 +215,9 @@ public class TitleTests : TestScene
 		GameObject shop = new GameObject("shop", typeof(closeShopTest));
 		GameObject button = new GameObject("close", typeof(GUITexture), typeof(clickClose));
 		button.transform.parent = shop.transform;
-		button.guiTexture.pixelInset = new Rect(400, 300, 100, 100);
+		// Drawn at the screen's centre, offset by its inset: 430 to 530 across, 270 to 370 up.
+		button.transform.position = new Vector3(0.5f, 0.5f, 0);
+		button.guiTexture.pixelInset = new Rect(-50, -50, 100, 100);
 		// As the shop's controller does when it opens.
 		title.MenuUnloading();
 		Tap(450, 350);

@@ -257,6 +257,7 @@ public class EvoController : MonoBehaviour
 											icons[select - 1].SendMessage("Icon", i);
 											equips[select - 1] = i;
 											equipbuy.guiTexture.enabled = false;
+											GameObject.FindGameObjectWithTag("Player").SendMessage("EquipAll", equips);
 											select = 0;
 											Save();
 										}
@@ -289,9 +290,12 @@ public class EvoController : MonoBehaviour
 								scroll = ((i*70)+190)*screenRatio;
 								if (equips[0]!=i && equips[1]!=i) {
 									equipbuy.guiTexture.enabled = true;
+								} else {
+									equipbuy.guiTexture.enabled = false;
 								}
 								if (bought[i]) {
 									equipbuy.guiTexture.texture = equipText;
+									cost.guiTexture.enabled = false;
 								} else {
 									equipbuy.guiTexture.texture = buyText;
 									cost.guiTexture.enabled = true;

@@ -226,8 +226,13 @@ public class SkinController : MonoBehaviour
 								scroll = (i*70+190) * screenRatio;
 								if (skin != i)
 									equipbuy.guiTexture.enabled = true;
+								else
+									equipbuy.guiTexture.enabled = false;
 								if (bought[i])
+								{
 									equipbuy.guiTexture.texture = equipText;
+									cost.guiTexture.enabled = false;
+								}
 								else
 								{
 									if (p.totalgems >= 20000)

@@ -169,7 +169,7 @@ public class DynamicAchievements : MonoBehaviour
 		{
 			num = 2;
 		}
-		int num2 = UnityEngine.Random.Range(0, 1);
+		int num2 = UnityEngine.Random.Range(0, 2);
 		if (val == 0)
 		{
 			// A slot takes the group digit (tens) opposite to the one shared by the other two

@@ -667,6 +667,8 @@ public class FinishController : MonoBehaviour {
 		chestCam.enabled = false;
 		countScore = 0;
 		countTime = 0;			
+		bestTime = 0;
+		downspeed = 0;
 	}
 	
 	public virtual void HardReset(){

@@ -146,6 +146,7 @@ public class FinishScoreScriptTest : MonoBehaviour {
 		inset.y = 400;
 		guiTexture.pixelInset = inset;
 		downspeed = 0;
+		bounced = false;
 		bouncedAgain = false;
 		inGame = false;
 		inPlace = false;

@@ -173,6 +173,7 @@ public class FinishScriptTest : MonoBehaviour
 		inset.y = 400;
 		guiTexture.pixelInset = inset;
 		downspeed = 0;
+		bounced = false;
 		bouncedAgain = false;
 		inPlace = false;
 		start = false;

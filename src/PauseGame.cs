@@ -51,8 +51,8 @@ public class PauseGame : MonoBehaviour
 	{
 		inGame = true;
 		// The first Update pauses before any game starts, so entering a game while paused shows
-		// the overlay at once.
-		if (paused)
+		// the overlay at once, unless a splash is showing.
+		if (paused && !splash)
 		{
 			GetComponent<GUITexture>().enabled = true;
 		}

@@ -52,8 +52,8 @@ public class PauseGameFont : MonoBehaviour
 	{
 		inGame = true;
 		// The first Update pauses before any game starts, so entering a game while paused shows
-		// the text at once.
-		if (paused)
+		// the text at once, unless a splash is showing.
+		if (paused && !splash)
 		{
 			GetComponent<GUIText>().enabled = true;
 		}

@@ -13,11 +13,11 @@ public class highScoreScript : MonoBehaviour
     { GameObject go = null;
         go = GameObject.FindGameObjectWithTag("level");
         score = PlayerPrefs.GetInt("Score", 0);
-        // When the stored score beats the record, the record is raised but the highscore field is
-        // left at its previous value.
+        // When the stored score beats the record, the record and the highscore field are raised.
         if (PlayerPrefs.GetInt("HighScore", 0) < score)
         {
             PlayerPrefs.SetInt("HighScore", score);
+            highscore = score;
         }
         else { highscore = PlayerPrefs.GetInt("HighScore", 0); }
     }

@@ -156,7 +156,9 @@ public class AchievementTests : TestScene
 		// As the finish screen does once its stars are counted.
 		dyn.EndGameStuff();
 		Assert.False(dyn.achievementsComplete[0]);
-		Assert.InRange(dyn.achievementTypes[0], 0, 5);
+		// Tier 0, in either group: the other two slots hold one of each.
+		Assert.InRange(dyn.achievementTypes[0], 0, 15);
+		Assert.InRange(dyn.achievementTypes[0] % 10, 0, 5);
 		Assert.NotEqual(dyn.achievementTypes[1], dyn.achievementTypes[0]);
 		Assert.NotEqual("End your\nfirst run", dyn.achievDescs[0]);
 		int[] types = (int[])dyn.achievementTypes.Clone();

@@ -6,8 +6,8 @@ using UnityEngine;
 using UnityScript.Lang;
 
 /// <summary>
-/// Button that sends "Remove" to its parent when a press both starts and ends inside its pixel
-/// inset. It only reacts while appear is set.
+/// Button that sends "Remove" to its parent when a press both starts and ends inside it, where it
+/// is drawn: its pixel inset offset by its screen position. It only reacts while appear is set.
 /// </summary>
 [Serializable]
 public class clickClose : MonoBehaviour

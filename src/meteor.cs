@@ -114,8 +114,8 @@ public class meteor : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Pushing z to -6000 moves it out of play; Update then stops moving it because shower is
-	/// false.
+	/// Pushing z to -6000 moves it out of play; Update then stops moving it because shower and
+	/// impact are false.
 	/// </summary>
 	public void Stop(){
 		shower = false;

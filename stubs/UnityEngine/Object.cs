@@ -385,16 +385,17 @@ namespace UnityEngine
 				return true;
 			}
 			object[] args = pick.GetParameters().Length == 0 ? null : new[] { Convert(pick.GetParameters()[0].ParameterType, value) };
-			// A receiver that yields runs as a coroutine, as in Unity.
-			var routine = Invoke(b, pick, args) as IEnumerator;
-			if (routine != null) b.StartCoroutine(routine);
+			Invoke(b, pick, args);
 			return true;
 		}
 
-		internal static object Invoke(MonoBehaviour b, MethodInfo m, object[] args)
+		/// <summary>Calls the method; one that yields runs as a coroutine, as in Unity.</summary>
+		internal static void Invoke(MonoBehaviour b, MethodInfo m, object[] args)
 		{
-			try { return m.Invoke(b, args); }
-			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return null; }
+			object routine;
+			try { routine = m.Invoke(b, args); }
+			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return; }
+			if (routine is IEnumerator) b.StartCoroutine((IEnumerator)routine);
 		}
 
 		internal static void Send(GameObject go, string name, object value, SendMessageOptions options, bool broadcast)

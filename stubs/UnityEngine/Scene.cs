@@ -111,8 +111,7 @@ namespace UnityEngine
 			foreach (MethodInfo m in Messages.Find(b.GetType(), name))
 				if (m.GetParameters().Length == 0)
 				{
-					var r = Messages.Invoke(b, m, null) as IEnumerator;
-					if (r != null) b.StartCoroutine(r);
+					Messages.Invoke(b, m, null);
 					return;
 				}
 		}

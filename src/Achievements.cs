@@ -67,9 +67,9 @@ public class Achievements : MonoBehaviour {
 		}
 	}
 	
-	public void TeleportTravel (float num) {
+	public void TeleportTravel (float amount) {
 		if(!achievementsComplete[2]){
-			achievementProgress[2] += num;
+			achievementProgress[2] += amount;
 			// Must exceed 30, so reaching exactly 30 does not unlock it.
 			if(achievementProgress[2] > 30){
 				achievementsComplete[2] = true;
@@ -88,9 +88,9 @@ public class Achievements : MonoBehaviour {
 		}
 	}
 	
-	public void SpendGems (int num) {
+	public void SpendGems (int gems) {
 		if(!achievementsComplete[4]){
-			achievementProgress[4] += num;
+			achievementProgress[4] += gems;
 			if(achievementProgress[4] > 50000){
 				achievementsComplete[4] = true;
 				Achieve(4);
@@ -173,10 +173,10 @@ public class Achievements : MonoBehaviour {
 	/// <summary>
 	/// Only one banner exists; a new call replaces the current one and restarts its 4 second life.
 	/// </summary>
-	public void Achieve (int num) {
+	public void Achieve (int index) {
 		life = 4.0f;
 		done = false;
-		front.guiTexture.texture = fronts[num];
+		front.guiTexture.texture = fronts[index];
 		Rect frontInset = front.guiTexture.pixelInset;
 		frontInset.width = front.guiTexture.texture.width*ratio;
 		front.guiTexture.pixelInset = frontInset;

@@ -36,17 +36,17 @@ public class Ambient : MonoBehaviour {
 		audio.mute = true;
 	}
 
-	public void ChangeTrack (int num) {
+	public void ChangeTrack (int track) {
 		audio.Stop();
 		
 		// Any zone other than 1..3 assigns no clip, and Play restarts whatever clip is already
 		// set.
 		if( zone == 1 )
-			audio.clip = track1[num];
+			audio.clip = track1[track];
 		if( zone == 2 )
-			audio.clip = track2[num];
+			audio.clip = track2[track];
 		if( zone == 3 )
-			audio.clip = track3[num];
+			audio.clip = track3[track];
 		
 		audio.Play();
 	}

@@ -23,9 +23,8 @@ public class AstShadow : MonoBehaviour {
 		Vector3 temp = transform.position;
 		temp.x = vals[0];
 		transform.position = temp;
-		float val = 0;
 		Vector3 temp1 = transform.position;
-		temp1.y = val;
+		temp1.y = 0;
 		transform.position = temp1;
 		Vector3 temp2 = transform.position;
 		temp2.z = vals[2];
@@ -38,17 +37,17 @@ public class AstShadow : MonoBehaviour {
 	/// Shrinks as height grows. With scale 1, a height of 0 gives min(3, 3.5) = 3, and 500 gives
 	/// 1.5 + 0.5 = 2.
 	/// </summary>
-	public void SetHeight (float val) {
+	public void SetHeight (float height) {
 		float maxSize = 3.0f*scale;
-		float scaleParam = Mathf.Min(maxSize,maxSize/((val+500.0f)/500.0f)+0.5f);
+		float scaleParam = Mathf.Min(maxSize,maxSize/((height+500.0f)/500.0f)+0.5f);
 		Vector3 tempscale = transform.localScale;
 		tempscale.x = scaleParam;
 		transform.localScale = tempscale;
-		float scaleParam1 = Mathf.Min(maxSize,maxSize/((val+500.0f)/500.0f)+0.5f);
+		float scaleParam1 = Mathf.Min(maxSize,maxSize/((height+500.0f)/500.0f)+0.5f);
 		Vector3 tempscale1 = transform.localScale;
 		tempscale1.y = scaleParam1;
 		transform.localScale = tempscale1;
-		float scaleParam2 = Mathf.Min(maxSize,maxSize/((val+500.0f)/500.0f)+0.5f);
+		float scaleParam2 = Mathf.Min(maxSize,maxSize/((height+500.0f)/500.0f)+0.5f);
 		Vector3 tempscale2 = transform.localScale;
 		tempscale2.z = scaleParam2;
 		transform.localScale = tempscale2;

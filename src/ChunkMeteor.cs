@@ -112,17 +112,17 @@ public class ChunkMeteor : MonoBehaviour
         impact.SetLoc(vals);
     }
 
-    public virtual void SetTail(MeteorTail val)
+    public virtual void SetTail(MeteorTail newTail)
     {
-        tail = val;
+        tail = newTail;
     }
-    public virtual void SetShadow(MeteorShadow val)
+    public virtual void SetShadow(MeteorShadow newShadow)
     {
-        shadow = val;
+        shadow = newShadow;
     }
-    public virtual void SetImpact(MeteorImpact val)
+    public virtual void SetImpact(MeteorImpact newImpact)
     {
-        impact = val;
+        impact = newImpact;
     }
 
     public virtual void Pause()

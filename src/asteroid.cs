@@ -104,11 +104,11 @@ public class asteroid : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Reset first through Revive, then the height is overwritten with num.
+	/// Reset first through Revive, then the height is overwritten with startHeight.
 	/// </summary>
-	public void Explosive(int num){
+	public void Explosive(int startHeight){
 		BroadcastMessage("Revive");
-		transform.position = new Vector3(transform.position.x, num, transform.position.z);
+		transform.position = new Vector3(transform.position.x, startHeight, transform.position.z);
 	}
 	
 	public void OutGame(){

@@ -122,9 +122,9 @@ public class ActivatePause : MonoBehaviour
 		zone1 = false;
 		zone2 = false;
 		ingame = false;
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(victoryTime, Vector3.zero, Quaternion.identity);
-		gameObject.transform.parent = transform;
-		gameObject.SendMessage("SetTime", time);
+		GameObject timeDisplay = (GameObject)UnityEngine.Object.Instantiate(victoryTime, Vector3.zero, Quaternion.identity);
+		timeDisplay.transform.parent = transform;
+		timeDisplay.SendMessage("SetTime", time);
 		BroadcastMessage("OutGame");
 		BroadcastMessage("Disable");
 		GameObject.FindGameObjectWithTag("achieve").SendMessage("Save");
@@ -144,10 +144,10 @@ public class ActivatePause : MonoBehaviour
 	public virtual void OutTimeScore()
 	{
 		PlayerPrefs.SetInt("Score", thisGems);
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(victoryScore, Vector3.zero, Quaternion.identity);
-		gameObject.transform.parent = transform;
-		gameObject.SendMessage("SetScore", thisGems);
-		gameObject.SendMessage("GoNow");
+		GameObject scoreDisplay = (GameObject)UnityEngine.Object.Instantiate(victoryScore, Vector3.zero, Quaternion.identity);
+		scoreDisplay.transform.parent = transform;
+		scoreDisplay.SendMessage("SetScore", thisGems);
+		scoreDisplay.SendMessage("GoNow");
 		BroadcastMessage("Disable");
 		GameObject.FindGameObjectWithTag("level").SendMessage("SetGems", totalgems);
 		GameObject.FindGameObjectWithTag("achieve").SendMessage("Save");

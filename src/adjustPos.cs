@@ -10,9 +10,8 @@ public class adjustPos : MonoBehaviour
     /// </summary>
     public virtual void MoveZ(int amount)
     {
-        int getZ = amount;
         Vector3 pos = transform.position;
-        pos.z = getZ;
+        pos.z = amount;
         transform.position = pos;
     }
     public virtual void Revive()

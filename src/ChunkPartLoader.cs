@@ -94,29 +94,29 @@ public class ChunkPartLoader : MonoBehaviour {
     for (int a = 0; a < objs.Length; a++) {
       objsClones.Add(new List<GameObject>());
       for (int i = 0; i < objsMaxes[a]; i++) {
-        GameObject obj = (GameObject)Instantiate(objs[a], v3Pos, Quaternion.identity);
+        GameObject clone = (GameObject)Instantiate(objs[a], v3Pos, Quaternion.identity);
         v3Pos.z -= 1;
-        obj.transform.parent = transform;
-        objsClones[a].Add(obj);
+        clone.transform.parent = transform;
+        objsClones[a].Add(clone);
       }
     } 
 
     // Fifteen meteors are pooled; mets must hold at least 15 slots, and ChunkLoad wraps currentMet
     // back to 0 after index 14.
     for (int i = 0; i < 15; i++) {
-      GameObject obj = (GameObject)Instantiate(met, v3Pos, Quaternion.identity);
-      GameObject obj2 = (GameObject)Instantiate(metTail, v3Pos, Quaternion.identity);
-      GameObject obj3 = (GameObject)Instantiate(metShadow, v3Pos, Quaternion.identity);
-      GameObject obj4 = (GameObject)Instantiate(metImpact, v3Pos, Quaternion.identity);
+      GameObject metClone = (GameObject)Instantiate(met, v3Pos, Quaternion.identity);
+      GameObject tailClone = (GameObject)Instantiate(metTail, v3Pos, Quaternion.identity);
+      GameObject shadowClone = (GameObject)Instantiate(metShadow, v3Pos, Quaternion.identity);
+      GameObject impactClone = (GameObject)Instantiate(metImpact, v3Pos, Quaternion.identity);
       v3Pos.z -= 1;
-      obj.transform.parent = transform;
-      obj2.transform.parent = transform;
-      obj3.transform.parent = transform;
-      obj4.transform.parent = transform;
-      ChunkMeteor cm = obj.GetComponent<ChunkMeteor>();
-      cm.SetTail(obj2.GetComponent<MeteorTail>());
-      cm.SetShadow(obj3.GetComponent<MeteorShadow>());
-      cm.SetImpact(obj4.GetComponent<MeteorImpact>());
+      metClone.transform.parent = transform;
+      tailClone.transform.parent = transform;
+      shadowClone.transform.parent = transform;
+      impactClone.transform.parent = transform;
+      ChunkMeteor cm = metClone.GetComponent<ChunkMeteor>();
+      cm.SetTail(tailClone.GetComponent<MeteorTail>());
+      cm.SetShadow(shadowClone.GetComponent<MeteorShadow>());
+      cm.SetImpact(impactClone.GetComponent<MeteorImpact>());
       mets[i] = cm;
     }
 
@@ -124,19 +124,19 @@ public class ChunkPartLoader : MonoBehaviour {
     // The lone asteroid sits 2500 units further back than the pools before it, and the ground pool
     // 2500 beyond that.
     v3Pos.z -= 2500;
-    GameObject obj5 = (GameObject)Instantiate(ast, v3Pos, Quaternion.identity);
-    GameObject obj6 = (GameObject)Instantiate(astTail, v3Pos, Quaternion.identity);
-    GameObject obj7 = (GameObject)Instantiate(astShadow, v3Pos, Quaternion.identity);
-    GameObject obj8 = (GameObject)Instantiate(astImpact, v3Pos, Quaternion.identity);
+    GameObject astClone = (GameObject)Instantiate(ast, v3Pos, Quaternion.identity);
+    GameObject astTailClone = (GameObject)Instantiate(astTail, v3Pos, Quaternion.identity);
+    GameObject astShadowClone = (GameObject)Instantiate(astShadow, v3Pos, Quaternion.identity);
+    GameObject astImpactClone = (GameObject)Instantiate(astImpact, v3Pos, Quaternion.identity);
     v3Pos.z -= 2500;
-    obj5.transform.parent = transform;
-    obj6.transform.parent = transform;
-    obj7.transform.parent = transform;
-    obj8.transform.parent = transform;
-    RndAst ra = obj5.GetComponent<RndAst>();
-    ra.SetTail(obj6.GetComponent<MeteorTail>());
-    ra.SetShadow(obj7.GetComponent<AstShadow>());
-    ra.SetImpact(obj8.GetComponent<MeteorImpact>());
+    astClone.transform.parent = transform;
+    astTailClone.transform.parent = transform;
+    astShadowClone.transform.parent = transform;
+    astImpactClone.transform.parent = transform;
+    RndAst ra = astClone.GetComponent<RndAst>();
+    ra.SetTail(astTailClone.GetComponent<MeteorTail>());
+    ra.SetShadow(astShadowClone.GetComponent<AstShadow>());
+    ra.SetImpact(astImpactClone.GetComponent<MeteorImpact>());
     asteroid = ra;
 
 
@@ -148,10 +148,10 @@ public class ChunkPartLoader : MonoBehaviour {
     for (int i = 0; i < ground.Length; i++) {
       grounds.Add(new List<GameObject>());
       for (int j = 0; j < 4; j++) {
-        GameObject obj = (GameObject)Instantiate(ground[i], v3Pos, Quaternion.identity);
+        GameObject piece = (GameObject)Instantiate(ground[i], v3Pos, Quaternion.identity);
         v3Pos.z -= 1;
-        obj.transform.parent = transform;
-        grounds[i].Add(obj);
+        piece.transform.parent = transform;
+        grounds[i].Add(piece);
       }
     }
         int chunkChoice = 0;
@@ -188,16 +188,16 @@ public class ChunkPartLoader : MonoBehaviour {
                         // 1, chunk 2, part 3 gives cave_1_2_3.
                         try {
                             TextAsset textObj = (TextAsset)Resources.Load(textName + i + "_" + chunkChoice + "_" + j);
-                            string text = textObj.text;
+                            string contents = textObj.text;
                             string[] textLines = null;
-                            int zone = 0;
+                            int poolIndex = 0;
                             int lineCount = 0;
                             string[] entries = null;
                             r = 0;
                             // Groups are split on underscores; each group has a line whose text
                             // after its first character is the pool index, then a row count, then
                             // that many x,y,z lines.
-                            string[] parents = text.Split(new char[] { "_"[0] });
+                            string[] parents = contents.Split(new char[] { "_"[0] });
                             foreach (string strPart in parents) {
                                 textLines = strPart.Split(new char[] { "\n"[0] });
                                 // Fragments with fewer than three lines, such as empty text before
@@ -206,10 +206,10 @@ public class ChunkPartLoader : MonoBehaviour {
                                     continue;
                                 }
 
-                                zone = int.Parse(textLines[0].Substring(1));
+                                poolIndex = int.Parse(textLines[0].Substring(1));
                                 ObjLocs[i][type][chunkChoice][j].Add(new List<List<int>>());
                                 ObjLocs[i][type][chunkChoice][j][r].Add(new List<int>());
-                                ObjLocs[i][type][chunkChoice][j][r][0].Add(zone);
+                                ObjLocs[i][type][chunkChoice][j][r][0].Add(poolIndex);
                                 lineCount = int.Parse(textLines[1]);
                                 for (int l = 2; l < lineCount + 2; l++) {
                                     entries = textLines[l].Split(new char[] { ","[0] });
@@ -249,10 +249,9 @@ public class ChunkPartLoader : MonoBehaviour {
           try {
             // Meteor file name is met_zone_chunk_type.
             TextAsset textObj = (TextAsset)Resources.Load("met_" + i + "_" + chunkChoice + "_" + type);
-            string text = textObj.text;
-            string[] textLines = null;
+            string contents = textObj.text;
             string[] entries = null;
-            textLines = text.Split(new char[] { "\n"[0] });
+            string[] textLines = contents.Split(new char[] { "\n"[0] });
             // A file with no newline leaves an empty row list and moves on to the next chunk.
             if (textLines.Length < 2) {
               chunkChoice++;
@@ -377,11 +376,11 @@ public class ChunkPartLoader : MonoBehaviour {
                 // asteroid with chance 1 in 10, 1 in 5 or 1 in 3, and 1 or 2 gives a shower.
                 int astNum = Random.Range(0,10/ (lastZone + 1));
                 if (astNum == 0) {
-                    List<int> test = new List<int>();
-                    test.Add(Random.Range(-150, 150));
-                    test.Add(0);
-                    test.Add(dist + Random.Range(200, 1800));
-                    this.asteroid.Strike(test);
+                    List<int> coords = new List<int>();
+                    coords.Add(Random.Range(-150, 150));
+                    coords.Add(0);
+                    coords.Add(dist + Random.Range(200, 1800));
+                    this.asteroid.Strike(coords);
                     this.asteroid.SetZone(lastZone);
                 } else if (astNum <= 2) {
                     shower.SetZone(lastZone);
@@ -475,7 +474,7 @@ public class ChunkPartLoader : MonoBehaviour {
         playchunk = 2;
         metChance = 3;
   }
-  public virtual void SetMetChance(int val) { metChance = val; }
+  public virtual void SetMetChance(int chance) { metChance = chance; }
   public virtual void SuperMan() { superMan = true; }
   public virtual void StopSuperMan() { superMan = false; }
   public virtual void KillLoader() { Destroy(gameObject); }

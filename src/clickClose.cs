@@ -36,62 +36,62 @@ public class clickClose : MonoBehaviour
 		if (appear)
 		{
 			// click is cleared every frame, so it is true only on the frame a press began.
-			bool flag = click;
+			bool wasClick = click;
 			click = false;
 			rect = new Rect(
-				(float)Screen.width * transform.position.x + GetComponent<GUITexture>().pixelInset.x,
-				(float)Screen.height * transform.position.y + GetComponent<GUITexture>().pixelInset.y,
+				Screen.width * transform.position.x + GetComponent<GUITexture>().pixelInset.x,
+				Screen.height * transform.position.y + GetComponent<GUITexture>().pixelInset.y,
 				GetComponent<GUITexture>().pixelInset.width,
 				GetComponent<GUITexture>().pixelInset.height);
 			// The texture goes back to up each frame. It returns to down below only while a press
 			// is held inside.
 			GetComponent<GUITexture>().texture = up;
-			Vector2 vector = Input.mousePosition;
-			bool flag2 = false;
-			bool flag3 = false;
-			bool flag4 = false;
-			int num = 0;
+			Vector2 pointer = Input.mousePosition;
+			bool began = false;
+			bool held = false;
+			bool ended = false;
+			int i = 0;
 			Touch[] touches = Input.touches;
 			int length = touches.Length;
-			while (num < length)
+			while (i < length)
 			{
-				if (touches[num].phase == TouchPhase.Began)
+				if (touches[i].phase == TouchPhase.Began)
 				{
-					flag2 = true;
+					began = true;
 				}
-				if (touches[num].phase == TouchPhase.Ended)
+				if (touches[i].phase == TouchPhase.Ended)
 				{
-					flag4 = true;
+					ended = true;
 				}
-				if (touches[num].phase == TouchPhase.Moved || touches[num].phase == TouchPhase.Stationary)
+				if (touches[i].phase == TouchPhase.Moved || touches[i].phase == TouchPhase.Stationary)
 				{
-					flag3 = true;
+					held = true;
 				}
-				num++;
+				i++;
 			}
 			// The right mouse button follows the same began, held and ended path as touches.
 			if (Input.GetMouseButtonDown(1))
 			{
-				flag2 = true;
+				began = true;
 			}
 			if (Input.GetMouseButton(1))
 			{
-				flag3 = true;
+				held = true;
 			}
 			if (Input.GetMouseButtonUp(1))
 			{
-				flag4 = true;
+				ended = true;
 			}
 			// startpos keeps where the press began. Release only counts if both the start and the
 			// end are inside, so a drag in from outside does nothing.
-			if (flag2)
+			if (began)
 			{
-				startpos = vector;
+				startpos = pointer;
 				click = true;
 			}
-			if (flag3)
+			if (held)
 			{
-				if (rect.Contains(vector))
+				if (rect.Contains(pointer))
 				{
 					if (rect.Contains(startpos))
 					{
@@ -99,9 +99,9 @@ public class clickClose : MonoBehaviour
 					}
 				}
 			}
-			if (flag4)
+			if (ended)
 			{
-				if (rect.Contains(vector))
+				if (rect.Contains(pointer))
 				{
 					if (rect.Contains(startpos))
 					{

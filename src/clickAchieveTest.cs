@@ -20,20 +20,20 @@ public class clickAchieveTest : MonoBehaviour {
 	// Use this for initialization
 	public void Start () {
 		noscreen = true;
-		Vector3 vect = transform.position;
-		vect.x = 0;
-		transform.position = vect;
+		Vector3 pos = transform.position;
+		pos.x = 0;
+		transform.position = pos;
 				// Sizes are authored for a 640-pixel-high screen, so on a 1280-high screen ratio
 				// is 2 and a 100x50 texture gets a 200x100 inset.
 				ratio = Screen.height/640f;
 				float height = uptext.height*ratio;
-				Rect rect = guiTexture.pixelInset;
-				rect.height = height;
-				guiTexture.pixelInset = rect;
+				Rect inset = guiTexture.pixelInset;
+				inset.height = height;
+				guiTexture.pixelInset = inset;
 				float width =uptext.width*ratio;
-				rect = guiTexture.pixelInset;
-				rect.width = width;
-				guiTexture.pixelInset = rect;
+				inset = guiTexture.pixelInset;
+				inset.width = width;
+				guiTexture.pixelInset = inset;
 	}
 	
 	// Update is called once per frame
@@ -80,24 +80,24 @@ public class clickAchieveTest : MonoBehaviour {
 			if(on){
 				guiTexture.texture = downtext;
 						float height = downtext.height*ratio;
-				Rect rect = guiTexture.pixelInset;
-				rect.height = height;
-				guiTexture.pixelInset = rect;
+				Rect inset = guiTexture.pixelInset;
+				inset.height = height;
+				guiTexture.pixelInset = inset;
 				float width =downtext.width*ratio;
-				rect = guiTexture.pixelInset;
-				rect.width = width;
-				guiTexture.pixelInset = rect;
+				inset = guiTexture.pixelInset;
+				inset.width = width;
+				guiTexture.pixelInset = inset;
 				
 			}else{
 				guiTexture.texture = uptext;
 					float height = uptext.height*ratio;
-				Rect rect = guiTexture.pixelInset;
-				rect.height = height;
-				guiTexture.pixelInset = rect;
+				Rect inset = guiTexture.pixelInset;
+				inset.height = height;
+				guiTexture.pixelInset = inset;
 				float width =uptext.width*ratio;
-				rect = guiTexture.pixelInset;
-				rect.width = width;
-				guiTexture.pixelInset = rect;
+				inset = guiTexture.pixelInset;
+				inset.width = width;
+				guiTexture.pixelInset = inset;
 				
 			}
 			

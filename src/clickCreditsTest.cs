@@ -17,16 +17,16 @@ public class clickCreditsTest : MonoBehaviour {
 	// Use this for initialization
 	public void Start () {
 		noscreen = true;
-		Vector3 vect = transform.position;
-		vect.x = 0;
-		transform.position = vect;
+		Vector3 pos = transform.position;
+		pos.x = 0;
+		transform.position = pos;
 				// Same 640-pixel-high reference as the achievements button, but only the height is
 				// scaled here, so the width stays as authored.
 				ratio = Screen.height/640f;
 				float height = uptext.height*ratio;
-				Rect rect = guiTexture.pixelInset;
-				rect.height = height;
-				guiTexture.pixelInset = rect;
+				Rect inset = guiTexture.pixelInset;
+				inset.height = height;
+				guiTexture.pixelInset = inset;
 			
 	}
 	
@@ -68,16 +68,16 @@ public class clickCreditsTest : MonoBehaviour {
 			if(on){
 				guiTexture.texture = downtext;
 						float height = downtext.height*ratio;
-				Rect rect = guiTexture.pixelInset;
-				rect.height = height;
-				guiTexture.pixelInset = rect;
+				Rect inset = guiTexture.pixelInset;
+				inset.height = height;
+				guiTexture.pixelInset = inset;
 				
 			}else{
 				guiTexture.texture = uptext;
 					float height = uptext.height*ratio;
-				Rect rect = guiTexture.pixelInset;
-				rect.height = height;
-				guiTexture.pixelInset = rect;
+				Rect inset = guiTexture.pixelInset;
+				inset.height = height;
+				guiTexture.pixelInset = inset;
 			}
 			
 			if(!clicked && noise){

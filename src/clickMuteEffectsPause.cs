@@ -67,14 +67,14 @@ public class clickMuteEffectsPause : MonoBehaviour {
 			guiTexture.enabled = true;
 			// Centres the button, then shifts it up by 93*ratio; on a 1536-wide screen that is 186
 			// pixels.
-			var val = Screen.height/2f-guiTexture.pixelInset.height/2f+93f*ratio;
-			var rect = guiTexture.pixelInset;
-			rect.y = val;
-			guiTexture.pixelInset = rect;
-			var vect = Screen.width/2f-guiTexture.pixelInset.width/2f+93f*ratio;
-			rect = guiTexture.pixelInset;
-			rect.x = vect;
-			guiTexture.pixelInset = rect;
+			var posY = Screen.height/2f-guiTexture.pixelInset.height/2f+93f*ratio;
+			var inset = guiTexture.pixelInset;
+			inset.y = posY;
+			guiTexture.pixelInset = inset;
+			var posX = Screen.width/2f-guiTexture.pixelInset.width/2f+93f*ratio;
+			inset = guiTexture.pixelInset;
+			inset.x = posX;
+			guiTexture.pixelInset = inset;
 			CalcRect();
 			
 		}
@@ -82,14 +82,14 @@ public class clickMuteEffectsPause : MonoBehaviour {
 			settings = false;
 			guiTexture.enabled = false;
 			// Parks the hidden button 10*ratio in from the top right corner.
-			var val = Screen.height-(10*ratio+guiTexture.pixelInset.height);
-			var rect = guiTexture.pixelInset;
-			rect.y = val;
-			guiTexture.pixelInset = rect;
-			var vect = Screen.width-(10*ratio+guiTexture.pixelInset.width);
-			rect = guiTexture.pixelInset;
-			rect.x = vect;
-			guiTexture.pixelInset = rect;
+			var posY = Screen.height-(10*ratio+guiTexture.pixelInset.height);
+			var inset = guiTexture.pixelInset;
+			inset.y = posY;
+			guiTexture.pixelInset = inset;
+			var posX = Screen.width-(10*ratio+guiTexture.pixelInset.width);
+			inset = guiTexture.pixelInset;
+			inset.x = posX;
+			guiTexture.pixelInset = inset;
 			CalcRect();
 		}
 	 

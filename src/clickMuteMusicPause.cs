@@ -60,29 +60,29 @@ public class clickMuteMusicPause : MonoBehaviour {
 			settings = true;
 			guiTexture.enabled = true;
 			// Sits 213*ratio above centre, 120*ratio above the effects button, which uses 93.
-			var val = Screen.height/2f-guiTexture.pixelInset.height/2f+213f*ratio;
-			var rect = guiTexture.pixelInset;
-			rect.y = val;
-			guiTexture.pixelInset = rect;
-			var vect = Screen.width/2f-guiTexture.pixelInset.width/2f+93f*ratio;
-			rect = guiTexture.pixelInset;
-			rect.x = vect;
-			guiTexture.pixelInset = rect;
+			var posY = Screen.height/2f-guiTexture.pixelInset.height/2f+213f*ratio;
+			var inset = guiTexture.pixelInset;
+			inset.y = posY;
+			guiTexture.pixelInset = inset;
+			var posX = Screen.width/2f-guiTexture.pixelInset.width/2f+93f*ratio;
+			inset = guiTexture.pixelInset;
+			inset.x = posX;
+			guiTexture.pixelInset = inset;
 			CalcRect();
 		}
 		public void SettingOff(){
 			settings = false;
 			guiTexture.enabled = false;
-			var val = Screen.height-(10*ratio+guiTexture.pixelInset.height);
-			var rect = guiTexture.pixelInset;
-			rect.y = val;
-			guiTexture.pixelInset = rect;
+			var posY = Screen.height-(10*ratio+guiTexture.pixelInset.height);
+			var inset = guiTexture.pixelInset;
+			inset.y = posY;
+			guiTexture.pixelInset = inset;
 			// Parked 108*ratio from the right edge so it lands beside the effects button at
 			// 10*ratio.
-			var vect = Screen.width-(108*ratio+guiTexture.pixelInset.width);
-			rect = guiTexture.pixelInset;
-			rect.x = vect;
-			guiTexture.pixelInset = rect;
+			var posX = Screen.width-(108*ratio+guiTexture.pixelInset.width);
+			inset = guiTexture.pixelInset;
+			inset.x = posX;
+			guiTexture.pixelInset = inset;
 			CalcRect();
 		}
 	

@@ -41,15 +41,12 @@ public class DynamicAchievements : MonoBehaviour
 		achievementTypes[0] = PlayerPrefs.GetInt("DynType0", 400);
 		achievementTypes[1] = PlayerPrefs.GetInt("DynType1", 999);
 		achievementTypes[2] = PlayerPrefs.GetInt("DynType2", 999);
-		achievementProgress[0] = PlayerPrefs.GetFloat("DynProg0", (float)0);
-		achievementProgress[1] = PlayerPrefs.GetFloat("DynProg1", (float)0);
-		achievementProgress[2] = PlayerPrefs.GetFloat("DynProg2", (float)0);
-		ref bool w = ref achievementsComplete[0];
-		w = PlayerPrefs.GetInt("DynComp0", 0) == 1;
-		ref bool x = ref achievementsComplete[1];
-		x = PlayerPrefs.GetInt("DynComp1", 0) == 1;
-		ref bool y = ref achievementsComplete[2];
-		y = PlayerPrefs.GetInt("DynComp2", 0) == 1;
+		achievementProgress[0] = PlayerPrefs.GetFloat("DynProg0", 0f);
+		achievementProgress[1] = PlayerPrefs.GetFloat("DynProg1", 0f);
+		achievementProgress[2] = PlayerPrefs.GetFloat("DynProg2", 0f);
+		achievementsComplete[0] = PlayerPrefs.GetInt("DynComp0", 0) == 1;
+		achievementsComplete[1] = PlayerPrefs.GetInt("DynComp1", 0) == 1;
+		achievementsComplete[2] = PlayerPrefs.GetInt("DynComp2", 0) == 1;
 		// 999 marks a slot with no challenge yet, and a new one is rolled for it. NewNumber reads
 		// the other slots, so all three types must be loaded before any roll.
 		achievementTypes[0] = ((achievementTypes[0] != 999) ? achievementTypes[0] : NewNumber(0));
@@ -63,24 +60,24 @@ public class DynamicAchievements : MonoBehaviour
 
 	public virtual void GetCompletedList()
 	{
-		string text = PlayerPrefs.GetString("CompletedList", string.Empty);
+		string saved = PlayerPrefs.GetString("CompletedList", string.Empty);
 		// An empty saved string means no types have been used yet. Splitting it would hand
 		// int.Parse an empty entry.
-		if (text.Equals(string.Empty))
+		if (saved.Equals(string.Empty))
 		{
 			return;
 		}
-		string[] array = text.Split(new char[1] { ',' });
-		foreach (string text3 in array)
+		string[] entries = saved.Split(',');
+		foreach (string entry in entries)
 		{
-			completedList.Add(int.Parse(text3));
+			completedList.Add(int.Parse(entry));
 		}
 	}
 
 	public virtual void SetCompletedList()
 	{
-		string text = null;
-		// Writes an empty string for an empty list. The loop below would leave text null.
+		string joined = null;
+		// Writes an empty string for an empty list. The loop below would leave joined null.
 		if (completedList.Count == 0)
 		{
 			PlayerPrefs.SetString("CompletedList", string.Empty);
@@ -88,11 +85,11 @@ public class DynamicAchievements : MonoBehaviour
 		}
 		foreach (int completed in completedList)
 		{
-			text = RuntimeServices.op_Addition(text, RuntimeServices.op_Addition(completed, ","));
+			joined = RuntimeServices.op_Addition(joined, RuntimeServices.op_Addition(completed, ","));
 		}
 		// Drops the trailing comma, so [3, 105] is saved as "3,105". GetCompletedList splits on
 		// ',' and expects no empty entries.
-		PlayerPrefs.SetString("CompletedList", text.Substring(0, text.Length - 1));
+		PlayerPrefs.SetString("CompletedList", joined.Substring(0, joined.Length - 1));
 	}
 
 	public virtual void Save()
@@ -156,55 +153,55 @@ public class DynamicAchievements : MonoBehaviour
 		}
 	}
 
-	public virtual int NewNumber(int val)
+	public virtual int NewNumber(int slot)
 	{
-		int num = 0;
+		int tier = 0;
 		// The tier follows level % 10: remainders 1..4 give tier 0, 5..7 give tier 1, and 8, 9 and
 		// 0 give tier 2. Level 15 gives tier 1 and level 20 gives tier 2.
 		if (level % 10 > 4 && level % 10 < 8)
 		{
-			num = 1;
+			tier = 1;
 		}
 		else if (level % 10 >= 8 || level % 10 == 0)
 		{
-			num = 2;
+			tier = 2;
 		}
-		int num2 = UnityEngine.Random.Range(0, 2);
-		if (val == 0)
+		int group = UnityEngine.Random.Range(0, 2);
+		if (slot == 0)
 		{
 			// A slot takes the group digit (tens) opposite to the one shared by the other two
 			// slots, so all three slots never sit in one group. For example, if the others are 103
 			// and 213, both with tens digit 0, this slot gets tens digit 1.
-			num2 = ((achievementTypes[1] % 100 / 10 != achievementTypes[2] % 100 / 10) ? num2 : (1 - achievementTypes[1] % 100 / 10));
+			group = ((achievementTypes[1] % 100 / 10 != achievementTypes[2] % 100 / 10) ? group : (1 - achievementTypes[1] % 100 / 10));
 		}
-		else if (val == 1)
+		else if (slot == 1)
 		{
-			num2 = ((achievementTypes[0] % 100 / 10 != achievementTypes[2] % 100 / 10) ? num2 : (1 - achievementTypes[0] % 100 / 10));
+			group = ((achievementTypes[0] % 100 / 10 != achievementTypes[2] % 100 / 10) ? group : (1 - achievementTypes[0] % 100 / 10));
 		}
-		else if (val == 2)
+		else if (slot == 2)
 		{
-			num2 = ((achievementTypes[0] % 100 / 10 != achievementTypes[1] % 100 / 10) ? num2 : (1 - achievementTypes[0] % 100 / 10));
+			group = ((achievementTypes[0] % 100 / 10 != achievementTypes[1] % 100 / 10) ? group : (1 - achievementTypes[0] % 100 / 10));
 		}
-		bool flag = true;
-		int num4 = 999;
-		int num5 = 0;
-		while (flag)
+		bool retry = true;
+		int candidate = 999;
+		int tries = 0;
+		while (retry)
 		{
-			num5++;
-			flag = false;
+			tries++;
+			retry = false;
 			// Type codes are tier*100 + group*10 + variant, with the variant in 0..5. For example,
 			// tier 2, group 1, variant 3 gives 213.
-			num4 = num * 100 + num2 * 10 + UnityEngine.Random.Range(0, 6);
+			candidate = tier * 100 + group * 10 + UnityEngine.Random.Range(0, 6);
 			foreach (int completed in completedList)
 			{
-				if (completed == num4)
+				if (completed == candidate)
 				{
-					flag = true;
+					retry = true;
 				}
 			}
 			// After 1000 tries the loop stops rejecting candidates already in completedList. It
 			// then accepts the first candidate that isn't held by any of the three slots.
-			if (num5 > 1000 && num4 != achievementTypes[0] && num4 != achievementTypes[1] && num4 != achievementTypes[2])
+			if (tries > 1000 && candidate != achievementTypes[0] && candidate != achievementTypes[1] && candidate != achievementTypes[2])
 			{
 				print("fail");
 				break;
@@ -212,8 +209,8 @@ public class DynamicAchievements : MonoBehaviour
 		}
 		// The pick goes into completedList so later calls skip it. It stays there across sessions
 		// via SetCompletedList.
-		completedList.Add(num4);
-		return num4;
+		completedList.Add(candidate);
+		return candidate;
 	}
 
 	/// <summary>
@@ -224,8 +221,8 @@ public class DynamicAchievements : MonoBehaviour
 	{
 		for (int i = 0; i < 3; i++)
 		{
-			int num = achievementTypes[i];
-			if (num / 10 % 10 == 0)
+			int type = achievementTypes[i];
+			if (type / 10 % 10 == 0)
 			{
 				achievementProgress[i] = 0f;
 			}
@@ -242,8 +239,8 @@ public class DynamicAchievements : MonoBehaviour
 			{
 				continue;
 			}
-			int num = achievementTypes[i];
-			if (num == 12)
+			int type = achievementTypes[i];
+			if (type == 12)
 			{
 				achievementProgress[i]++;
 				// Uses "not less than" so that progress overshooting the target still completes,
@@ -264,8 +261,8 @@ public class DynamicAchievements : MonoBehaviour
 			{
 				continue;
 			}
-			int num = achievementTypes[i];
-			if (num == 3)
+			int type = achievementTypes[i];
+			if (type == 3)
 			{
 				achievementProgress[i]++;
 				if (!(achievementProgress[i] < 2f))
@@ -273,7 +270,7 @@ public class DynamicAchievements : MonoBehaviour
 					CompleteAchievement(i);
 				}
 			}
-			else if (num == 103)
+			else if (type == 103)
 			{
 				achievementProgress[i]++;
 				if (!(achievementProgress[i] < 4f))
@@ -281,7 +278,7 @@ public class DynamicAchievements : MonoBehaviour
 					CompleteAchievement(i);
 				}
 			}
-			else if (num == 203)
+			else if (type == 203)
 			{
 				achievementProgress[i]++;
 				if (!(achievementProgress[i] < 6f))
@@ -289,7 +286,7 @@ public class DynamicAchievements : MonoBehaviour
 					CompleteAchievement(i);
 				}
 			}
-			else if (num == 213)
+			else if (type == 213)
 			{
 				achievementProgress[i]++;
 				if (!(achievementProgress[i] < 50f))
@@ -308,8 +305,8 @@ public class DynamicAchievements : MonoBehaviour
 			{
 				continue;
 			}
-			int num = achievementTypes[i];
-			if (num == 13)
+			int type = achievementTypes[i];
+			if (type == 13)
 			{
 				achievementProgress[i]++;
 				if (!(achievementProgress[i] < 200f))
@@ -328,8 +325,8 @@ public class DynamicAchievements : MonoBehaviour
 			{
 				continue;
 			}
-			int num = achievementTypes[i];
-			if (num == 113)
+			int type = achievementTypes[i];
+			if (type == 113)
 			{
 				achievementProgress[i]++;
 				if (!(achievementProgress[i] < 100f))
@@ -348,8 +345,8 @@ public class DynamicAchievements : MonoBehaviour
 			{
 				continue;
 			}
-			int num = achievementTypes[i];
-			if (num == 2)
+			int type = achievementTypes[i];
+			if (type == 2)
 			{
 				achievementProgress[i]++;
 				if (!(achievementProgress[i] < 4f))
@@ -366,8 +363,8 @@ public class DynamicAchievements : MonoBehaviour
 		{
 			if (!achievementsComplete[i])
 			{
-				int num = achievementTypes[i];
-				if (num == 4)
+				int type = achievementTypes[i];
+				if (type == 4)
 				{
 					CompleteAchievement(i);
 				}
@@ -381,8 +378,8 @@ public class DynamicAchievements : MonoBehaviour
 		{
 			if (!achievementsComplete[i])
 			{
-				int num = achievementTypes[i];
-				if (num == 104)
+				int type = achievementTypes[i];
+				if (type == 104)
 				{
 					CompleteAchievement(i);
 				}
@@ -398,12 +395,12 @@ public class DynamicAchievements : MonoBehaviour
 			{
 				continue;
 			}
-			int num = achievementTypes[i];
-			if (num == 14)
+			int type = achievementTypes[i];
+			if (type == 14)
 			{
 				CompleteAchievement(i);
 			}
-			else if (num == 201)
+			else if (type == 201)
 			{
 				// Type 201 is completed only if GemScore added nothing to its progress before this
 				// call.
@@ -421,8 +418,8 @@ public class DynamicAchievements : MonoBehaviour
 		{
 			if (!achievementsComplete[i])
 			{
-				int num = achievementTypes[i];
-				if (num == 204)
+				int type = achievementTypes[i];
+				if (type == 204)
 				{
 					CompleteAchievement(i);
 				}
@@ -442,8 +439,8 @@ public class DynamicAchievements : MonoBehaviour
 			{
 				continue;
 			}
-			int num = achievementTypes[i];
-			if (num == 112)
+			int type = achievementTypes[i];
+			if (type == 112)
 			{
 				achievementProgress[i] += amt;
 				if (!(achievementProgress[i] < 60f))
@@ -462,8 +459,8 @@ public class DynamicAchievements : MonoBehaviour
 			{
 				continue;
 			}
-			int num = achievementTypes[i];
-			if (num == 114)
+			int type = achievementTypes[i];
+			if (type == 114)
 			{
 				// Distance is scaled by 1/40 and its sign is dropped, so a move of -400 adds 10.
 				achievementProgress[i] += Mathf.Abs(amt / 40f);
@@ -472,7 +469,7 @@ public class DynamicAchievements : MonoBehaviour
 					CompleteAchievement(i);
 				}
 			}
-			else if (num == 214)
+			else if (type == 214)
 			{
 				achievementProgress[i] += Mathf.Abs(amt / 40f);
 				if (!(achievementProgress[i] < 5000f))
@@ -480,7 +477,7 @@ public class DynamicAchievements : MonoBehaviour
 					CompleteAchievement(i);
 				}
 			}
-			else if (num == 215 && stats.flying)
+			else if (type == 215 && stats.flying)
 			{
 				achievementProgress[i] += Mathf.Abs(amt / 40f);
 				if (!(achievementProgress[i] < 500f))
@@ -503,12 +500,12 @@ public class DynamicAchievements : MonoBehaviour
 			{
 				continue;
 			}
-			int num = achievementTypes[i];
-			if (num == 400)
+			int type = achievementTypes[i];
+			if (type == 400)
 			{
 				CompleteAchievement(i);
 			}
-			else if (num == 5)
+			else if (type == 5)
 			{
 				// Both equip keys default to 5. Type 5 needs either key changed, and type 105
 				// needs both changed.
@@ -517,7 +514,7 @@ public class DynamicAchievements : MonoBehaviour
 					CompleteAchievement(i);
 				}
 			}
-			else if (num == 105 && PlayerPrefs.GetInt("equipsEvo0", 5) != 5 && PlayerPrefs.GetInt("equipsEvo1", 5) != 5)
+			else if (type == 105 && PlayerPrefs.GetInt("equipsEvo0", 5) != 5 && PlayerPrefs.GetInt("equipsEvo1", 5) != 5)
 			{
 				CompleteAchievement(i);
 			}
@@ -532,8 +529,8 @@ public class DynamicAchievements : MonoBehaviour
 			{
 				continue;
 			}
-			int num = achievementTypes[i];
-			if (num == 15)
+			int type = achievementTypes[i];
+			if (type == 15)
 			{
 				achievementProgress[i] += amt;
 				if (!(achievementProgress[i] < 1000f))
@@ -550,8 +547,8 @@ public class DynamicAchievements : MonoBehaviour
 		{
 			if (!achievementsComplete[i])
 			{
-				int num = achievementTypes[i];
-				if (num == 102)
+				int type = achievementTypes[i];
+				if (type == 102)
 				{
 					CompleteAchievement(i);
 				}
@@ -575,8 +572,8 @@ public class DynamicAchievements : MonoBehaviour
 			{
 				continue;
 			}
-			int num = achievementTypes[i];
-			if (num == 115)
+			int type = achievementTypes[i];
+			if (type == 115)
 			{
 				achievementProgress[i]++;
 				if (!(achievementProgress[i] < 10f))
@@ -584,7 +581,7 @@ public class DynamicAchievements : MonoBehaviour
 					CompleteAchievement(i);
 				}
 			}
-			else if (num == 205)
+			else if (type == 205)
 			{
 				achievementProgress[i]++;
 				if (!(achievementProgress[i] < 6f))
@@ -603,8 +600,8 @@ public class DynamicAchievements : MonoBehaviour
 			{
 				continue;
 			}
-			int num = achievementTypes[i];
-			if (num == 202)
+			int type = achievementTypes[i];
+			if (type == 202)
 			{
 				achievementProgress[i]++;
 				if (!(achievementProgress[i] < 10f))
@@ -621,8 +618,8 @@ public class DynamicAchievements : MonoBehaviour
 		{
 			if (!achievementsComplete[i])
 			{
-				int num = achievementTypes[i];
-				if (num == 212)
+				int type = achievementTypes[i];
+				if (type == 212)
 				{
 					CompleteAchievement(i);
 				}
@@ -638,8 +635,8 @@ public class DynamicAchievements : MonoBehaviour
 			{
 				continue;
 			}
-			int num = achievementTypes[i];
-			switch (num)
+			int type = achievementTypes[i];
+			switch (type)
 			{
 			case 0:
 				if (stats.cave)
@@ -741,34 +738,32 @@ public class DynamicAchievements : MonoBehaviour
 		}
 	}
 
-	public virtual string GetDesc(int val)
+	public virtual string GetDesc(int slot)
 	{
 		// Builds a 4-character key: the type, zero-padded to three digits, plus '-'. For example,
 		// 5 becomes "005-" and 213 becomes "213-".
-		string text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("00", achievementTypes[val]), "-");
-		text = text.Substring(text.Length - 4);
+		string key = RuntimeServices.op_Addition(RuntimeServices.op_Addition("00", achievementTypes[slot]), "-");
+		key = key.Substring(key.Length - 4);
 		TextAsset textAsset = (TextAsset)Resources.Load("achdescs");
-		string text2 = textAsset.text;
-		string[] array = null;
-		array = text2.Split(new char[1] { '\n' });
-		string text3;
-		foreach (string text4 in array)
+		string[] lines = textAsset.text.Split('\n');
+		string description;
+		foreach (string line in lines)
 		{
-			if (text4.Contains(text))
+			if (line.Contains(key))
 			{
 				// Each matching line of achdescs holds the star count at index 4, and the
 				// description starts at index 6.
-				text3 = text4.Substring(6);
-				achievementStars[val] = int.Parse(text4.Substring(4, 1));
+				description = line.Substring(6);
+				achievementStars[slot] = int.Parse(line.Substring(4, 1));
 				// '@' in the asset marks a line break in the shown text.
-				text3 = text3.Replace("@", "\n");
-				achievDescs[val] = text3;
+				description = description.Replace("@", "\n");
+				achievDescs[slot] = description;
 				// Returns null on a match. The "Unknown_" string is returned only when no line
 				// matches, and in that case the star count and description are left unchanged.
 				return null;
 			}
 		}
-		return RuntimeServices.op_Addition("Unknown_", achievementTypes[val]);
+		return RuntimeServices.op_Addition("Unknown_", achievementTypes[slot]);
 	}
 
 	public virtual void HardReset()
@@ -801,10 +796,10 @@ public class DynamicAchievements : MonoBehaviour
 	/// Marks the slot as done, tells the pause menu which slot it is, and plays this object's
 	/// AudioSource. The slot's type stays until Resolve runs.
 	/// </summary>
-	public virtual void CompleteAchievement(int val)
+	public virtual void CompleteAchievement(int slot)
 	{
-		achievementsComplete[val] = true;
-		pausemenu.Achieve(val);
+		achievementsComplete[slot] = true;
+		pausemenu.Achieve(slot);
 		GetComponent<AudioSource>().Play();
 	}
 }

@@ -38,12 +38,10 @@ public class EvoController : MonoBehaviour
 	public bool disable;
 	public AudioClip brokeAudio;
 	public virtual void Start (){
-		GameObject go;
 		// The preview model is spawned at a fixed spot and yawed to 80 degrees; SelectChar repeats
 		// these steps so both paths place it the same way.
-		go = (GameObject)(GameObject.Instantiate(chars[PlayerPrefs.GetInt("character")], new Vector3(9980,0,63), Quaternion.identity));
-		Vector3 euler;
-		euler = go.transform.eulerAngles;
+		GameObject go = (GameObject)(GameObject.Instantiate(chars[PlayerPrefs.GetInt("character")], new Vector3(9980,0,63), Quaternion.identity));
+		Vector3 euler = go.transform.eulerAngles;
 		euler.y = 80;
 		go.transform.eulerAngles = euler;
 		character = go;
@@ -86,7 +84,7 @@ public class EvoController : MonoBehaviour
 				inset = scrollbar.guiTexture.pixelInset;
 				// Maps scroll onto the scrollbar: at 180 the bar sits at 245 units, and at the
 				// expanded maximum of 470 it drops by 185 to 60.
-				inset.y = ((float)(245-((185*(scroll/screenRatio-180))/290)))*screenRatio;
+				inset.y = (245-((185*(scroll/screenRatio-180))/290))*screenRatio;
 				scrollbar.guiTexture.pixelInset = inset;
 			}
 			else
@@ -94,7 +92,7 @@ public class EvoController : MonoBehaviour
 				inset = scrollbar.guiTexture.pixelInset;
 				// Same mapping over the collapsed range 180..360, so at 360 the bar also ends at
 				// 60.
-				inset.y = ((float)(245-((185*(scroll/screenRatio-180))/180)))*screenRatio;
+				inset.y = (245-((185*(scroll/screenRatio-180))/180))*screenRatio;
 				scrollbar.guiTexture.pixelInset = inset;
 			}
 			i = 0;
@@ -107,7 +105,7 @@ public class EvoController : MonoBehaviour
 					inset.y = evos[i-1].guiTexture.pixelInset.y-(70*screenRatio);
 					evos[i].guiTexture.pixelInset = inset;
 					inset = evos[i].guiTexture.pixelInset;
-					inset.height = ((float)60)*screenRatio;
+					inset.height = 60f*screenRatio;
 					evos[i].guiTexture.pixelInset = inset;
 					evos[i].guiTexture.texture = small;
 					evoDetails[i].guiTexture.texture = smallDetails[i];
@@ -121,7 +119,7 @@ public class EvoController : MonoBehaviour
 					inset.y = scroll;
 					evos[i].guiTexture.pixelInset = inset;
 					inset = evos[i].guiTexture.pixelInset;
-					inset.height = ((float)60)*screenRatio;
+					inset.height = 60f*screenRatio;
 					evos[i].guiTexture.pixelInset = inset;
 					evos[i].guiTexture.texture = small;
 					evoDetails[i].guiTexture.texture = smallDetails[i];
@@ -141,7 +139,7 @@ public class EvoController : MonoBehaviour
 					inset.y = evos[i].guiTexture.pixelInset.y+(122*screenRatio);
 					evoDetails[i].guiTexture.pixelInset = inset;
 					inset = evos[i].guiTexture.pixelInset;
-					inset.height = ((float)180)*screenRatio;
+					inset.height = 180f*screenRatio;
 					evos[i].guiTexture.pixelInset = inset;
 					evos[i].guiTexture.texture = extendedDetails[i];
 					inset = equipbuy.guiTexture.pixelInset;
@@ -163,7 +161,7 @@ public class EvoController : MonoBehaviour
 					inset.y = evos[i].guiTexture.pixelInset.y+(122*screenRatio);
 					evoDetails[i].guiTexture.pixelInset = inset;
 					inset = evos[i].guiTexture.pixelInset;
-					inset.height = ((float)180)*screenRatio;
+					inset.height = 180f*screenRatio;
 					evos[i].guiTexture.pixelInset = inset;
 					evos[i].guiTexture.texture = extendedDetails[i];
 					inset = equipbuy.guiTexture.pixelInset;
@@ -177,20 +175,13 @@ public class EvoController : MonoBehaviour
 			}
 			ActivatePause pause;
 			pause = (ActivatePause)(GameObject.FindGameObjectWithTag("pause").GetComponent(typeof(ActivatePause)));
-			Vector3 mousePosition;
-			mousePosition = Input.mousePosition;
-			bool isDown;
-			isDown = false;
-			bool isStill;
-			isStill = false;
-			bool isUp;
-			isUp = false;
-			int t;
-			t = 0;
-			Touch[] touches;
-			touches = Input.touches;
-			int len;
-			len = touches.Length;
+			Vector3 mousePosition = Input.mousePosition;
+			bool isDown = false;
+			bool isStill = false;
+			bool isUp = false;
+			int t = 0;
+			Touch[] touches = Input.touches;
+			int len = touches.Length;
 			while (t<len)
 			{
 				if (touches[t].phase==TouchPhase.Began)
@@ -409,18 +400,16 @@ public class EvoController : MonoBehaviour
 		PlayerPrefs.SetInt("equipsEvo0", equips[0]);
 		PlayerPrefs.SetInt("equipsEvo1", equips[1]);
 	}
-	public virtual void SelectChar (int val){
-		PlayerPrefs.SetInt("character", val);
+	public virtual void SelectChar (int charIndex){
+		PlayerPrefs.SetInt("character", charIndex);
 		Destroy(character);
-		GameObject go;
-		go = (GameObject)(GameObject.Instantiate(chars[val], new Vector3(9980,0,63), Quaternion.identity));
-		Vector3 euler;
-		euler = go.transform.eulerAngles;
+		GameObject go = (GameObject)(GameObject.Instantiate(chars[charIndex], new Vector3(9980,0,63), Quaternion.identity));
+		Vector3 euler = go.transform.eulerAngles;
 		euler.y = 80;
 		go.transform.eulerAngles = euler;
 		character = go;
 		character.BroadcastMessage("Equip", equips[0]);
 		character.BroadcastMessage("Equip", equips[1]);
-		GameObject.FindGameObjectWithTag("Player").SendMessage("SwitchChar", val);
+		GameObject.FindGameObjectWithTag("Player").SendMessage("SwitchChar", charIndex);
 	}
 }

@@ -57,10 +57,9 @@ public class EvoControllerTest : MonoBehaviour
 		// Layout is based on a 768-pixel-wide screen.
 		ratio = ((float)Screen.width)/768;
 		evoSize = evos[0].guiTexture.texture.width*ratio;
-		float height;
 		// Vertical centre for the row: 547 design units plus half of the screen height left over
 		// from a 604-unit design, less half an item.
-		height = ((547*ratio)+((Screen.height-(604*ratio))/2))-(evoSize/2);
+		float height = ((547*ratio)+((Screen.height-(604*ratio))/2))-(evoSize/2);
 		(GameObject.FindGameObjectWithTag("title").GetComponent(typeof(TitleScreenController)) as TitleScreenController).MenuUnloading();
 		dyn = (DynamicAchievements)(GameObject.FindGameObjectWithTag("dynAch").GetComponent(typeof(DynamicAchievements)));
 		int i;
@@ -81,8 +80,7 @@ public class EvoControllerTest : MonoBehaviour
 		icons[1].SendMessage("Icon", equips[1]);
 		money = (ActivatePauseTest)(GameObject.FindGameObjectWithTag("pause").GetComponent(typeof(ActivatePauseTest)));
 		Focus();
-		Rect titleInset;
-		titleInset = title.pixelInset;
+		Rect titleInset = title.pixelInset;
 		titleInset.y = adjY(155);
 		title.pixelInset = titleInset;
 	}
@@ -117,20 +115,13 @@ public class EvoControllerTest : MonoBehaviour
 		// The clamp runs after the items are positioned, so one frame may draw slightly out of
 		// range.
 		scrollPos = Mathf.Clamp(scrollPos, -evoSize * 5, evoSize);
-		Vector3 mousePosition;
-		mousePosition = Input.mousePosition;
-		bool isDown;
-		isDown = false;
-		bool isStill;
-		isStill = false;
-		bool isUp;
-		isUp = false;
-		int i;
-		i = 0;
-		Touch[] touches;
-		touches = Input.touches;
-		int len;
-		len = touches.Length;
+		Vector3 mousePosition = Input.mousePosition;
+		bool isDown = false;
+		bool isStill = false;
+		bool isUp = false;
+		int i = 0;
+		Touch[] touches = Input.touches;
+		int len = touches.Length;
 		while (i<len)
 		{
 			if (touches[i].phase==TouchPhase.Began)
@@ -257,8 +248,7 @@ public class EvoControllerTest : MonoBehaviour
 		FindFocus();
 		desc.text = descs[focus];
 		title.texture = titles[focus];
-		Rect inset;
-		inset = title.pixelInset;
+		Rect inset = title.pixelInset;
 		inset.width = titles[focus].width * ratio;
 		title.pixelInset = inset;
 		inset = title.pixelInset;
@@ -296,13 +286,13 @@ public class EvoControllerTest : MonoBehaviour
 		PlayerPrefs.SetInt("equipsEvo0", equips[0]);
 		PlayerPrefs.SetInt("equipsEvo1", equips[1]);
 	}
-	public virtual void SelectChar (int val){
-		PlayerPrefs.SetInt("character", val);
+	public virtual void SelectChar (int charIndex){
+		PlayerPrefs.SetInt("character", charIndex);
 	}
-	public virtual float adjX (float val){
-		return (Screen.width/2)+(val*ratio);
+	public virtual float adjX (float designX){
+		return (Screen.width/2)+(designX*ratio);
 	}
-	public virtual float adjY (float val){
-		return val*ratio;
+	public virtual float adjY (float designY){
+		return designY*ratio;
 	}
 }

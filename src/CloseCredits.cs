@@ -21,10 +21,9 @@ public class CloseCredits : MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        var width = Screen.width * transform.position.x + guiTexture.pixelInset.x - guiTexture.pixelInset.width;
-        var height = Screen.height * transform.position.y + guiTexture.pixelInset.y - guiTexture.pixelInset.height;
-        var width2 = guiTexture.pixelInset.width * 3f;
-        var rect = new Rect(width, height, width2, guiTexture.pixelInset.height * 3f);
+        var left = Screen.width * transform.position.x + guiTexture.pixelInset.x - guiTexture.pixelInset.width;
+        var bottom = Screen.height * transform.position.y + guiTexture.pixelInset.y - guiTexture.pixelInset.height;
+        var rect = new Rect(left, bottom, guiTexture.pixelInset.width * 3f, guiTexture.pixelInset.height * 3f);
 
         var touches = Input.touches;
         var i = 0;

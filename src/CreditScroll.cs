@@ -30,10 +30,9 @@ public class CreditScroll : MonoBehaviour
         for (index = 0; index < 7; index++)
         {
             // Pages are stacked 1024 pixels apart, e.g. at scroll 1500 page 1 sits at y = 476.
-            var num = -1024 * index + scroll;
+            var pageY = -1024 * index + scroll;
             var pixelInset = credits[index].pixelInset;
-            var num2 = num;
-            pixelInset.y = num2;
+            pixelInset.y = pageY;
             credits[index].pixelInset = pixelInset;
         }
     }

@@ -14,12 +14,12 @@ public class constantBob : MonoBehaviour
 
 	public virtual void Update()
 	{
-		Vector3 vector = transform.position;
-		Vector3 position = transform.position;
-		vector.y = 10;
-		position.y = 0;
+		Vector3 top = transform.position;
+		Vector3 bottom = transform.position;
+		top.y = 10;
+		bottom.y = 0;
 		// Lerp clamps t to 1 once Time.time passes 0.05 s, so from then on y stays at 10.
-		transform.position = Vector3.Lerp(position, vector, Time.time * 20);
+		transform.position = Vector3.Lerp(bottom, top, Time.time * 20);
 	}
 
 	public virtual void Main()

@@ -32,11 +32,10 @@ public class defeat : MonoBehaviour
 			update += Time.deltaTime;
 			
 			// Never more than 200 behind the player, so even a fast runner can be caught.
-			float d = Mathf.Max((float)(transform.position.z + rate * Time.deltaTime), player.position.z - 200);
-			Vector3 pos;
-			pos = transform.position;
+			float wallZ = Mathf.Max((float)(transform.position.z + rate * Time.deltaTime), player.position.z - 200);
+			Vector3 pos = transform.position;
 			
-			pos.z = d;
+			pos.z = wallZ;
 			transform.position = pos;
 			
 			//if defeat block has caught up tell the pause script to shut down and finish the game
@@ -64,10 +63,9 @@ public class defeat : MonoBehaviour
 	{
 		Pause();
 		
-		Vector3 v = new Vector3();
-		v = transform.position;
-		v.z = -300;
-		transform.position = v;
+		Vector3 pos = transform.position;
+		pos.z = -300;
+		transform.position = pos;
 	}
 	
 	

@@ -24,9 +24,9 @@ public class defeatGui : MonoBehaviour
 		// Scales layout to a 320-pixel-tall reference; a 640-tall screen gives ratio 2.
 		ratio = Screen.height/320.0f;
 		
-		Rect s = guiTexture.pixelInset;
-		s.width = Screen.width;
-		guiTexture.pixelInset = s;
+		Rect inset = guiTexture.pixelInset;
+		inset.width = Screen.width;
+		guiTexture.pixelInset = inset;
         print("defeatend");
 	}
 	
@@ -58,8 +58,7 @@ public class defeatGui : MonoBehaviour
 			// Higher hitTime lifts the overlay: hitTime 4 with ratio 1 gives y -800 + 300 = -500.
 			float yPos = -800*ratio +  countDown * 75 * ratio;
 			
-			Rect rect = new Rect();
-			rect = guiTexture.pixelInset;
+			Rect rect = guiTexture.pixelInset;
 			rect.y = yPos;
 			
 			guiTexture.pixelInset = rect;
@@ -95,8 +94,7 @@ public class defeatGui : MonoBehaviour
 			// The trailing 500 is unscaled pixels, unlike the other ratio-scaled terms.
 			float yPos = -800*ratio +  (countDown - 5) * 250* ratio + 500;
 			
-			Rect rect = new Rect();
-			rect = guiTexture.pixelInset;
+			Rect rect = guiTexture.pixelInset;
 			rect.y = yPos;
 			guiTexture.pixelInset = rect;
 		}

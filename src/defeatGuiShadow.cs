@@ -23,9 +23,9 @@ public class defeatGuiShadow : MonoBehaviour
 		player = GameObject.FindGameObjectWithTag("Player");
 		ratio = Screen.height/320.0f;
 		
-		Rect s = guiTexture.pixelInset;
-		s.width = Screen.width;
-		guiTexture.pixelInset = s;
+		Rect inset = guiTexture.pixelInset;
+		inset.width = Screen.width;
+		guiTexture.pixelInset = inset;
 	}
 	
 	public virtual void Update () {
@@ -40,8 +40,7 @@ public class defeatGuiShadow : MonoBehaviour
 			// Much steeper than the main overlay: hitTime 10 at ratio 1 gives -4000 + 3500 = -500.
 			float yPos = -4000*ratio +  countDown * 350 * ratio;
 			
-			Rect rect = new Rect();
-			rect = guiTexture.pixelInset;
+			Rect rect = guiTexture.pixelInset;
 			rect.y = yPos;
 			
 			guiTexture.pixelInset = rect;
@@ -62,8 +61,7 @@ public class defeatGuiShadow : MonoBehaviour
 			// All terms scale with ratio: at countDown 5 the y is -2250 * ratio.
 			float yPos = -4000*ratio +  (countDown - 5) * 150* ratio + 1750 * ratio;
 			
-			Rect rect = new Rect();
-			rect = guiTexture.pixelInset;
+			Rect rect = guiTexture.pixelInset;
 			rect.y = yPos;
 			guiTexture.pixelInset = rect;
 		}

@@ -25,9 +25,9 @@ public class defeatGuiShadowTest : MonoBehaviour
 		// Uses a 480-pixel reference height, unlike the 320 of the other overlays.
 		ratio = Screen.height/480.0f;
 		
-		Rect s = guiTexture.pixelInset;
-		s.width = Screen.width;
-		guiTexture.pixelInset = s;
+		Rect inset = guiTexture.pixelInset;
+		inset.width = Screen.width;
+		guiTexture.pixelInset = inset;
 	}
 	
 	public virtual void Update () {
@@ -43,8 +43,7 @@ public class defeatGuiShadowTest : MonoBehaviour
 
                 float yPos = -4000 * ratio + countDown * 350 * ratio;
 
-                Rect rect = new Rect();
-                rect = guiTexture.pixelInset;
+                Rect rect = guiTexture.pixelInset;
                 rect.y = yPos;
 
                 guiTexture.pixelInset = rect;
@@ -62,8 +61,7 @@ public class defeatGuiShadowTest : MonoBehaviour
                 // At countDown 5 and ratio 1: -4000 + 0 + 1750 = -2250.
                 float yPos = -4000 * ratio + (countDown - 5) * 150 * ratio + 1750 * ratio;
 
-                Rect rect = new Rect();
-                rect = guiTexture.pixelInset;
+                Rect rect = guiTexture.pixelInset;
                 rect.y = yPos;
                 guiTexture.pixelInset = rect;
             }
@@ -81,10 +79,9 @@ public class defeatGuiShadowTest : MonoBehaviour
         transform.parent.SendMessage("KillScreen");
         audio.Play();
 		counting = false;
-		Vector3 v = new Vector3();
-		v = Camera.mainCamera.transform.position;
-		v.z = -35;
-		Camera.mainCamera.transform.position = v;
+		Vector3 camPos = Camera.mainCamera.transform.position;
+		camPos.z = -35;
+		Camera.mainCamera.transform.position = camPos;
 	}
 	
 	/// <summary>

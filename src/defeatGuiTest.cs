@@ -23,9 +23,9 @@ public class defeatGuiTest : MonoBehaviour
 		player = GameObject.FindGameObjectWithTag("Player");
 		ratio = Screen.height/320.0f;
 		
-		Rect s = guiTexture.pixelInset;
-		s.width = Screen.width;
-		guiTexture.pixelInset = s;
+		Rect inset = guiTexture.pixelInset;
+		inset.width = Screen.width;
+		guiTexture.pixelInset = inset;
         print("defeatend");
 	}
 	
@@ -58,8 +58,7 @@ public class defeatGuiTest : MonoBehaviour
 			// At hitTime 4 and ratio 1 the inset y is -800 + 300 = -500.
 			float yPos = -800*ratio +  countDown * 75 * ratio;
 			
-			Rect rect = new Rect();
-			rect = guiTexture.pixelInset;
+			Rect rect = guiTexture.pixelInset;
 			rect.y = yPos;
 			
 			guiTexture.pixelInset = rect;
@@ -93,8 +92,7 @@ public class defeatGuiTest : MonoBehaviour
 			// The trailing 500 is not scaled by ratio.
 			float yPos = -800*ratio +  (countDown - 5) * 250* ratio + 500;
 			
-			Rect rect = new Rect();
-			rect = guiTexture.pixelInset;
+			Rect rect = guiTexture.pixelInset;
 			rect.y = yPos;
 			guiTexture.pixelInset = rect;
 		}

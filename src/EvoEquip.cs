@@ -15,8 +15,8 @@ public class EvoEquip : MonoBehaviour
 		// Because parts is reset here and nothing shown sets it, the particles stay off.
 		parts = false;
 	}
-	public virtual void Equip (int num){
-		if (num==evo) {
+	public virtual void Equip (int upgrade){
+		if (upgrade==evo) {
 			renderer.enabled = true;
 			if (particles && parts)
 			{
@@ -24,8 +24,8 @@ public class EvoEquip : MonoBehaviour
 			}
 		}
 	}
-	public virtual void Unequip (int num){
-		if (num==evo) {
+	public virtual void Unequip (int upgrade){
+		if (upgrade==evo) {
 			renderer.enabled = false;
 			if (particles && parts)
 			{

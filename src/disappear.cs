@@ -11,7 +11,7 @@ public class disappear : MonoBehaviour
 		renderer.enabled = false;
 	}
 	
-	public virtual void CollisionDetected (bool @bool)
+	public virtual void CollisionDetected (bool hide)
 	{
 		renderer.enabled = false;
 	}

@@ -6,9 +6,9 @@ public class disappearAsteroid : MonoBehaviour
 	/// <summary>
 	/// Hidden only when the flag is true, unlike the overload with no parameter.
 	/// </summary>
-	public virtual void CollisionDetected (bool @bool)
+	public virtual void CollisionDetected (bool hide)
 	{
-		if(@bool)
+		if(hide)
 			renderer.enabled = false;
 	}
 	

@@ -49,16 +49,14 @@ public class hitObject : MonoBehaviour
 
 	public hitObject()
 	{
-		bool flag;
-		flag = default(bool);
-		knockedOver = flag;
+		knockedOver = false;
 	}
 
 	public virtual void Start()
 	{
 		knockedOver = false;
-		storeLevel storeLevel = (storeLevel)GameObject.FindGameObjectWithTag("level").transform.GetComponent(typeof(storeLevel));
-		if (storeLevel.soundEffects == 0)
+		storeLevel level = (storeLevel)GameObject.FindGameObjectWithTag("level").transform.GetComponent(typeof(storeLevel));
+		if (level.soundEffects == 0)
 		{
 			muted = true;
 		}
@@ -66,22 +64,18 @@ public class hitObject : MonoBehaviour
 		{
 			// Random yaw in whole degrees from -180 to 179, because the int Range excludes its
 			// maximum.
-			int num = UnityEngine.Random.Range(-180, 180);
+			int yaw = UnityEngine.Random.Range(-180, 180);
 			Vector3 eulerAngles = transform.eulerAngles;
-			float num2;
-			eulerAngles.y = num2 = num;
-			Vector3 vector;
-			transform.eulerAngles = vector = eulerAngles;
+			eulerAngles.y = yaw;
+			transform.eulerAngles = eulerAngles;
 		}
 		if (flip)
 		{
 			// Range(0,2) gives 0 or 1, which maps to a mirror of -1 or 1.
-			int num3 = UnityEngine.Random.Range(0, 2) != 0 ? 1 : -1;
+			int mirror = UnityEngine.Random.Range(0, 2) != 0 ? 1 : -1;
 			Vector3 localScale = transform.localScale;
-			float num4;
-			localScale.x = num4 = num3;
-			Vector3 vector2;
-			transform.localScale = vector2 = localScale;
+			localScale.x = mirror;
+			transform.localScale = localScale;
 		}
 		parts = true;
 	}
@@ -92,9 +86,9 @@ public class hitObject : MonoBehaviour
 		// knocks them over; otherwise UpSpeed is sent every frame.
 		if (inside && !knockedOver)
 		{
-			GameObject gameObject = GameObject.FindGameObjectWithTag("Player");
-			StatsTest statsTest = (StatsTest)gameObject.GetComponent(typeof(StatsTest));
-			if (statsTest.offPower)
+			GameObject player = GameObject.FindGameObjectWithTag("Player");
+			StatsTest stats = (StatsTest)player.GetComponent(typeof(StatsTest));
+			if (stats.offPower)
 			{
 				knockedOver = true;
 				BroadcastMessage("CollisionDetected", true, SendMessageOptions.DontRequireReceiver);
@@ -102,7 +96,7 @@ public class hitObject : MonoBehaviour
 			}
 			else
 			{
-				gameObject.SendMessage("UpSpeed", speed);
+				player.SendMessage("UpSpeed", speed);
 			}
 		}
 	}
@@ -120,13 +114,13 @@ public class hitObject : MonoBehaviour
 				transform.BroadcastMessage("CollisionDetected", true, SendMessageOptions.DontRequireReceiver);
 				if (parts)
 				{
-					int num = 0;
-					Transform[] array = particles;
-					int length = array.Length;
-					while (num < length)
+					int i = 0;
+					Transform[] emitters = particles;
+					int length = emitters.Length;
+					while (i < length)
 					{
-						array[num].GetComponent<ParticleSystem>().Play();
-						num++;
+						emitters[i].GetComponent<ParticleSystem>().Play();
+						i++;
 					}
 				}
 			}
@@ -135,10 +129,10 @@ public class hitObject : MonoBehaviour
 		{
 			if (!asteroidHit)
 			{
-				StatsTest statsTest = (StatsTest)other.GetComponent(typeof(StatsTest));
+				StatsTest stats = (StatsTest)other.GetComponent(typeof(StatsTest));
 				// With offPower the player knocks over non-fly objects without any speed or score
 				// change.
-				if (statsTest.offPower)
+				if (stats.offPower)
 				{
 					if (fly)
 					{
@@ -151,7 +145,7 @@ public class hitObject : MonoBehaviour
 				else
 				{
 					// A flying player passes through objects not flagged air.
-					if (statsTest.flying && !air)
+					if (stats.flying && !air)
 					{
 						return;
 					}
@@ -189,18 +183,18 @@ public class hitObject : MonoBehaviour
 						BroadcastMessage("CollisionDetected", true, SendMessageOptions.DontRequireReceiver);
 						if (parts)
 						{
-							int num2 = 0;
-							Transform[] array2 = particles;
-							int length = array2.Length;
-							while (num2 < length)
+							int i = 0;
+							Transform[] emitters = particles;
+							int length = emitters.Length;
+							while (i < length)
 							{
-								array2[num2].GetComponent<ParticleSystem>().Play();
-								num2++;
+								emitters[i].GetComponent<ParticleSystem>().Play();
+								i++;
 							}
 						}
-						Vector3 vector = Camera.mainCamera.WorldToScreenPoint(transform.position);
-						Vector4 vector2 = new Vector4(vector.x, vector.y, vector.z, screenEffect);
-						GameObject.FindGameObjectWithTag("points").SendMessage("RelayPoints", vector2, SendMessageOptions.DontRequireReceiver);
+						Vector3 screenPos = Camera.mainCamera.WorldToScreenPoint(transform.position);
+						Vector4 pts = new Vector4(screenPos.x, screenPos.y, screenPos.z, screenEffect);
+						GameObject.FindGameObjectWithTag("points").SendMessage("RelayPoints", pts, SendMessageOptions.DontRequireReceiver);
 					}
 				}
 			}
@@ -242,18 +236,14 @@ public class hitObject : MonoBehaviour
 		if (!noflip)
 		{
 			// Mirrors the position across x = 0 and flips the scale to match.
-			float num = transform.position.x * -1;
+			float mirrored = transform.position.x * -1;
 			Vector3 position = transform.position;
-			float num2;
-			position.x = num2 = num;
-			Vector3 vector;
-			transform.position = vector = position;
-			num = transform.localScale.x * -1;
+			position.x = mirrored;
+			transform.position = position;
+			mirrored = transform.localScale.x * -1;
 			Vector3 localScale = transform.localScale;
-			float num3;
-			localScale.x = num3 = num;
-			Vector3 vector2;
-			transform.localScale = vector2 = localScale;
+			localScale.x = mirrored;
+			transform.localScale = localScale;
 		}
 	}
 
@@ -270,12 +260,10 @@ public class hitObject : MonoBehaviour
 			}
 			if (!noflip)
 			{
-				float num = transform.position.x * -1;
+				float mirroredX = transform.position.x * -1;
 				Vector3 position = transform.position;
-				float num2;
-				position.x = num2 = num;
-				Vector3 vector;
-				transform.position = vector = position;
+				position.x = mirroredX;
+				transform.position = position;
 			}
 		}
 	}
@@ -291,12 +279,10 @@ public class hitObject : MonoBehaviour
 			}
 			if (!noflip)
 			{
-				float num = transform.position.x * -1;
+				float mirroredX = transform.position.x * -1;
 				Vector3 position = transform.position;
-				float num2;
-				position.x = num2 = num;
-				Vector3 vector;
-				transform.position = vector = position;
+				position.x = mirroredX;
+				transform.position = position;
 			}
 		}
 	}
@@ -315,12 +301,9 @@ public class hitObject : MonoBehaviour
 		// Drops the parent to ground unless noMove was set at revive.
 		if (!noMove)
 		{
-			float num = 0;
 			Vector3 position = transform.parent.position;
-			float num2;
-			position.y = num2 = num;
-			Vector3 vector;
-			transform.parent.position = vector = position;
+			position.y = 0;
+			transform.parent.position = position;
 		}
 	}
 
@@ -333,12 +316,9 @@ public class hitObject : MonoBehaviour
 			{
 				if (score > 0)
 				{
-					float num = 70.0f;
 					Vector3 position = transform.parent.position;
-					float num2;
-					position.y = num2 = num;
-					Vector3 vector;
-					transform.parent.position = vector = position;
+					position.y = 70.0f;
+					transform.parent.position = position;
 				}
 			}
 		}
@@ -352,12 +332,9 @@ public class hitObject : MonoBehaviour
 			{
 				if (score > 0)
 				{
-					float num = 70.0f;
 					Vector3 position = transform.parent.position;
-					float num2;
-					position.y = num2 = num;
-					Vector3 vector;
-					transform.parent.position = vector = position;
+					position.y = 70.0f;
+					transform.parent.position = position;
 				}
 			}
 		}

@@ -87,15 +87,13 @@ public class GemMag : MonoBehaviour
     /// </summary>
     public virtual void Flip()
     {
-        var num = transform.position.x * -1;
+        var mirroredX = transform.position.x * -1;
         var position = transform.position;
-        var num2 = num;
-        position.x = num2;
+        position.x = mirroredX;
         transform.position = position;
-        var num3 = transform.localScale.x * -1;
+        var mirroredScaleX = transform.localScale.x * -1;
         var localScale = transform.localScale;
-        var num4 = num3;
-        localScale.x = num4;
+        localScale.x = mirroredScaleX;
         transform.localScale = localScale;
     }
 
@@ -108,10 +106,9 @@ public class GemMag : MonoBehaviour
         if (right)
         {
             right = false;
-            var num = transform.position.x * -1;
+            var mirroredX = transform.position.x * -1;
             var position = transform.position;
-            var num2 = num;
-            position.x = num2;
+            position.x = mirroredX;
             transform.position = position;
         }
     }
@@ -121,10 +118,9 @@ public class GemMag : MonoBehaviour
         if (!right)
         {
             right = true;
-            var num = transform.position.x * -1;
+            var mirroredX = transform.position.x * -1;
             var position = transform.position;
-            var num2 = num;
-            position.x = num2;
+            position.x = mirroredX;
             transform.position = position;
         }
     }

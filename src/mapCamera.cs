@@ -15,10 +15,8 @@ public class mapCamera : MonoBehaviour
         // puts it at 40.
         float z = Mathf.Clamp(this.player.position.z - 10f, -5f, 100f);
         Vector3 position = base.transform.position;
-        float z2;
-        position.z = (z2 = z);
-        Vector3 position2;
-        base.transform.position = (position2 = position);
+        position.z = z;
+        base.transform.position = position;
     }
 
     public void Main()

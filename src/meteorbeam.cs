@@ -13,10 +13,9 @@ public class meteorBeam : MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        var num = -transform.parent.position.y;
+        var height = -transform.parent.position.y;
         var localScale = transform.localScale;
-        var num2 = num;
-        localScale.y = num2;
+        localScale.y = height;
         transform.localScale = localScale;
     }
 

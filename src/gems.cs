@@ -16,18 +16,16 @@ public class gems : MonoBehaviour
 
 	public gems()
 	{
-		bool flag;
-		flag = default(bool);
-		knockedOver = flag;
+		knockedOver = false;
 	}
 
 	public virtual void Start()
 	{
 		knockedOver = false;
-		storeLevel storeLevel = (storeLevel)GameObject.FindGameObjectWithTag("level").transform.GetComponent(typeof(storeLevel));
+		storeLevel level = (storeLevel)GameObject.FindGameObjectWithTag("level").transform.GetComponent(typeof(storeLevel));
 		// A soundEffects value of 0 on the level mutes it at start. Mute and UnMute change this
 		// later.
-		if (storeLevel.soundEffects == 0)
+		if (level.soundEffects == 0)
 		{
 			muted = true;
 		}
@@ -51,10 +49,10 @@ public class gems : MonoBehaviour
 			other.SendMessage("UpScore", 10);
 			other.SendMessage("CollisionDetected", SendMessageOptions.DontRequireReceiver);
 			BroadcastMessage("CollisionDetected", SendMessageOptions.DontRequireReceiver);
-			Vector3 vector = Camera.mainCamera.WorldToScreenPoint(transform.position);
+			Vector3 screenPos = Camera.mainCamera.WorldToScreenPoint(transform.position);
 			// w is 0 here, so no screen effect is relayed with the points.
-			Vector4 vector2 = new Vector4(vector.x, vector.y, vector.z, 0);
-			GameObject.FindGameObjectWithTag("points").SendMessage("RelayPoints", vector2, SendMessageOptions.DontRequireReceiver);
+			Vector4 pts = new Vector4(screenPos.x, screenPos.y, screenPos.z, 0);
+			GameObject.FindGameObjectWithTag("points").SendMessage("RelayPoints", pts, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 

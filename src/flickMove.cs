@@ -49,9 +49,9 @@ public class flickMove : MonoBehaviour {
 					BroadcastMessage ("HeavenOff");
 				}
 				float distance;
-				float v = transform.position.z + stats.speed * Time.deltaTime;
+				float forwardZ = transform.position.z + stats.speed * Time.deltaTime;
 				Vector3 position = transform.position;
-				position.z = v;
+				position.z = forwardZ;
 				transform.position = position;
 				if( !teleport ){
 					// When sliding on the ground, or flying without wings or superMan, steering
@@ -206,13 +206,11 @@ public class flickMove : MonoBehaviour {
 	public void OutGame () {
 		Pause();
 
-		int z = -75;
 		Vector3 position = transform.position;
-		position.z = z;
+		position.z = -75;
 		transform.position = position;
-		int x = 0;
 		position = transform.position;
-		position.x = x;
+		position.x = 0;
 		transform.position = position;
 
 	}

@@ -72,18 +72,18 @@ public class flickMoveTest : MonoBehaviour {
 					BroadcastMessage ("HeavenOff");
 				}
 				float distance;
-				float v = transform.position.z + stats.speed * Time.deltaTime;
+				float forwardZ = transform.position.z + stats.speed * Time.deltaTime;
 				dyn.DistanceMoved( stats.speed * Time.deltaTime );
 
 				Vector3 position = transform.position;
-				position.z = v;
+				position.z = forwardZ;
 				transform.position = position;
 
 				// The lava sits behind the runner, and the gap depends on the camera pitch. At a
 				// pitch of 5° it is 330 units; each extra degree shortens it by 2.
-				float v2 = v - (330-(Camera.mainCamera.transform.eulerAngles.x - 5)*2);
+				float lavaZ = forwardZ - (330-(Camera.mainCamera.transform.eulerAngles.x - 5)*2);
 				Vector3 lavaPosition = lava.transform.position;
-				lavaPosition.z = v2;
+				lavaPosition.z = lavaZ;
 				lava.transform.position = lavaPosition;
 
 				if( !teleport ){
@@ -226,13 +226,11 @@ public class flickMoveTest : MonoBehaviour {
 
 		// Parks the runner far behind the start, centred and unrotated. Leaving the cave restores
 		// the full track width.
-		int z = -55075;
 		Vector3 position = transform.position;
-		position.z = z;
+		position.z = -55075;
 		transform.position = position;
-		int x = 0;
 		position = transform.position;
-		position.x = x;
+		position.x = 0;
 		transform.position = position;
 		transform.eulerAngles = Vector3.zero;
 		

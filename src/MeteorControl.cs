@@ -44,17 +44,17 @@ public class MeteorControl : MonoBehaviour {
 		// roidTails.Length sets the pool size; the impact and shadow arrays are filled at the same
 		// indices.
 		for( k = 0; k < roidTails.Length; k++){
-			GameObject contain = (GameObject)Instantiate(MeteoroidImpact, Vector3.zero, Quaternion.identity);
-			contain.transform.parent = transform;
-			roidImpacts[k] = (MeteorImpact)contain.GetComponent(typeof(MeteorImpact));
+			GameObject impact = (GameObject)Instantiate(MeteoroidImpact, Vector3.zero, Quaternion.identity);
+			impact.transform.parent = transform;
+			roidImpacts[k] = (MeteorImpact)impact.GetComponent(typeof(MeteorImpact));
 			
-			GameObject contain2 = (GameObject)Instantiate(MeteoroidShadow, Vector3.zero, Quaternion.identity);
-			contain2.transform.parent = transform;
-			roidShadows[k] = (RoidShadow)contain2.GetComponent(typeof(RoidShadow));
+			GameObject shadow = (GameObject)Instantiate(MeteoroidShadow, Vector3.zero, Quaternion.identity);
+			shadow.transform.parent = transform;
+			roidShadows[k] = (RoidShadow)shadow.GetComponent(typeof(RoidShadow));
 			
-			GameObject contain3 = (GameObject)Instantiate(MeteoroidTail, Vector3.zero, Quaternion.identity);
-			contain3.transform.parent = transform;
-			roidTails[k] = (MeteorTail)contain3.GetComponent(typeof(MeteorTail));
+			GameObject tail = (GameObject)Instantiate(MeteoroidTail, Vector3.zero, Quaternion.identity);
+			tail.transform.parent = transform;
+			roidTails[k] = (MeteorTail)tail.GetComponent(typeof(MeteorTail));
 			
 			
 		}
@@ -103,30 +103,30 @@ dyn.RiteStrike();
 		int k = 0;
 		for( k = 0; k < roidTails.Length; k++){
 			if(airborn[k]) continue;
-			List<int> dis = new List<int>();
+			List<int> loc = new List<int>();
 			// The list holds x, y and z in that order: x in -200..200, y 0, z 200 to 1800 ahead of
 			// dist.
-			dis.Add(UnityEngine.Random.Range(-200, 200));
-				dis.Add(0);
-			dis.Add(dist + UnityEngine.Random.Range(200, 1800));
+			loc.Add(UnityEngine.Random.Range(-200, 200));
+				loc.Add(0);
+			loc.Add(dist + UnityEngine.Random.Range(200, 1800));
 			
-			int diss = dis[2];
+			int targetZ = loc[2];
 			sounded[k] = false;
 			airborn[k] = true;
-			float difff = Mathf.Abs(diss - player.position.z);
+			float gap = Mathf.Abs(targetZ - player.position.z);
 			// Height is set so the meteor lands about when the player reaches it: for 900 units
 			// ahead at speed 100 with factor 1, the fall time is 9 s and height is 9*metSpeed.
-			float disTime = difff / (tripSpeed.speed * UnityEngine.Random.Range(0.98f, 1.8f));
-			heights[k] = disTime * metSpeed;
-			roidTails[k].SetLoc(dis);
-			roidShadows[k].SetLoc(dis);
-			roidImpacts[k].SetLoc(dis);
+			float fallTime = gap / (tripSpeed.speed * UnityEngine.Random.Range(0.98f, 1.8f));
+			heights[k] = fallTime * metSpeed;
+			roidTails[k].SetLoc(loc);
+			roidShadows[k].SetLoc(loc);
+			roidImpacts[k].SetLoc(loc);
 			roidImpacts[k].SetZone(zone);
 		}
 	}
 	
-	public void SetZone(int val){
-		zone = val;
+	public void SetZone(int newZone){
+		zone = newZone;
 	}
 
 	public void ShowerStart(){

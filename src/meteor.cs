@@ -88,8 +88,8 @@ public class meteor : MonoBehaviour {
 		// Respawns 1320 to 2000 units ahead of the player, x within ±60.
 		transform.position = new Vector3(UnityEngine.Random.Range(-60f, 60f), transform.position.y, player.position.z + 400*Random.Range(3.3f, 5f));
 		// Start height is 3.3 to 5 times height.
-		float scal = height * Random.Range(3.3f, 5f);
-		transform.position = new Vector3(transform.position.x, scal, transform.position.z);
+		float startHeight = height * Random.Range(3.3f, 5f);
+		transform.position = new Vector3(transform.position.x, startHeight, transform.position.z);
 	}
 	
 	public void Revive(int dist){

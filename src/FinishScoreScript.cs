@@ -36,13 +36,13 @@ public class FinishScoreScript : MonoBehaviour
 				// textureCount advances at 20 frames per second, so the intro lasts about
 				// intro.Length / 20 seconds.
 				if (Mathf.CeilToInt (textureCount) < intro.Length) {
-					int temp = Mathf.CeilToInt(textureCount);
-					guiTexture.texture = intro[temp];
+					int frame = Mathf.CeilToInt(textureCount);
+					guiTexture.texture = intro[frame];
 					textureCount += Time.deltaTime * 20;
 					
 					// Landing sound plays once, from intro frame 4 onward; landed keeps it from
 					// repeating.
-					if(temp > 3 && !landed){
+					if(frame > 3 && !landed){
 						land.audio.Play();
 						landed = true;
 					}

@@ -47,12 +47,12 @@ public class FinishScript : MonoBehaviour
 		if (start) {
 			if (!inPlace) {
 				if (Mathf.CeilToInt (textureCount) < intro.Length) {
-					int temp = Mathf.CeilToInt(textureCount);
-					guiTexture.texture = intro[temp];
+					int frame = Mathf.CeilToInt(textureCount);
+					guiTexture.texture = intro[frame];
 					textureCount += Time.deltaTime * 20;
 				
 					// Landing sound starts from intro frame 3, once.
-					if(temp > 2 && !landed){
+					if(frame > 2 && !landed){
 						land.transform.audio.Play();
 						landed = true;
 					}

@@ -15,50 +15,50 @@ public class GemCount : MonoBehaviour
 	
 	public void Update(){
 		// Fetched every frame; needs an object tagged "level" with storeLevel.
-		storeLevel temp = (storeLevel)gemholder.GetComponent(typeof(storeLevel));
+		storeLevel level = (storeLevel)gemholder.GetComponent(typeof(storeLevel));
 		int tempInt = 0;
 
 		// Digits are only written once reached and never blanked, so a count that falls keeps old
 		// images in the higher places.
-		if(temp.gems >= 1000000){
-			tempInt =Mathf.FloorToInt(temp.gems/1000000);
+		if(level.gems >= 1000000){
+			tempInt =Mathf.FloorToInt(level.gems/1000000);
 			tempInt %= 10;
 			nums[6].guiTexture.texture = textures[tempInt];
 		}
 		
-		if(temp.gems >= 100000){
-			tempInt =Mathf.FloorToInt(temp.gems/100000);
+		if(level.gems >= 100000){
+			tempInt =Mathf.FloorToInt(level.gems/100000);
 			tempInt %= 10;
 			nums[5].guiTexture.texture = textures[tempInt];
 		}
 		
-		if(temp.gems >= 10000){
-			tempInt =Mathf.FloorToInt(temp.gems/10000);
+		if(level.gems >= 10000){
+			tempInt =Mathf.FloorToInt(level.gems/10000);
 			tempInt %= 10;
 			nums[4].guiTexture.texture = textures[tempInt];
 		}
 		
-		if(temp.gems >= 1000){
-			tempInt =Mathf.FloorToInt(temp.gems/1000);
+		if(level.gems >= 1000){
+			tempInt =Mathf.FloorToInt(level.gems/1000);
 			tempInt %= 10;
 			nums[3].guiTexture.texture = textures[tempInt];
 		}
 		
-		if(temp.gems >= 100){
-			tempInt =Mathf.FloorToInt(temp.gems/100);
+		if(level.gems >= 100){
+			tempInt =Mathf.FloorToInt(level.gems/100);
 			tempInt %= 10;
 			nums[2].guiTexture.texture = textures[tempInt];
 		}
 
-		if(temp.gems >= 10){
-			tempInt =Mathf.FloorToInt(temp.gems/10);
+		if(level.gems >= 10){
+			tempInt =Mathf.FloorToInt(level.gems/10);
 			tempInt %= 10;
 			nums[1].guiTexture.texture = textures[tempInt];
 		}
 		
 		// With 0 gems no digit is written at all.
-		if(temp.gems >= 1){
-			tempInt = temp.gems %10;
+		if(level.gems >= 1){
+			tempInt = level.gems %10;
 			nums[0].guiTexture.texture = textures[tempInt];
 		}
 	}

@@ -17,25 +17,25 @@ public class HudTime : MonoBehaviour
 	public void Update(){
 		if (inGame) {
 		
-			ActivatePause temp = (ActivatePause)player.GetComponent(typeof(ActivatePause));
+			ActivatePause pause = (ActivatePause)player.GetComponent(typeof(ActivatePause));
 		
 			int tempInt = 0;
 		
 			// Digit 3 is tens of minutes and digit 2 minutes; 754 seconds gives 1 and 2.
-			tempInt =Mathf.FloorToInt((float)temp.time/600);
+			tempInt =Mathf.FloorToInt((float)pause.time/600);
 		
 			tempInt %= 10;
 		
 			nums[3].guiTexture.texture = textures[tempInt];
 		
-			tempInt = Mathf.FloorToInt((float)temp.time/60);
+			tempInt = Mathf.FloorToInt((float)pause.time/60);
 		
 			tempInt %= 10;
 		
 			nums[2].guiTexture.texture = textures[tempInt];
 		
 			// Seconds within the minute; its tens digit goes to nums[1].
-			tempInt = Mathf.FloorToInt((float)temp.time);
+			tempInt = Mathf.FloorToInt((float)pause.time);
 		
 			tempInt %= 60;
 		
@@ -45,7 +45,7 @@ public class HudTime : MonoBehaviour
 		
 			nums[1].guiTexture.texture = textures[tempInt];
 		
-			tempInt = (int)(temp.time % 10);
+			tempInt = (int)(pause.time % 10);
 		
 			nums[0].guiTexture.texture = textures[tempInt];
 		}

@@ -14,8 +14,8 @@ public class HudTimeTest : MonoBehaviour
 	
 	public void Update(){
 		if (inGame) {
-			ActivatePauseTest temp = (ActivatePauseTest)player.GetComponent(typeof(ActivatePauseTest));
-			int tempInt = (int)temp.time;
+			ActivatePauseTest pause = (ActivatePauseTest)player.GetComponent(typeof(ActivatePauseTest));
+			int tempInt = (int)pause.time;
 			int tempSec = tempInt % 60;
 			
 			// Pads single-digit seconds: 65 shows as 1:05.

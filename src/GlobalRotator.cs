@@ -27,9 +27,9 @@ public class GlobalRotator : MonoBehaviour
         for (index = 0; index < gems.Count; index++) gems[index].Rotate(0, rot, 0);
     }
 
-    public virtual void Add(Transform val)
+    public virtual void Add(Transform gem)
     {
-        gems.Add(val);
+        gems.Add(gem);
     }
 
     public virtual void Main()

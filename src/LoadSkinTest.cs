@@ -48,9 +48,9 @@ public class LoadSkinTest : MonoBehaviour
 		BroadcastMessage("Die", SendMessageOptions.DontRequireReceiver);
 	}
 
-	public virtual void SwitchChar (int val)
+	public virtual void SwitchChar (int character)
 	{
-		this.skinNum = val;
+		this.skinNum = character;
 	}
 
 	public virtual void Main ()

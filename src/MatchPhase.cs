@@ -7,8 +7,8 @@ public class MatchPhase : MonoBehaviour
 {
 	public Texture[] textures;
 	
-	public void SetTexture(int num){
-			// num must be within textures.
-			guiTexture.texture = textures[num];
+	public void SetTexture(int index){
+			// index must be within textures.
+			guiTexture.texture = textures[index];
 	}
 }

@@ -38,22 +38,22 @@ public class fit : MonoBehaviour
 		// Shrink adds to 1, so 0 means natural texture size and 0.5 means 150 percent.
 		float width = this.guiTexture.texture.width * (this.shrink + 1F);
 		float height = this.guiTexture.texture.height * (this.shrink + 1F);
-		orient o = this.orien;
-		if (o == orient.BOTL)
+		orient anchor = this.orien;
+		if (anchor == orient.BOTL)
 		{
 			inset.y = (float)(this.inY * this.ratio);
 			inset.x = (float)(this.inX * this.ratio);
 		}
 		else
 		{
-			if (o == orient.BOTR)
+			if (anchor == orient.BOTR)
 			{
 				inset.y = (float)(this.inY * this.ratio);
 				inset.x = (float)((double)Screen.width - (this.inX + width) * this.ratio);
 			}
 			else
 			{
-				if (o == orient.BOTC)
+				if (anchor == orient.BOTC)
 				{
 					inset.y = (float)(this.inY * this.ratio);
 					// Centre anchors subtract half the scaled width, then add the scaled offset.
@@ -61,35 +61,35 @@ public class fit : MonoBehaviour
 				}
 				else
 				{
-					if (o == orient.TOPL)
+					if (anchor == orient.TOPL)
 					{
 						inset.y = (float)((double)Screen.height - (this.inY + height) * this.ratio);
 						inset.x = (float)(this.inX * this.ratio);
 					}
 					else
 					{
-						if (o == orient.TOPR)
+						if (anchor == orient.TOPR)
 						{
 							inset.y = (float)((double)Screen.height - (this.inY + height) * this.ratio);
 							inset.x = (float)((double)Screen.width - (this.inX + width) * this.ratio);
 						}
 						else
 						{
-							if (o == orient.TOPC)
+							if (anchor == orient.TOPC)
 							{
 								inset.y = (float)((double)Screen.height - (this.inY + height) * this.ratio);
 								inset.x = (float)((double)(Screen.width / 2) - (double)width / 2.0 * this.ratio + this.inX * this.ratio);
 							}
 							else
 							{
-								if (o == orient.CENT)
+								if (anchor == orient.CENT)
 								{
 									inset.y = (float)((double)(Screen.height / 2) - (double)height / 2.0 * this.ratio + this.inY * this.ratio);
 									inset.x = (float)((double)(Screen.width / 2) - (double)width / 2.0 * this.ratio + this.inX * this.ratio);
 								}
 								else
 								{
-									if (o == orient.DEFLT)
+									if (anchor == orient.DEFLT)
 									{
 										// DEFLT keeps the top/centre-adjusted y and the inset x,
 										// only logging the name.
@@ -97,7 +97,7 @@ public class fit : MonoBehaviour
 									}
 									else
 									{
-										if (o == orient.FILL)
+										if (anchor == orient.FILL)
 										{
 											inset.y = 0;
 											inset.x = 0;
@@ -116,11 +116,11 @@ public class fit : MonoBehaviour
 		this.guiTexture.pixelInset = inset;
 	}
 
-	public virtual void MoveToZ(float num)
+	public virtual void MoveToZ(float z)
 	{
 		print("moved");
 		Vector3 position = this.transform.position;
-		position.z = num;
+		position.z = z;
 		this.transform.position = position;
 	}
 

@@ -27,22 +27,22 @@ public class fitText : MonoBehaviour
 		// Same 768-pixel-wide reference as fit; no vertical centring or shrink here.
 		this.ratio = (float)Screen.width / 768F;
 		Vector2 offset = this.guiText.pixelOffset;
-		orient o = this.orien;
-		if (o == orient.BOTL)
+		orient anchor = this.orien;
+		if (anchor == orient.BOTL)
 		{
 			offset.y = (float)(this.inY * this.ratio);
 			offset.x = (float)(this.inX * this.ratio);
 		}
 		else
 		{
-			if (o == orient.BOTR)
+			if (anchor == orient.BOTR)
 			{
 				offset.y = (float)(this.inY * this.ratio);
 				offset.x = (float)((double)Screen.width - (this.inX + this.wid) * this.ratio);
 			}
 			else
 			{
-				if (o == orient.BOTC)
+				if (anchor == orient.BOTC)
 				{
 					offset.y = (float)(this.inY * this.ratio);
 					// Screen.width / 2 is integer division, so odd widths round down by half a
@@ -51,21 +51,21 @@ public class fitText : MonoBehaviour
 				}
 				else
 				{
-					if (o == orient.TOPL)
+					if (anchor == orient.TOPL)
 					{
 						offset.y = (float)((double)Screen.height - (this.inY + this.hei) * this.ratio);
 						offset.x = (float)(this.inX * this.ratio);
 					}
 					else
 					{
-						if (o == orient.TOPR)
+						if (anchor == orient.TOPR)
 						{
 							offset.y = (float)((double)Screen.height - (this.inY + this.hei) * this.ratio);
 							offset.x = (float)((double)Screen.width - (this.inX + this.wid) * this.ratio);
 						}
 						else
 						{
-							if (o == orient.TOPC)
+							if (anchor == orient.TOPC)
 							{
 								offset.y = (float)((double)Screen.height - (this.inY + this.hei) * this.ratio);
 								offset.x = (float)((double)(Screen.width / 2) - (double)this.wid / 2.0 * this.ratio + this.inX * this.ratio);
@@ -73,7 +73,7 @@ public class fitText : MonoBehaviour
 							else
 							{
 								// Any other orientation leaves the offset unchanged.
-								if (o == orient.CENT)
+								if (anchor == orient.CENT)
 								{
 									offset.y = (float)((double)(Screen.height / 2) - (double)this.hei / 2.0 * this.ratio + this.inY * this.ratio);
 									offset.x = (float)((double)(Screen.width / 2) - (double)this.wid / 2.0 * this.ratio + this.inX * this.ratio);

@@ -10,8 +10,7 @@ public class highScoreScript : MonoBehaviour
     public long hightime;
 
     public void Start()
-    { GameObject go = null;
-        go = GameObject.FindGameObjectWithTag("level");
+    { GameObject go = GameObject.FindGameObjectWithTag("level");
         score = PlayerPrefs.GetInt("Score", 0);
         // When the stored score beats the record, the record and the highscore field are raised.
         if (PlayerPrefs.GetInt("HighScore", 0) < score)

@@ -32,9 +32,9 @@ public class RndAst : MonoBehaviour
     {
         glob = (ActivatePauseTest) GameObject.FindGameObjectWithTag("pause").GetComponent(typeof(ActivatePauseTest));
         dist = (ChunkPartLoader) GameObject.FindGameObjectWithTag("chunk").GetComponent(typeof(ChunkPartLoader));
-        var gameObject = GameObject.FindGameObjectWithTag("Player");
-        tripZ = gameObject.transform;
-        tripSpeed = (StatsTest) gameObject.GetComponent(typeof(StatsTest));
+        var player = GameObject.FindGameObjectWithTag("Player");
+        tripZ = player.transform;
+        tripSpeed = (StatsTest) player.GetComponent(typeof(StatsTest));
         dyn = (DynamicAchievements) GameObject.FindGameObjectWithTag("dynAch").GetComponent(typeof(DynamicAchievements));
     }
 
@@ -94,11 +94,11 @@ public class RndAst : MonoBehaviour
             // The start height is set so the fall time matches the player's travel time. With a
             // distance of 5000, speed 500 and a factor of 1, the time is 10 s, giving a height of
             // 20000 at 2000 per second.
-            var num = Mathf.Abs(zPos - tripZ.position.z);
+            var distance = Mathf.Abs(zPos - tripZ.position.z);
             // A random factor between 1 and 1.1 shortens the fall slightly, so impact lands a
             // little before the player arrives.
-            var num2 = num / (tripSpeed.speed * UnityEngine.Random.Range(1f, 1.1f));
-            yCalc = num2 * metSpeed;
+            var fallTime = distance / (tripSpeed.speed * UnityEngine.Random.Range(1f, 1.1f));
+            yCalc = fallTime * metSpeed;
             vals[2] = (int) zPos;
             tail.SetLoc(vals);
             shadow.SetLoc(vals);
@@ -146,31 +146,21 @@ public class RndAst : MonoBehaviour
         game = false;
         shockwave.Stop();
         zPos = -60000;
-        var num = zPos;
         var position = tail.transform.position;
-        var num2 = num;
-        position.z = num2;
+        position.z = zPos;
         tail.transform.position = position;
-        var num3 = zPos;
-        var position2 = shadow.transform.position;
-        var num4 = num3;
-        position2.z = num4;
-        shadow.transform.position = position2;
-        var num5 = zPos;
-        var position3 = impact.transform.position;
-        var num6 = num5;
-        position3.z = num6;
-        impact.transform.position = position3;
-        var num7 = zPos;
-        var position4 = wave.transform.position;
-        var num8 = num7;
-        position4.z = num8;
-        wave.transform.position = position4;
-        var num9 = zPos;
-        var position5 = shockwave.transform.position;
-        var num10 = num9;
-        position5.z = num10;
-        shockwave.transform.position = position5;
+        position = shadow.transform.position;
+        position.z = zPos;
+        shadow.transform.position = position;
+        position = impact.transform.position;
+        position.z = zPos;
+        impact.transform.position = position;
+        position = wave.transform.position;
+        position.z = zPos;
+        wave.transform.position = position;
+        position = shockwave.transform.position;
+        position.z = zPos;
+        shockwave.transform.position = position;
     }
 
     public virtual void SetZone(int zone)

@@ -43,21 +43,15 @@ public class ShockWaveAnimation : MonoBehaviour
     public virtual void SetLoc(List<int> vals)
     {
         renderer.material.mainTexture = images[0];
-        var num = vals[0];
         var position = transform.position;
-        var num2 = num;
-        position.x = num2;
+        position.x = vals[0];
         transform.position = position;
-        var num3 = 0;
-        var position2 = transform.position;
-        var num4 = num3;
-        position2.y = num4;
-        transform.position = position2;
-        var vals2 = vals[2];
-        var position3 = transform.position;
-        var num5 = vals2;
-        position3.z = num5;
-        transform.position = position3;
+        position = transform.position;
+        position.y = 0;
+        transform.position = position;
+        position = transform.position;
+        position.z = vals[2];
+        transform.position = position;
         ((Renderer) GetComponentInChildren(typeof(Renderer))).renderer.enabled = false;
     }
 

@@ -41,52 +41,36 @@ public class quit : MonoBehaviour
         {
             Camera.mainCamera.camera.fieldOfView = 60f;
             this.sidePos = 0f;
-            float z = -55135f;
             Vector3 position = Camera.mainCamera.transform.position;
-            float z2;
-            position.z = (z2 = z);
-            Vector3 position2;
-            Camera.mainCamera.transform.position = (position2 = position);
-            float y = 220f;
-            Vector3 position3 = Camera.mainCamera.transform.position;
-            float y2;
-            position3.y = (y2 = y);
-            Vector3 position4;
-            Camera.mainCamera.transform.position = (position4 = position3);
-            float x = 22.5f;
+            position.z = -55135f;
+            Camera.mainCamera.transform.position = position;
+            position = Camera.mainCamera.transform.position;
+            position.y = 220f;
+            Camera.mainCamera.transform.position = position;
             Quaternion rotation = Camera.mainCamera.transform.rotation;
             Vector3 eulerAngles = rotation.eulerAngles;
-            float x2;
-            eulerAngles.x = (x2 = x);
-            Vector3 eulerAngles2;
-            rotation.eulerAngles = (eulerAngles2 = eulerAngles);
-            Quaternion rotation2;
-            Camera.mainCamera.transform.rotation = (rotation2 = rotation);
+            eulerAngles.x = 22.5f;
+            rotation.eulerAngles = eulerAngles;
+            Camera.mainCamera.transform.rotation = rotation;
         }
         else
         {
             // Eases toward the player by three times the frame time but never gets closer than
             // backDef behind, so the gap stays at least 325.
-            float z3 = Mathf.Min(this.player.position.z - this.backDef, base.transform.position.z + (this.player.position.z - base.transform.position.z) * Time.deltaTime * 3f);
-            Vector3 position5 = base.transform.position;
-            float z4;
-            position5.z = (z4 = z3);
-            Vector3 position6;
-            base.transform.position = (position6 = position5);
-            float y3 = base.transform.position.y + (this.player.position.y + this.heiDef - base.transform.position.y) * Time.deltaTime * 2f;
-            Vector3 position7 = base.transform.position;
-            float y4;
-            position7.y = (y4 = y3);
-            Vector3 position8;
-            base.transform.position = (position8 = position7);
+            float easedZ = Mathf.Min(this.player.position.z - this.backDef, base.transform.position.z + (this.player.position.z - base.transform.position.z) * Time.deltaTime * 3f);
+            Vector3 position = base.transform.position;
+            position.z = easedZ;
+            base.transform.position = position;
+            float easedY = base.transform.position.y + (this.player.position.y + this.heiDef - base.transform.position.y) * Time.deltaTime * 2f;
+            position = base.transform.position;
+            position.y = easedY;
+            base.transform.position = position;
             // Tilt target drops by 9/72 of a degree per unit of player height: at y 72 it is 22.5
             // minus 9, giving 13.5.
-            float x3 = base.transform.eulerAngles.x + (this.rotDef - this.player.position.y * 9f / 72f - base.transform.eulerAngles.x) * Time.deltaTime;
-            Vector3 eulerAngles3 = base.transform.eulerAngles;
-            float x4;
-            eulerAngles3.x = (x4 = x3);
-            Vector3 eulerAngles4;
-            base.transform.eulerAngles = (eulerAngles4 = eulerAngles3);
+            float tilt = base.transform.eulerAngles.x + (this.rotDef - this.player.position.y * 9f / 72f - base.transform.eulerAngles.x) * Time.deltaTime;
+            Vector3 eulerAngles = base.transform.eulerAngles;
+            eulerAngles.x = tilt;
+            base.transform.eulerAngles = eulerAngles;
             // Once the boost has run out, the field of view eases back to 60.
             if (this.fovRate <= 0f)
             {
@@ -101,12 +85,10 @@ public class quit : MonoBehaviour
             }
             // Sways sideways around sidePos with an amplitude of horMag, centred on horMag/2
             // rather than on zero.
-            float x5 = this.sidePos + (this.horMag / 2f - Mathf.Sin(Time.time % 1f * 30f) * this.horMag);
-            Vector3 position9 = base.transform.position;
-            float x6;
-            position9.x = (x6 = x5);
-            Vector3 position10;
-            base.transform.position = (position10 = position9);
+            float swayX = this.sidePos + (this.horMag / 2f - Mathf.Sin(Time.time % 1f * 30f) * this.horMag);
+            position = base.transform.position;
+            position.x = swayX;
+            base.transform.position = position;
             // Shake amplitude decays by eight times the frame time and snaps to zero once it would
             // fall under 0.1.
             this.horMag = ((this.horMag - this.horMag * 8f * Time.deltaTime >= 0.1f) ? (this.horMag - this.horMag * 8f * Time.deltaTime) : 0f);
@@ -135,27 +117,17 @@ public class quit : MonoBehaviour
     /// </summary>
     public void Reset()
     {
-        float z = -55135f;
         Vector3 position = Camera.mainCamera.transform.position;
-        float z2;
-        position.z = (z2 = z);
-        Vector3 position2;
-        Camera.mainCamera.transform.position = (position2 = position);
-        float y = 130f;
-        Vector3 position3 = Camera.mainCamera.transform.position;
-        float y2;
-        position3.y = (y2 = y);
-        Vector3 position4;
-        Camera.mainCamera.transform.position = (position4 = position3);
-        float x = 40.166668f;
+        position.z = -55135f;
+        Camera.mainCamera.transform.position = position;
+        position = Camera.mainCamera.transform.position;
+        position.y = 130f;
+        Camera.mainCamera.transform.position = position;
         Quaternion rotation = Camera.mainCamera.transform.rotation;
         Vector3 eulerAngles = rotation.eulerAngles;
-        float x2;
-        eulerAngles.x = (x2 = x);
-        Vector3 eulerAngles2;
-        rotation.eulerAngles = (eulerAngles2 = eulerAngles);
-        Quaternion rotation2;
-        Camera.mainCamera.transform.rotation = (rotation2 = rotation);
+        eulerAngles.x = 40.166668f;
+        rotation.eulerAngles = eulerAngles;
+        Camera.mainCamera.transform.rotation = rotation;
         this.cave = false;
     }
 

@@ -13,11 +13,8 @@ public class MudSlide : MonoBehaviour
 	/// </summary>
 	public virtual void Start () {
 		knockedOver = false;
-		float num = -3.5f;
-		Vector3 pos;
-		
-		pos = transform.position;
-		pos.y = num;
+		Vector3 pos = transform.position;
+		pos.y = -3.5f;
 		transform.position = pos;
 	}
 	
@@ -27,12 +24,11 @@ public class MudSlide : MonoBehaviour
 	{
 		if (other.tag == "Player" && !knockedOver) 
         {
-			StatsTest temp;
-			// Assumes the player carries StatsTest; without it temp is null and the next line
+			// Assumes the player carries StatsTest; without it stats is null and the next line
 			// throws.
-			temp = (StatsTest) other.GetComponent(typeof(StatsTest));
+			StatsTest stats = (StatsTest) other.GetComponent(typeof(StatsTest));
 			// Sound plays only when unmuted and the runner is on the ground.
-			if(!muted && !temp.flying)
+			if(!muted && !stats.flying)
 				audio.Play();
 				
 			knockedOver = true;
@@ -52,9 +48,7 @@ public class MudSlide : MonoBehaviour
 	public virtual void Flip ()
 	{
 		float newX = transform.position.x * -1;
-		Vector3 pos;
-		
-		pos = transform.position;
+		Vector3 pos = transform.position;
 		pos.x = newX;
 		transform.position = pos;
 	}
@@ -68,9 +62,7 @@ public class MudSlide : MonoBehaviour
 		{
 			right = true;
 			float newX = transform.position.x * -1;
-			Vector3 pos;
-		
-			pos = transform.position;
+			Vector3 pos = transform.position;
 			pos.x = newX;
 			transform.position = pos;
 		}
@@ -82,9 +74,7 @@ public class MudSlide : MonoBehaviour
 		{
 			right = false;
 			float newX = transform.position.x * -1;
-			Vector3 pos;
-		
-			pos = transform.position;
+			Vector3 pos = transform.position;
 			pos.x = newX;
 			transform.position = pos;
 		}

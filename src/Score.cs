@@ -20,54 +20,54 @@ public class Score : MonoBehaviour
 	public void Update(){
 		
 		// Needs an object tagged "Player" with Stats; runs whether or not inGame is set.
-		Stats temp = (Stats)player.GetComponent(typeof(Stats));
+		Stats stats = (Stats)player.GetComponent(typeof(Stats));
 		
-		int tempInt = 0;
+		int digit = 0;
 		
 		// Scores of a million or more keep only the lowest six digits.
-		if (temp.score >= 100000) {
-			tempInt = Mathf.FloorToInt(temp.score / 100000);
-			tempInt %= 10;
-			nums [5].guiTexture.texture = textures [tempInt];
+		if (stats.score >= 100000) {
+			digit = Mathf.FloorToInt(stats.score / 100000);
+			digit %= 10;
+			nums [5].guiTexture.texture = textures [digit];
 		} else {
 			nums[5].guiTexture.texture = blank;
 		}
 		
-		if (temp.score >= 10000) {
-			tempInt = Mathf.FloorToInt(temp.score / 10000);
-			tempInt %= 10;
-			nums [4].guiTexture.texture = textures [tempInt];
+		if (stats.score >= 10000) {
+			digit = Mathf.FloorToInt(stats.score / 10000);
+			digit %= 10;
+			nums [4].guiTexture.texture = textures [digit];
 		} else {
 			nums[4].guiTexture.texture = blank;
 		}
 		
-		if (temp.score >= 1000) {
-			tempInt = Mathf.FloorToInt(temp.score / 1000);
-			tempInt %= 10;
-			nums [3].guiTexture.texture = textures [tempInt];
+		if (stats.score >= 1000) {
+			digit = Mathf.FloorToInt(stats.score / 1000);
+			digit %= 10;
+			nums [3].guiTexture.texture = textures [digit];
 		} else {
 			nums[3].guiTexture.texture = blank;
 		}
 		
-		if (temp.score >= 100) {
-			tempInt = Mathf.FloorToInt(temp.score / 100);
-			tempInt %= 10;
-			nums [2].guiTexture.texture = textures [tempInt];
+		if (stats.score >= 100) {
+			digit = Mathf.FloorToInt(stats.score / 100);
+			digit %= 10;
+			nums [2].guiTexture.texture = textures [digit];
 		} else {
 			nums[2].guiTexture.texture = blank;
 		}
 		
-		if (temp.score >= 10) {
-			tempInt = Mathf.FloorToInt(temp.score / 10);
-			tempInt %= 10;
-			nums [1].guiTexture.texture = textures [tempInt];
+		if (stats.score >= 10) {
+			digit = Mathf.FloorToInt(stats.score / 10);
+			digit %= 10;
+			nums [1].guiTexture.texture = textures [digit];
 		} else {
 			nums[1].guiTexture.texture = blank;
 		}
 		
 		// The units digit is always shown, so 0 reads as "0".
-		tempInt = (int)(temp.score % 10);
-		nums [0].guiTexture.texture = textures [tempInt];
+		digit = (int)(stats.score % 10);
+		nums [0].guiTexture.texture = textures [digit];
 		
 	}
 	

@@ -12,8 +12,7 @@ public class ScoreTest : MonoBehaviour
 	public StatsTest stats;
 	
 	public void Start(){
-		GameObject player = null;
-		player = GameObject.FindGameObjectWithTag("Player");
+		GameObject player = GameObject.FindGameObjectWithTag("Player");
 		
 		// The component is looked up once here.
 		stats =(StatsTest) player.GetComponent(typeof(StatsTest));

@@ -29,9 +29,9 @@ public class move : MonoBehaviour {
 		position.x = (float)xTarget;
 		transform.position = position;
 		// The marker stays one frame's worth of speed units ahead of the player in z.
-		float v = player.position.z + stats.speed;
+		float aheadZ = player.position.z + stats.speed;
 		position = transform.position;
-		position.z = v;
+		position.z = aheadZ;
 		transform.position = position;
 	}
 

@@ -41,9 +41,9 @@ public class moveTest : MonoBehaviour {
 			if( delayTime < 0 )
 				delay = false;
 			xTarget = player.position.x;
-			float v2 = player.position.z + stats.speed/4.0f;
+			float aheadZ = player.position.z + stats.speed/4.0f;
 			Vector3 delayedPosition = transform.position;
-			delayedPosition.z = v2;
+			delayedPosition.z = aheadZ;
 			transform.position = delayedPosition;
 
 		}else{
@@ -64,18 +64,18 @@ public class moveTest : MonoBehaviour {
 			transform.position = position;
 
 			// The marker leads the player by a quarter of its speed.
-			float v = player.position.z + stats.speed/4.0f;
+			float aheadZ = player.position.z + stats.speed/4.0f;
 			position = transform.position;
-			position.z = v;
+			position.z = aheadZ;
 			transform.position = position;
 		}
 
 	}
 
 	public void Resume () {
-		float v = player.position.x;
+		float playerX = player.position.x;
 		Vector3 position = transform.position;
-		position.x = v;
+		position.x = playerX;
 		transform.position = position;
 
 		delay = true;

@@ -13,10 +13,10 @@ public class music : MonoBehaviour {
 	void Update(){
 		if(game){
 			if(!pause){
-				Stats sp = (Stats)player.GetComponent(typeof(Stats));
+				Stats stats = (Stats)player.GetComponent(typeof(Stats));
 				// Volume falls linearly with hitTime: hitTime 0 gives full volume, 2.5 gives 0.5,
 				// 5 or more gives silence.
-				audio.volume = (5 - sp.hitTime)/5f;
+				audio.volume = (5 - stats.hitTime)/5f;
 			}
 		}
 		else {

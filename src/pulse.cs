@@ -14,10 +14,9 @@ public class pulse : MonoBehaviour {
 		newScale = Mathf.Clamp( transform.localScale.x + newScale, 1.2f, 4 );
 
 		transform.localScale = new Vector3( newScale, newScale, newScale );
-		float v = newSimm;
 		Vector3 localPosition = transform.localPosition;
 		// Each frame the local z jumps to a new random value in -1..1, which gives the flicker.
-		localPosition.z = v;
+		localPosition.z = newSimm;
 		transform.localPosition = localPosition;
 	}
 }

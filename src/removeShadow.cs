@@ -10,20 +10,17 @@ public class removeShadow : MonoBehaviour
 	/// Snaps to y 0 at start, keeping x and z.
 	/// </summary>
 	public virtual void Start () {
-		float num = 0;
-		Vector3 pos;
-		
-		pos = transform.position;
-		pos.y = num;
+		Vector3 pos = transform.position;
+		pos.y = 0;
 		transform.position = pos;
 	}
 
 	/// <summary>
-	/// num must be a valid index into zones or this throws.
+	/// zone must be a valid index into zones or this throws.
 	/// </summary>
-	public virtual void ColourZone (int num)
+	public virtual void ColourZone (int zone)
 	{
-		renderer.material = zones[num];
+		renderer.material = zones[zone];
 	}
 
 	public virtual void Main ()

@@ -52,7 +52,7 @@ public class ReadTestDebug : MonoBehaviour
     public virtual void Start()
     {
         transform.parent = GameObject.FindGameObjectWithTag("pause").transform;
-        Vector3 temp = new Vector3(0, 0, -6000);
+        Vector3 position = new Vector3(0, 0, -6000);
 
         // Every prefab gets objsMaxes[i] clones parked at z = -6000 and below, one unit apart.
         // objsMaxes must have at least objs.Length entries.
@@ -61,12 +61,10 @@ public class ReadTestDebug : MonoBehaviour
             objsClones.Add(new List<GameObject>());
             for (int j = 0; j < objsMaxes[i]; j++)
             {
-                GameObject temp6;
-
-                temp6 = (GameObject)(Instantiate(objs[i], temp, Quaternion.identity));
-                temp.z--;
-                temp6.transform.parent = transform;
-                objsClones[i].Add(temp6);
+                GameObject clone = (GameObject)(Instantiate(objs[i], position, Quaternion.identity));
+                position.z--;
+                clone.transform.parent = transform;
+                objsClones[i].Add(clone);
             }
         }
         // dist marks the far edge of the last placed chunk. The first chunk placed adds 2000, so
@@ -77,31 +75,28 @@ public class ReadTestDebug : MonoBehaviour
         menu.transform.parent = transform;
         DontDestroyOnLoad(menu);
 
-        GameObject temp2 = (GameObject)(Instantiate(play));
+        GameObject playButton = (GameObject)(Instantiate(play));
 
-        temp2.transform.parent = menu.transform;
-        int temp3 = 0;
-        Vector3 temp4 = temp2.transform.position;
-        temp3 = 0;
+        playButton.transform.parent = menu.transform;
+        Vector3 playPosition = playButton.transform.position;
 
-        temp4.z = temp3;
-        temp2.transform.position = temp4;
-        DontDestroyOnLoad(temp2);
-        GameObject temp5 = (GameObject)(Instantiate(shop));
-        temp5.transform.parent = menu.transform;
+        playPosition.z = 0;
+        playButton.transform.position = playPosition;
+        DontDestroyOnLoad(playButton);
+        GameObject shopButton = (GameObject)(Instantiate(shop));
+        shopButton.transform.parent = menu.transform;
 
-        GameObject temp8 = (GameObject)(Instantiate(achieve));
-        temp8.transform.parent = menu.transform;
-        DontDestroyOnLoad(temp5);
-        GameObject temp7 = (GameObject)(Instantiate(credits));
-        temp7.transform.parent = menu.transform;
+        GameObject achieveButton = (GameObject)(Instantiate(achieve));
+        achieveButton.transform.parent = menu.transform;
+        DontDestroyOnLoad(shopButton);
+        GameObject creditsButton = (GameObject)(Instantiate(credits));
+        creditsButton.transform.parent = menu.transform;
 
-        temp3 = 40;
-        Vector3 temp9 = temp7.transform.position;
+        Vector3 creditsPosition = creditsButton.transform.position;
 
-        temp9.x = temp3;
-        temp7.transform.position = temp9;
-        DontDestroyOnLoad(temp7);
+        creditsPosition.x = 40;
+        creditsButton.transform.position = creditsPosition;
+        DontDestroyOnLoad(creditsButton);
 
         // Each zone keeps four ground tiles used round-robin. ground[i] must exist for every zone,
         // and ground[0] also serves as the menu prefab.
@@ -110,32 +105,25 @@ public class ReadTestDebug : MonoBehaviour
             grounds.Add(new List<GameObject>());
             for (int j = 0; j < 4; j++)
             {
-                GameObject temp6;
-
-                temp6 = (GameObject)(Instantiate(ground[i], temp, Quaternion.identity));
-                temp.z--;
-                temp6.transform.parent = transform;
-                grounds[i].Add(temp6);
+                GameObject groundClone = (GameObject)(Instantiate(ground[i], position, Quaternion.identity));
+                position.z--;
+                groundClone.transform.parent = transform;
+                grounds[i].Add(groundClone);
             }
         }
 
-        int z = 0;
-        z = 0;
-
-        for (; z < zoneNumber; z++)
+        for (int zone = 0; zone < zoneNumber; zone++)
         {
             optZoneChunks.Add(new List<List<List<List<int>>>>());
-            int y = 0;
-            y = 0;
-            for (; y < chunksNumber; y++)
+            for (int chunk = 0; chunk < chunksNumber; chunk++)
             {
-                optZoneChunks[z].Add(new List<List<List<int>>>());
+                optZoneChunks[zone].Add(new List<List<List<int>>>());
 
                 try
                 {
                     // Each resource is named fill_<zone>_<chunk>_0, so every zone must have
                     // chunksNumber chunk files numbered from 0.
-                    TextAsset textAsset = (TextAsset)(Resources.Load("fill_" + z + "_" + y + "_" + 0));
+                    TextAsset textAsset = (TextAsset)(Resources.Load("fill_" + zone + "_" + chunk + "_" + 0));
                     string theText = textAsset.text;
                     string[] objLoc = null;
                     int objName;
@@ -156,92 +144,90 @@ public class ReadTestDebug : MonoBehaviour
                         objName = UnityBuiltins.parseInt(objLoc[0].Substring(1));
                         // The layout is [zone][chunk][record]. Row 0 holds the prefab index, and
                         // rows 1..count hold x, y, z, so a record with count 2 has three rows.
-                        optZoneChunks[z][y].Add(new List<List<int>>());
-                        optZoneChunks[z][y][t].Add(new List<int>());
-                        optZoneChunks[z][y][t][0].Add(objName);
+                        optZoneChunks[zone][chunk].Add(new List<List<int>>());
+                        optZoneChunks[zone][chunk][t].Add(new List<int>());
+                        optZoneChunks[zone][chunk][t][0].Add(objName);
                         objtotal = UnityBuiltins.parseInt(objLoc[1]);
                         for (int i = 2; i < objtotal + 2; i++)
                         {
                             splitLine = objLoc[i].Split(new[] {",".ToCharArray()[0]});
-                            optZoneChunks[z][y][t].Add(new List<int>());
-                            optZoneChunks[z][y][t][i - 1].Add(UnityBuiltins.parseInt(splitLine[0]));
-                            optZoneChunks[z][y][t][i - 1].Add(UnityBuiltins.parseInt(splitLine[1]));
-                            optZoneChunks[z][y][t][i - 1].Add(UnityBuiltins.parseInt(splitLine[2]));
+                            optZoneChunks[zone][chunk][t].Add(new List<int>());
+                            optZoneChunks[zone][chunk][t][i - 1].Add(UnityBuiltins.parseInt(splitLine[0]));
+                            optZoneChunks[zone][chunk][t][i - 1].Add(UnityBuiltins.parseInt(splitLine[1]));
+                            optZoneChunks[zone][chunk][t][i - 1].Add(UnityBuiltins.parseInt(splitLine[2]));
                         }
                         t++;
                     }
                 }
                 catch (Exception e)
                 {
-                    print("broken" + z + "," + y);
+                    print("broken" + zone + "," + chunk);
                     print(e.StackTrace);
                     print(e.Message);
                 }
 
-                print(z + " " + y);
+                print(zone + " " + chunk);
             }
         }
-        int j2 = 0;
+        int slot = 0;
         // The entries of asteroids are only slots. Each is replaced with a fresh asteroidObject
         // clone, so the inspector values are discarded.
-        foreach (var temp6 in asteroids)
+        foreach (var placeholder in asteroids)
         {
-            asteroids[j2] = (GameObject) (Instantiate(asteroidObject, new Vector3(0, 0, 0), Quaternion.identity));
-            asteroids[j2].transform.parent = transform;
-            j2++;
+            asteroids[slot] = (GameObject) (Instantiate(asteroidObject, new Vector3(0, 0, 0), Quaternion.identity));
+            asteroids[slot].transform.parent = transform;
+            slot++;
         }
         powerup = (GameObject) (Instantiate(power, new Vector3(0, 0, -6000), Quaternion.identity));
         print("ChunkLoaderEnd");
     }
 
-    public virtual void ChooseChunkLoad(int num)
+    public virtual void ChooseChunkLoad(int chunk)
     {
         // Picks a random side, with 50% odds, that every object in this chunk is flipped to.
         bool right = !(UnityEngine.Random.Range(0, 1.0f) < 0.5f);
-        int z2 = num;
-        float guy = 0;
+        float zone = 0;
 
         dist += 2000;
-        Vector3 temp = grounds[0][groundNum].transform.position;
+        Vector3 position = grounds[0][groundNum].transform.position;
 
-        temp.z = dist;
-        grounds[0][groundNum].transform.position = temp;
+        position.z = dist;
+        grounds[0][groundNum].transform.position = position;
         groundNum++;
         if (groundNum > 3) groundNum = 0;
-        // guy is always 0, so this always reads zone 0. The ground tile comes from grounds[0], not
+        // zone is always 0, so this always reads zone 0. The ground tile comes from grounds[0], not
         // the current zone.
-        for (int i = 0; i < optZoneChunks[(int) guy][z2].Count; i++)
+        for (int i = 0; i < optZoneChunks[(int) zone][chunk].Count; i++)
         {
-            int objName = optZoneChunks[(int) guy][z2][i][0][0];
+            int objName = optZoneChunks[(int) zone][chunk][i][0][0];
                 //gets he name given to the file during level creation (refers to a prefab)
 
-            for (int j = 1; j < optZoneChunks[(int) guy][z2][i].Count; j++)
+            for (int j = 1; j < optZoneChunks[(int) zone][chunk][i].Count; j++)
             {
                 int locx, locy, locz;
 
-                locx = optZoneChunks[(int) guy][z2][i][j][0];
-                locy = optZoneChunks[(int) guy][z2][i][j][1];
-                locz = optZoneChunks[(int) guy][z2][i][j][2];
+                locx = optZoneChunks[(int) zone][chunk][i][j][0];
+                locy = optZoneChunks[(int) zone][chunk][i][j][1];
+                locz = optZoneChunks[(int) zone][chunk][i][j][2];
                 // Instances are taken in ring order. Once objsMaxes clones of a prefab are in use,
                 // the oldest one is reused, even if it is still on screen.
                 objsClones[objName][objsCounts[objName]].BroadcastMessage("Right");
-                Vector3 temp2 = objsClones[objName][objsCounts[objName]].transform.position;
+                position = objsClones[objName][objsCounts[objName]].transform.position;
 
-                temp2.x = locx;
-                objsClones[objName][objsCounts[objName]].transform.position = temp2;
+                position.x = locx;
+                objsClones[objName][objsCounts[objName]].transform.position = position;
                 if (right)
                     objsClones[objName][objsCounts[objName]].BroadcastMessage("Right");
                 else
                     objsClones[objName][objsCounts[objName]].BroadcastMessage("Left");
-                Vector3 temp3 = objsClones[objName][objsCounts[objName]].transform.position;
+                position = objsClones[objName][objsCounts[objName]].transform.position;
 
-                temp3.y = locy;
-                objsClones[objName][objsCounts[objName]].transform.position = temp3;
-                int temp4 = (locz + dist);
-                Vector3 temp5 = objsClones[objName][objsCounts[objName]].transform.position;
+                position.y = locy;
+                objsClones[objName][objsCounts[objName]].transform.position = position;
+                position = objsClones[objName][objsCounts[objName]].transform.position;
 
-                temp5.z = temp4;
-                objsClones[objName][objsCounts[objName]].transform.position = temp5;
+                position.z = locz + dist;
+                objsClones[objName][objsCounts[objName]].transform.position = position;
                 objsClones[objName][objsCounts[objName]].        BroadcastMessage("Revive");
                 if (superMan)
                     objsClones[objName][objsCounts[objName]].BroadcastMessage("SuperHeight");
@@ -278,20 +264,20 @@ public class ReadTestDebug : MonoBehaviour
         }
         lastChunk = chunkNum;
 
-        // Draws below chunksNumber give z < 1 and fall through to zone 0. Only draws above
-        // chunksNumber give z > 1; with chunksNumber 4, draw 6 gives 1.5.
-        float z = UnityBuiltins.parseFloat(chunkNum) / chunksNumber;
+        // Draws below chunksNumber give zone < 1 and fall through to zone 0. Only draws above
+        // chunksNumber give zone > 1; with chunksNumber 4, draw 6 gives 1.5.
+        float zone = UnityBuiltins.parseFloat(chunkNum) / chunksNumber;
         print(chunkNum);
         chunkNum %= chunksNumber;
         // Zone 0 is never chosen twice in a row. The chosen chunk index still assumes the zone-0
         // file layout.
-        if (z > 1 || lastZone == 0)
+        if (zone > 1 || lastZone == 0)
             {
-                z = playchunk;
+                zone = playchunk;
             }
             else
             {
-                z = 0;
+                zone = 0;
                 // Zone-0 chunks are split by play zone. Zone 1 uses offsets 0 up, zone 2 from 3,
                 // and zone 3 from 5, so zone 0 needs enough chunk files for these offsets.
                 chunkNum = Mathf.FloorToInt(chunkNum/2);
@@ -306,48 +292,47 @@ public class ReadTestDebug : MonoBehaviour
             }
 
         print(chunkNum);
-        lastZone = Mathf.FloorToInt(z);
+        lastZone = Mathf.FloorToInt(zone);
         dist += 2000;
         // The tile is taken from the current play zone's set, and the same groundNum cursor is
         // shared by all zones.
-        Vector3 temp = grounds[playchunk][groundNum].transform.position;
+        Vector3 position = grounds[playchunk][groundNum].transform.position;
 
-        temp.z = dist;
+        position.z = dist;
 
-        grounds[playchunk][groundNum].transform.position = temp;
+        grounds[playchunk][groundNum].transform.position = position;
 
         groundNum++;
         if (groundNum > 3) groundNum = 0;
 
-        for (int i = 0; i < optZoneChunks[(int)z][chunkNum].Count; i++)
+        for (int i = 0; i < optZoneChunks[(int)zone][chunkNum].Count; i++)
         {
-            int objName = optZoneChunks[(int) z][chunkNum][i][0][0]; //gets he name given to the file during level creation (refers to a prefab)
+            int objName = optZoneChunks[(int) zone][chunkNum][i][0][0]; //gets he name given to the file during level creation (refers to a prefab)
 
-            for (int j = 1; j < optZoneChunks[(int)z][chunkNum][i].Count; j++)
+            for (int j = 1; j < optZoneChunks[(int)zone][chunkNum][i].Count; j++)
             {
                 int locx, locy, locz;
 
-                locx = optZoneChunks[(int) z][chunkNum][i][j][0];
-                locy = optZoneChunks[(int) z][chunkNum][i][j][1];
-                locz = optZoneChunks[(int) z][chunkNum][i][j][2];
+                locx = optZoneChunks[(int) zone][chunkNum][i][j][0];
+                locy = optZoneChunks[(int) zone][chunkNum][i][j][1];
+                locz = optZoneChunks[(int) zone][chunkNum][i][j][2];
                 objsClones[objName][objsCounts[objName]].BroadcastMessage("Right");
-                Vector3 temp2 = objsClones[objName][objsCounts[objName]].transform.position;
+                position = objsClones[objName][objsCounts[objName]].transform.position;
 
-                temp2.x = locx;
-                objsClones[objName][objsCounts[objName]].transform.position = temp2;
+                position.x = locx;
+                objsClones[objName][objsCounts[objName]].transform.position = position;
                 if (right)
                     objsClones[objName][objsCounts[objName]].BroadcastMessage("Right");
                 else
                     objsClones[objName][objsCounts[objName]].BroadcastMessage("Left");
-                Vector3 temp3 = objsClones[objName][objsCounts[objName]].transform.position;
+                position = objsClones[objName][objsCounts[objName]].transform.position;
 
-                temp3.y = locy;
-                objsClones[objName][objsCounts[objName]].transform.position = temp3;
-                int temp4 = (locz + dist);
-                Vector3 temp5 = objsClones[objName][objsCounts[objName]].transform.position;
+                position.y = locy;
+                objsClones[objName][objsCounts[objName]].transform.position = position;
+                position = objsClones[objName][objsCounts[objName]].transform.position;
 
-                temp5.z = temp4;
-                objsClones[objName][objsCounts[objName]].transform.position = temp5;
+                position.z = locz + dist;
+                objsClones[objName][objsCounts[objName]].transform.position = position;
                 objsClones[objName][objsCounts[objName]].        BroadcastMessage("Revive");
                 // Zone colour is 0-based, so playchunk 1 sends 0.
                 objsClones[objName][objsCounts[objName]].BroadcastMessage("ColourZone", playchunk - 1, SendMessageOptions.DontRequireReceiver);
@@ -358,12 +343,12 @@ public class ReadTestDebug : MonoBehaviour
                     objsCounts[objName] = 0;
             }
         }
-        MonoBehaviour.print(z + "," + chunkNum);
-        float temp6 = UnityEngine.Random.Range(0, 1.0f);
+        MonoBehaviour.print(zone + "," + chunkNum);
+        float roll = UnityEngine.Random.Range(0, 1.0f);
 
         // The chance of a teleport grows by 0.03 on every chunk without one and goes back to 0
         // after a spawn.
-        if (!(temp6 >= powerChance))
+        if (!(roll >= powerChance))
         {
             MakeTeleport();
             powerChance = 0;
@@ -418,25 +403,23 @@ public class ReadTestDebug : MonoBehaviour
         // resets dist so the next chunk starts at z = 0 again.
         int smallerGround = -6000;
 
-        foreach (List<GameObject> clone in objsClones)
+        foreach (List<GameObject> clones in objsClones)
         {
-            foreach (GameObject clone1 in clone)
+            foreach (GameObject clone in clones)
             {
-                int temp3 = smallerGround;
-                Vector3 temp4 = clone1.transform.position;
+                Vector3 position = clone.transform.position;
 
-                temp4.z = temp3;
-                clone1.transform.position = temp4;
+                position.z = smallerGround;
+                clone.transform.position = position;
                 smallerGround--;
             }
         }
-        foreach (var TEMP2 in asteroids)
+        foreach (var asteroid in asteroids)
         {
-            int temp3 = -6000;
-            Vector3 temp4 = TEMP2.transform.position;
+            Vector3 position = asteroid.transform.position;
 
-            temp4.z = temp3;
-            TEMP2.transform.position = temp4;
+            position.z = -6000;
+            asteroid.transform.position = position;
         }
         dist = -2000;
         playchunk = 1;

@@ -182,12 +182,11 @@ public class ReadTest : MonoBehaviour
 		print("ChunkLoaderEnd");
 	}
 
-	public virtual void ChooseChunkLoad(int num)
+	public virtual void ChooseChunkLoad(int chunk)
 	{
 		// Picks left or right with equal odds. Each clone is first reset with Right before the
 		// chosen side is broadcast.
 		bool right = !(UnityEngine.Random.Range(0f, 1f) < 0.5f);
-		int chunk = num;
 		float zone = 0f;
 		// Each chunk is 2000 long. dist starts at -2000, so the first chunk lands at 0.
 		dist += 2000;

@@ -32,8 +32,8 @@ public class Stats : MonoBehaviour
 			this.offPowerTime = this.offPowerTime - Time.deltaTime;
 			if (!(this.offPowerTime > 0)) {
 				this.offPower = false;
-				var thing = (SphereCollider)GetComponent("SphereCollider");
-				thing.radius = 10;
+				var sphere = (SphereCollider)GetComponent("SphereCollider");
+				sphere.radius = 10;
 			}
 		}
 		if (!this.paused && this.game) {
@@ -49,8 +49,8 @@ public class Stats : MonoBehaviour
 						BroadcastMessage("Unequip", 4);
 						this.offPower = true;
 						this.offPowerTime = .5f;
-						var thing = (SphereCollider)GetComponent("SphereCollider");
-						thing.radius = 300;
+						var sphere = (SphereCollider)GetComponent("SphereCollider");
+						sphere.radius = 300;
 						var skin = GameObject.FindGameObjectWithTag("skin");
 						BroadcastMessage("HeavenOn");
 						skin.animation.Play("DieGetup");
@@ -67,8 +67,8 @@ public class Stats : MonoBehaviour
 					this.hitTime = this.hitTime - Time.deltaTime;
 				}
 			}
-			GameObject skin2 = GameObject.FindGameObjectWithTag("skin");
-			if (!(bool)skin2.animation["Hit"].enabled) {
+			GameObject runSkin = GameObject.FindGameObjectWithTag("skin");
+			if (!runSkin.animation["Hit"].enabled) {
 				// Speed gains 150% of itself per second, up to 300 * speedPercent, but not while
 				// Hit plays. At 200 with 0.02 s frames that is +6.
 				this.speed = Mathf.Min(this.speed + (this.speed * 1.5f * Time.deltaTime), 300 * this.speedPercent);
@@ -108,9 +108,9 @@ public class Stats : MonoBehaviour
 			if (this.flying) {
 				// Height is clamped to 0..75. Fly's 150 upward against 160 per second squared
 				// peaks near 70 after about 0.94 s.
-				var y = Mathf.Clamp(transform.position.y + this.verticalVelocity * Time.deltaTime, 0, 75);
+				var height = Mathf.Clamp(transform.position.y + this.verticalVelocity * Time.deltaTime, 0, 75);
 				var pos = transform.position;
-				pos.y = y;
+				pos.y = height;
 				transform.position = pos;
 				if (!(transform.position.y > 0)) {
 					audio.PlayOneShot(this.land);
@@ -207,8 +207,8 @@ public class Stats : MonoBehaviour
 			transform.parent.BroadcastMessage("StopTeleporting");
 			this.offPower = true;
 			this.offPowerTime = .2f;
-			var thing = (SphereCollider)GetComponent("SphereCollider");
-			thing.radius = 300;
+			var sphere = (SphereCollider)GetComponent("SphereCollider");
+			sphere.radius = 300;
 			BroadcastMessage("Regular");
 		} else if (this.superMan) {
 			Camera.mainCamera.transform.SendMessage("Shake");
@@ -216,8 +216,8 @@ public class Stats : MonoBehaviour
 			transform.parent.BroadcastMessage("StopSuperMan");
 			this.offPower = true;
 			this.offPowerTime = .2f;
-			var thing = (SphereCollider)GetComponent("SphereCollider");
-			thing.radius = 800;
+			var sphere = (SphereCollider)GetComponent("SphereCollider");
+			sphere.radius = 800;
 		} else if (inc == 0) {
 			this.inlava = .2f;
 		} else {
@@ -230,7 +230,7 @@ public class Stats : MonoBehaviour
 				} else {
 					var skin = GameObject.FindGameObjectWithTag("skin");
 					// Hits are ignored while Charge plays.
-					if (!(bool)skin.animation["Charge"].enabled) {
+					if (!skin.animation["Charge"].enabled) {
 						skin.animation.Play("Hit");
 						skin.animation.PlayQueued("Run");
 						this.hitTime += 4;
@@ -275,7 +275,7 @@ public class Stats : MonoBehaviour
 			this.slidingTime = 1.5f;
 			this.sliding = true;
 			GameObject skin = GameObject.FindGameObjectWithTag("skin");
-			if (!(bool)skin.animation["Charge"].enabled) {
+			if (!skin.animation["Charge"].enabled) {
 				skin.animation.Play("Slide");
 			}
 		}
@@ -366,19 +366,19 @@ public class Stats : MonoBehaviour
 		this.slowSpeed = 73;
 		this.speedPercent = .66f;
 		GameObject pause = GameObject.FindGameObjectWithTag("pause");
-		var thing = (ActivatePause)pause.GetComponent(typeof(ActivatePause));
+		var activatePause = (ActivatePause)pause.GetComponent(typeof(ActivatePause));
 		// SendMessage runs the receiver immediately, so totalgems is read after AddGems has
 		// handled this run's score.
 		pause.SendMessage("AddGems", this.score);
-		this.score = thing.totalgems;
+		this.score = activatePause.totalgems;
 	}
 
 	public virtual void UpdateTotal ()
 	{
 		if (!this.game) {
 			GameObject pause = GameObject.FindGameObjectWithTag("pause");
-			var thing = (ActivatePause)pause.GetComponent(typeof(ActivatePause));
-			this.score = thing.totalgems;
+			var activatePause = (ActivatePause)pause.GetComponent(typeof(ActivatePause));
+			this.score = activatePause.totalgems;
 		}
 	}
 
@@ -402,20 +402,20 @@ public class Stats : MonoBehaviour
 		this.snorkel = true;
 	}
 
-	public virtual void EquipAll (int[] nums)
+	public virtual void EquipAll (int[] items)
 	{
 		// The numbers match the Equip indices: 0 shoes, 1 snorkel, 2 armour, 3 wings, 4 halo. Any
 		// other number is ignored.
-		foreach (var n in nums) {
-			if (n == 0) {
+		foreach (var item in items) {
+			if (item == 0) {
 				this.shoes = true;
-			} else if (n == 1) {
+			} else if (item == 1) {
 				this.snorkel = true;
-			} else if (n == 2) {
+			} else if (item == 2) {
 				this.armour = true;
-			} else if (n == 3) {
+			} else if (item == 3) {
 				this.wings = true;
-			} else if (n == 4) {
+			} else if (item == 4) {
 				this.halo = true;
 			}
 		}

@@ -555,12 +555,12 @@ public class StatsTest : MonoBehaviour
             Vector3 localScale = transform.localScale;
             localScale.x = 3;
             transform.localScale = localScale;
-            Vector3 localScale2 = transform.localScale;
-            localScale2.y = 3;
-            transform.localScale = localScale2;
-            Vector3 localScale3 = transform.localScale;
-            localScale3.z = 3;
-            transform.localScale = localScale3;
+            localScale = transform.localScale;
+            localScale.y = 3;
+            transform.localScale = localScale;
+            localScale = transform.localScale;
+            localScale.z = 3;
+            transform.localScale = localScale;
             speedPercent *= 2;
             chargePercent *= 2;
             weightPercent *= 2;
@@ -587,12 +587,12 @@ public class StatsTest : MonoBehaviour
         Vector3 localScale = transform.localScale;
         localScale.x = 1;
         transform.localScale = localScale;
-        Vector3 localScale2 = transform.localScale;
-        localScale2.y = 1;
-        transform.localScale = localScale2;
-        Vector3 localScale3 = transform.localScale;
-        localScale3.z = 1;
-        transform.localScale = localScale3;
+        localScale = transform.localScale;
+        localScale.y = 1;
+        transform.localScale = localScale;
+        localScale = transform.localScale;
+        localScale.z = 1;
+        transform.localScale = localScale;
         // This reverses Grow's doubling. It is also called when growTime crosses zero.
         speedPercent /= 2;
         chargePercent /= 2;
@@ -699,12 +699,12 @@ public class StatsTest : MonoBehaviour
     public virtual void EquipAll()
     {
         // Two equip slots. The default of 5 matches no item, so an empty slot equips nothing.
-        int[] array = new int[2]
+        int[] slots = new int[2]
         {
             PlayerPrefs.GetInt("equipsEvo0", 5),
             PlayerPrefs.GetInt("equipsEvo1", 5)
         };
-        foreach (int item in array)
+        foreach (int item in slots)
             if (item == 0)
                 shoes = true;
             else if (item == 1)

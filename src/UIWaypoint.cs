@@ -33,31 +33,30 @@ public class UIWaypoint : MonoBehaviour
     {
         if (game && !pause)
         {
-            var width = guiTexture.pixelInset.width / 2f;
+            var halfWidth = guiTexture.pixelInset.width / 2f;
             point = Input.mousePosition;
             // Derived from the pointer but not used for the knob position below.
             tripLoc = ((point.x - 240) / 4) + (bar.guiTexture.pixelInset.width / 2);
-            var pixelInset = bar.guiTexture.pixelInset;
+            var touchZone = bar.guiTexture.pixelInset;
             // The touch zone is 1.7 times the bar's height, making the bar easier to grab.
-            pixelInset.height = pixelInset.height * 1.7f;
+            touchZone.height = touchZone.height * 1.7f;
             guiTexture.texture = up;
-            if (pixelInset.Contains(point))
+            if (touchZone.Contains(point))
             {
                 guiTexture.texture = pressed;
                 // The knob follows the pointer, centered and clamped to the bar's ends. Only an
                 // actual move counts as sliding.
                 if (
                     guiTexture.pixelInset.x !=
-                    Mathf.Clamp(point.x - width, bar.guiTexture.pixelInset.x,
-                        bar.guiTexture.pixelInset.x + bar.guiTexture.pixelInset.width - (width * 2)))
+                    Mathf.Clamp(point.x - halfWidth, bar.guiTexture.pixelInset.x,
+                        bar.guiTexture.pixelInset.x + bar.guiTexture.pixelInset.width - (halfWidth * 2)))
                 {
-                    var num =
-                        Mathf.Clamp(point.x - width, bar.guiTexture.pixelInset.x,
-                            bar.guiTexture.pixelInset.x + bar.guiTexture.pixelInset.width - (width * 2));
-                    var pixelInset2 = guiTexture.pixelInset;
-                    float num2 = num;
-                    pixelInset2.x = num2;
-                    guiTexture.pixelInset = pixelInset2;
+                    var knobX =
+                        Mathf.Clamp(point.x - halfWidth, bar.guiTexture.pixelInset.x,
+                            bar.guiTexture.pixelInset.x + bar.guiTexture.pixelInset.width - (halfWidth * 2));
+                    var knobInset = guiTexture.pixelInset;
+                    knobInset.x = knobX;
+                    guiTexture.pixelInset = knobInset;
                     sliding = true;
                     slidingTime = 0.1f;
                 }

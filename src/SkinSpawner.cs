@@ -46,9 +46,9 @@ public class SkinSpawner : MonoBehaviour
 		BroadcastMessage("Die", SendMessageOptions.DontRequireReceiver);
 	}
 
-	public virtual void SwitchChar (int val)
+	public virtual void SwitchChar (int skinIndex)
 	{
-		this.skin = val;
+		this.skin = skinIndex;
 	}
 
 	public virtual void Main ()

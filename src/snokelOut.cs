@@ -7,16 +7,16 @@ public class snokelOut : MonoBehaviour
     /// <summary>
     /// Only slot 1 affects this renderer; other numbers leave it as is.
     /// </summary>
-    public virtual void Equip(int num)
+    public virtual void Equip(int slot)
     {
-        if (num == 1)
+        if (slot == 1)
         {
             renderer.enabled = true;
         }
     }
-    public virtual void Unequip(int num)
+    public virtual void Unequip(int slot)
     {
-        if (num == 1)
+        if (slot == 1)
         {
             renderer.enabled = false;
         }

@@ -50,9 +50,9 @@ public class storeLevel : MonoBehaviour
     /// <summary>
     /// Unlike AddGems, this saves straight away.
     /// </summary>
-    public void SetGems(int num)
+    public void SetGems(int total)
     {
-        this.gems = num;
+        this.gems = total;
         this.SaveAll();
     }
 
@@ -78,9 +78,9 @@ public class storeLevel : MonoBehaviour
         this.soundEffects = 0;
     }
 
-    public void SelectSkin(int num)
+    public void SelectSkin(int skinIndex)
     {
-        this.skin = num;
+        this.skin = skinIndex;
     }
 
     public void Main()

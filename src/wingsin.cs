@@ -20,16 +20,16 @@ public class wingsin : MonoBehaviour
     /// <summary>
     /// Only slot 3 affects this renderer.
     /// </summary>
-    public virtual void Equip(int num)
+    public virtual void Equip(int slot)
     {
-        if (num == 3)
+        if (slot == 3)
         {
             renderer.enabled = true;
         }
     }
-    public virtual void Unequip(int num)
+    public virtual void Unequip(int slot)
     {
-        if (num == 3)
+        if (slot == 3)
         {
             renderer.enabled = false;
         }

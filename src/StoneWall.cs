@@ -42,9 +42,9 @@ public class StoneWall : MonoBehaviour
     public virtual void Flip()
     {
         // Mirrors the wall across x = 0.
-        float tempPos = transform.position.x*(-1);
+        float mirroredX = transform.position.x*(-1);
         Vector3 pos = transform.position;
-        pos.x = tempPos;
+        pos.x = mirroredX;
         transform.position = pos;
     }
 }

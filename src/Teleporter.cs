@@ -7,8 +7,7 @@ public class Teleporter : MonoBehaviour
 	public bool knockedOver = false;
 
 	public virtual void Start () {
-		Vector3 pos;
-		pos = transform.position;
+		Vector3 pos = transform.position;
 		knockedOver = false;
 	}
 	
@@ -34,7 +33,7 @@ public class Teleporter : MonoBehaviour
                 // Requires an object tagged "pause"; a missing one makes this call throw.
                 GameObject.FindGameObjectWithTag("pause").SendMessage("TelSplash");
                 Vector3 point = Camera.mainCamera.WorldToScreenPoint(transform.position);
-                Vector4 v4 = new Vector4(point.x, point.y, point.z, 3);
+                Vector4 pts = new Vector4(point.x, point.y, point.z, 3);
 			}
             else
             {

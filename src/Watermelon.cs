@@ -7,8 +7,7 @@ public class Watermelon : MonoBehaviour
 	public bool knockedOver = false;
 	
 	public virtual void Start () {
-		Vector3 pos;
-		pos = transform.position;
+		Vector3 pos = transform.position;
 		knockedOver = false;
 	}
 	
@@ -28,9 +27,9 @@ public class Watermelon : MonoBehaviour
 			Vector3 point = Camera.mainCamera.WorldToScreenPoint(transform.position);
 			// The fourth component rides along to RelayPoints; here it is 3, fences send 2, birds
 			// 5.
-			Vector4 v4 = new Vector4(point.x, point.y, point.z, 3);
+			Vector4 pts = new Vector4(point.x, point.y, point.z, 3);
 			
-			GameObject.FindGameObjectWithTag("points").SendMessage("RelayPoints",v4, SendMessageOptions.DontRequireReceiver);
+			GameObject.FindGameObjectWithTag("points").SendMessage("RelayPoints",pts, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 

@@ -28,9 +28,9 @@ public class WoodFence : MonoBehaviour
 			
 			Vector3 point = Camera.mainCamera.WorldToScreenPoint(transform.position);
 			// Screen position of the fence plus 2 in w, relayed to the "points" object.
-			Vector4 v4 = new Vector4(point.x, point.y, point.z, 2);
+			Vector4 pts = new Vector4(point.x, point.y, point.z, 2);
 			
-			GameObject.FindGameObjectWithTag("points").SendMessage("RelayPoints",v4, SendMessageOptions.DontRequireReceiver);
+			GameObject.FindGameObjectWithTag("points").SendMessage("RelayPoints",pts, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 

@@ -15,7 +15,7 @@ public class Stars : MonoBehaviour
 	}
 	
 	public void Update(){
-		highScoreScript temp = (highScoreScript)scores.GetComponent(typeof(highScoreScript));
+		highScoreScript highScore = (highScoreScript)scores.GetComponent(typeof(highScoreScript));
 		val = 0;
 	}
 }

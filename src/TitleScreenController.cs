@@ -524,17 +524,17 @@ public class TitleScreenController : MonoBehaviour
             }
         }
 
-        int xNum = -10000;
+        int restX = -10000;
         Vector3 camPos = cam.position;
-        camPos.x = xNum;
+        camPos.x = restX;
         cam.position = camPos;
         horMag = 0;
 
-        int scaleNum = 1;
+        int restScale = 1;
         Vector3 shockScale = Shockwave.localScale;
-        shockScale.x = scaleNum;
-        shockScale.y = scaleNum;
-        shockScale.z = scaleNum;
+        shockScale.x = restScale;
+        shockScale.y = restScale;
+        shockScale.z = restScale;
         Shockwave.localScale = shockScale;
         cam.camera.enabled = false;
 

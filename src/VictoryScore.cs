@@ -16,49 +16,49 @@ public class VictoryScore : MonoBehaviour
 	}
 	
 	public void Update(){
-		highScoreScript temp = (highScoreScript)scores.GetComponent(typeof(highScoreScript));
+		highScoreScript highScore = (highScoreScript)scores.GetComponent(typeof(highScoreScript));
 		val = 0;
-		score = temp.score;
+		score = highScore.score;
 		
 		// Places are only written once reached and never blanked; a score of 0 writes no digit.
-		if(temp.score >= 1000000){
-			val =Mathf.FloorToInt(temp.score/1000000);
+		if(highScore.score >= 1000000){
+			val =Mathf.FloorToInt(highScore.score/1000000);
 			val %= 10;
 			nums[6].guiTexture.texture = textures[val];
 		}
 		
-		if(temp.score >= 100000){
-			val =Mathf.FloorToInt(temp.score/100000);
+		if(highScore.score >= 100000){
+			val =Mathf.FloorToInt(highScore.score/100000);
 			val %= 10;
 			nums[5].guiTexture.texture = textures[val];
 		}
 		
-		if(temp.score >= 10000){
-			val =Mathf.FloorToInt(temp.score/10000);
+		if(highScore.score >= 10000){
+			val =Mathf.FloorToInt(highScore.score/10000);
 			val %= 10;
 			nums[4].guiTexture.texture = textures[val];
 		}
 		
-		if(temp.score >= 1000){
-			val =Mathf.FloorToInt(temp.score/1000);
+		if(highScore.score >= 1000){
+			val =Mathf.FloorToInt(highScore.score/1000);
 			val %= 10;
 			nums[3].guiTexture.texture = textures[val];
 		}
 		
-		if(temp.score >= 100){
-			val =Mathf.FloorToInt(temp.score/100);
+		if(highScore.score >= 100){
+			val =Mathf.FloorToInt(highScore.score/100);
 			val %= 10;
 			nums[2].guiTexture.texture = textures[val];
 		}
 
-		if(temp.score >= 10){
-			val = Mathf.FloorToInt(temp.score/10);
+		if(highScore.score >= 10){
+			val = Mathf.FloorToInt(highScore.score/10);
 			val %= 10;
 			nums[1].guiTexture.texture = textures[val];
 		}
 		
-		if(temp.score >= 1){
-			val = temp.score %10;
+		if(highScore.score >= 1){
+			val = highScore.score %10;
 			nums[0].guiTexture.texture = textures[val];
 		}
 	}

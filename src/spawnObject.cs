@@ -9,8 +9,8 @@ public class spawnObject : MonoBehaviour
 	// Use this for initialization
 	public virtual void  Start () {
 	// Integer Range excludes 10, so this yields 0 to 9.
-	int a = Mathf.CeilToInt(Random.Range(0,10));
-	StartCoroutine(Create(a));
+	int delay = Mathf.CeilToInt(Random.Range(0,10));
+	StartCoroutine(Create(delay));
 	}
 	
 	public virtual IEnumerator  Create ( int time  ) {

@@ -12,7 +12,7 @@ public class particle : MonoBehaviour
 	/// <summary>
 	/// The flag is ignored; both overloads emit count particles.
 	/// </summary>
-	public virtual void CollisionDetected (bool @bool)
+	public virtual void CollisionDetected (bool hide)
 	{
 		particleSystem.Emit(count);
 	}

@@ -292,7 +292,7 @@ public class RunControlTests : RunScene
 		ActivatePause ap = Earlier();
 		var play = Child<clickPlay>(ap.gameObject, inset: 100);
 		var bar = Child<UiBar>(ap.gameObject);
-		var hud = Child<e>(ap.gameObject);
+		var hud = Child<InGameTexture>(ap.gameObject);
 		var menuButtons = Child<menubuttons>(ap.gameObject);
 		var music = Child<music>(ap.gameObject, "Music");
 		music.player = GameObject.FindGameObjectWithTag("Player").transform;

@@ -9,11 +9,11 @@ using UnityScript.Lang;
 /// HUD texture that is shown only between InGame and OutGame, and hidden at start.
 /// </summary>
 [Serializable]
-public class e : MonoBehaviour
+public class InGameTexture : MonoBehaviour
 {
 	public bool inGame;
 
-	public e()
+	public InGameTexture()
 	{
 	}
 

@@ -2,12 +2,12 @@ using System;
 using UnityEngine;
 
 [Serializable]
-public class b : MonoBehaviour
+public class SmallScreenFont : MonoBehaviour
 {
     public Font smallfont;
     public Material smallmat;
 
-    public b()
+    public SmallScreenFont()
     {
     }
 
